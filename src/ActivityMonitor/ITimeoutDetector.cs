@@ -1,0 +1,10 @@
+namespace VALNEVIK.Huxley.Application.ActivityMonitor
+{
+    public interface ITimeoutDetector
+    {
+        /// <summary>
+        /// True once idle time reaches the configured threshold.
+        /// </summary>
+        bool IsTimedOut();
+    }
+}

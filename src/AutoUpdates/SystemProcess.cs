@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
+
+namespace VALNEVIK.Huxley.Application.AutoUpdates
+{
+    public class SystemProcess : ISystemProcess
+    {
+        private const string TimeTakenInSecondsLogMessageFormat = "Time taken for {0}: {1}s";
+        private ILogger _logger;
+
+        public SystemProcess ()
+        {
+            _logger = new LogDispatcher(MemoryLogger.GetMemoryLogger(), LogManager.GetLogger("SquirrelSetup"));
+        }
+        public IEnumerable<string> GetProcessesLocationByName(string processName)
+        {
+            List<string> processLocations = new List<string>();
+            ExecuteAndLogTimeTaken(() => {
+                // MainModule can throw for processes this user cannot inspect, which aborts the
+                // whole lookup.
+                Process [] processes = Process.GetProcessesByName(processName);
+                foreach (Process process in processes)
+                {
+                    processLocations.Add(process.MainModule.FileName);
+                }
+            }, $"{nameof(SystemProcess)}::{nameof(GetProcessesLocationByName)}");
+            return processLocations;
+        }
+
+        /// <summary>
+        /// Elapsed time is logged only when the action completes; an exception skips the log line.
+        /// </summary>
+        private void ExecuteAndLogTimeTaken(System.Action action, string operationName)
+        {
+            var watch = new System.Diagnostics.Stopwatch();
+            watch.Start();
+            action();
+            watch.Stop();
+            _logger?.Information($"{string.Format(TimeTakenInSecondsLogMessageFormat, operationName, watch.Elapsed.TotalSeconds)}");
+        }
+    }
+}
