@@ -289,7 +289,7 @@ namespace VALNEVIK.Huxley.Application.Logging
 
             if (level == LogLevel.Fatal)
             {
-                return BreadcrumbLevel.Critical;
+                return BreadcrumbLevel.Fatal;
             }
 
             // Info and any unmatched level map to Info.

@@ -15,7 +15,7 @@ namespace VALNEVIK.Huxley.Application.Logging.Masking
         /// The order matters: value shapes are masked before key=value parsing, and key=value
         /// handles what is left, including the [Masked] values the first pass produced.
         /// </summary>
-        private static readonly IValueMasker[] Pipeline = new[]
+        private static readonly IValueMasker[] Pipeline = new IValueMasker[]
         {
             SensitiveRegexMasker.Instance,
             KeyValueInTextMasker.Instance,

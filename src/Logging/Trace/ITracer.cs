@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Application.Logging.Trace
+{
+    public interface ITracer
+    {
+        ITraceTransaction StartTransaction(string name, string operation);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace VALNEVIK.Huxley.UI.API.Base
+{
+    public interface ICloudContext
+    {
+        Guid? MyUserId { get; }
+    }
+}

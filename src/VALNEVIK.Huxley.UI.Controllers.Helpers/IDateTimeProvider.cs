@@ -1,0 +1,9 @@
+using System;
+
+namespace VALNEVIK.Huxley.UI.Controllers.Helpers
+{
+    public interface IDateTimeProvider
+    {
+        DateTime GetCurrentDateTime();
+    }
+}
