@@ -1,0 +1,16 @@
+// Stand-in for the cloud services: what the sign-in service hands back for a signed-in user.
+using System;
+
+namespace Cloud
+{
+    public class CloudSession
+    {
+        public string UserName { get; set; }
+
+        public Guid MyUserId { get; set; }
+
+        public string AccessToken { get; set; }
+
+        public string RefreshToken { get; set; }
+    }
+}
