@@ -178,7 +178,6 @@ namespace VALNEVIK.Huxley.Application
 
 		#region Private/Protected Methods
 
-		private enum ProcessDbVersionLessThanAppVersionAction { Cancel, OpenLogin }
 
 		#endregion
 	}

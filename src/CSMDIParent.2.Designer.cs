@@ -1,26 +1,14 @@
 using System.Windows.Forms;
-using DevExpress.XtraEditors;
 using VALNEVIK.Huxley.UI.Controls;
-using VALNEVIK.Huxley.UI.Controls.Forms;
 using System.ComponentModel;
 
-using VALNEVIK.Huxley.UI.Assemblies ;
 
 using VALNEVIK.Huxley.UI.Controls.Standard;
 using VALNEVIK.Huxley.UI.Forms.BaseForms.Components;
-using VALNEVIK.Huxley.UI.Globals;
-using VALNEVIK.Huxley.UI.BusinessHelpers;
-using VALNEVIK.Huxley.UI.Forms.BaseForms;
-using VALNEVIK.Huxley.VersionIndependent.Utilities.Application;
 
-using AppS = VALNEVIK.Huxley.ServiceModel.Applications;
-using VALNEVIK.Huxley.UI.Controls.Extensions;
-using VALNEVIK.Huxley.UI.Controls.Enums;
 using VALNEVIK.Huxley.UI.Controls.External;
 using VALNEVIK.Huxley.UI.Forms.Controls;
-using VALNEVIK.Huxley.UI.Forms.BaseForms.Interfaces;
 using VALNEVIK.Huxley.UI.Controls.CSMDIParent;
-using DevExpress.XtraLayout.Customization.Controls;
 
 namespace VALNEVIK.Huxley.Application
 {

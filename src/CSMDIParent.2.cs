@@ -15,35 +15,20 @@ namespace VALNEVIK.Huxley.Application
     using System.Management;
     using Huxley.UI.API.Base;
     using VALNEVIK.Huxley.API;
-    using HuxAPI = VALNEVIK.Huxley.API;
     using VALNEVIK.Huxley.API.Configuration;
-    using IAPI = Huxley.IAPI;
     using PAPI = Huxley.UI.API;
     using VALNEVIK.Huxley.UI.Controllers.ToDoList;
     using VALNEVIK.Huxley.UI.Controllers.Welcome;
-    using VALNEVIK.Huxley.UI.Forms.Migrator;
     using VALNEVIK.Huxley.UI.Framework.ControllerToView;
     using VALNEVIK.Huxley.UI.Model.Facades.Library;
     using Microsoft.Win32;
     using VALNEVIK.Huxley.API.Services.Helpers.NewCompanyFileService;
     using VALNEVIK.Huxley.API.Services.Helpers.MigratorService;
-    using VALNEVIK.Huxley.UI.Model.Commands;
     using VALNEVIK.Huxley.UI.Utilities;
-    using VALNEVIK.Huxley.VersionIndependent.Utilities.Config;
     using VALNEVIK.Huxley.Utilities.Context;
-    using VALNEVIK.Huxley.Ui.Forms;
     using VALNEVIK.Huxley.UI.Controllers.Application;
     using VALNEVIK.Huxley.UI.Controllers.Client;
-    using VALNEVIK.Huxley.UI.Controllers.Report;
     using Properties;
-    using VALNEVIK.Huxley.UI.Controllers;
-    using Service.Factory.Client.Factories;
-    using Upgrade;
-    using Application = IAPI.Factories.Application;
-    using IReportService = VALNEVIK.Huxley.API.IReportService;
-    using Updates;
-    using VALNEVIK.Huxley.UI.Components.General.UpdatePayroll;
-    using Huxley.VersionIndependent.Utilities;
     using Utilities;
     using System.IO.Compression;
 
@@ -55,7 +40,7 @@ namespace VALNEVIK.Huxley.Application
 
         internal WelcomeSelectionInformation OpenCompanyFile(WelcomeSelectionInformation welcomeSelectionInfo)
         {
-            this._logger.Information("Company File: company file open started.");
+            _logger.Information("Company File: company file open started.");
             var openCompanyFileTrace = VALNEVIK.Huxley.Application.Logging.Trace.TracerProvider.Current.StartTransaction(
                 "open company file transaction",
                 "open company file"
@@ -66,7 +51,7 @@ namespace VALNEVIK.Huxley.Application
             // failed or declined sign-in ends the open with null and nothing else changes.
             if (isCompanyFileCloudFile && VALNEVIK.Huxley.UI.Model.Feature.SsoServices.IsSsoFlowEnabled() && !this.PerformSsoLoginForCloudFile())
             {
-                this._logger.Information("Company File: company file open aborted. Reason=SsoLoginFailed");
+                _logger.Information("Company File: company file open aborted. Reason=SsoLoginFailed");
                 return null;
             }
 
@@ -74,7 +59,7 @@ namespace VALNEVIK.Huxley.Application
             // Recorded before verification, so it keeps the requested name even when the open is
             // later cancelled or fails.
             this.LastLaunchedCompanyFile = fileName;
-            this._logger.Debug(string.Format("SwitchUser(Preparing): {0}",
+            _logger.Debug(string.Format("SwitchUser(Preparing): {0}",
                 (LastLaunchedCompanyFile ?? "No information")));
 
             // Files picked in the library browser were already chosen from a known list, so the
@@ -87,13 +72,13 @@ namespace VALNEVIK.Huxley.Application
                     // possibly changed name rather than the requested one.
                     if (!this._controller.CheckCanOpenCompanyFile(welcomeSelectionInfo.FileName, ref fileName))
                     {
-                        this._logger.Information("Company File: company file open aborted. Reason=VerificationDeclined");
+                        _logger.Information("Company File: company file open aborted. Reason=VerificationDeclined");
                         return null; // Operation cancelled by the user
                     }
                 }
                 catch (HuxleyApplicationException e)
                 {
-                    this._logger.ErrorException("Failed to CheckCanOpenCompanyFile.", e);
+                    _logger.ErrorException("Failed to CheckCanOpenCompanyFile.", e);
 
                     // When the controller can handle the application exception it supplies another
                     // selection to act on; if it cannot, the original exception is rethrown with
@@ -108,7 +93,7 @@ namespace VALNEVIK.Huxley.Application
                 }
                 catch (Exception ex)
                 {
-                    this._logger.ErrorException("Failed to CheckCanOpenCompanyFile.", ex);
+                    _logger.ErrorException("Failed to CheckCanOpenCompanyFile.", ex);
 
                     // The handler gets the forced logout callback so that for cloud files it can
                     // send the user back to sign-in; null tells the caller that nothing further
@@ -125,7 +110,7 @@ namespace VALNEVIK.Huxley.Application
             }
             else
             {
-                this._logger.Information("Company File: open verification skipped. Reason=SelectedInLibraryBrowser");
+                _logger.Information("Company File: open verification skipped. Reason=SelectedInLibraryBrowser");
             }
 
             try
@@ -141,16 +126,16 @@ namespace VALNEVIK.Huxley.Application
                 if (UIViewPresenter.ActiveCompanyFile != null)
                 {
                     openCompanyFileTrace.Finish();
-                    this._logger.Information("Company File: company file open succeeded.");
+                    _logger.Information("Company File: company file open succeeded.");
                 }
                 else
                 {
-                    this._logger.Information("Company File: company file open did not complete. Reason=NoActiveCompanyFileAfterOpen");
+                    _logger.Information("Company File: company file open did not complete. Reason=NoActiveCompanyFileAfterOpen");
                 }
             }
             catch (HuxleyApplicationException e)
             {
-                this._logger.ErrorException(string.Format("Company File: company file open failed. ExceptionCode={0}", e.ExceptionCode), e);
+                _logger.ErrorException(string.Format("Company File: company file open failed. ExceptionCode={0}", e.ExceptionCode), e);
 
                 if (!this._controller.HandleHuxleyApplicationException(e, fileName,
                         welcomeSelectionInfo.SelectedInLibraryBrowser,
@@ -741,13 +726,13 @@ namespace VALNEVIK.Huxley.Application
         public void CreateNewCompanyFile(EntityInfo? entityInfo = null)
         {
             var watch = Stopwatch.StartNew();
-            this._logger.Information("Company File: create new company file started.");
+            _logger.Information("Company File: create new company file started.");
 
             // The current file has to close before the wizard starts; if it cannot close, creation
             // stops here.
             if (!_controller.CloseCompanyFile(true))
             {
-                this._logger.Information("Company File: create new company file aborted. Reason=CompanyFileCannotBeClosed, DurationMs={0}", watch.ElapsedMilliseconds);
+                _logger.Information("Company File: create new company file aborted. Reason=CompanyFileCannotBeClosed, DurationMs={0}", watch.ElapsedMilliseconds);
                 return;
             }
 
@@ -757,7 +742,7 @@ namespace VALNEVIK.Huxley.Application
                 newCompanyFileWizardContext);
             if (returnVal == null)
             {
-                this._logger.Information("Company File: create new company file wizard cancelled. DurationMs={0}", watch.ElapsedMilliseconds);
+                _logger.Information("Company File: create new company file wizard cancelled. DurationMs={0}", watch.ElapsedMilliseconds);
                 //retrieve the local library, or the server could have been unloaded
                 this.ShowWelcomeWindow(false, true);
                 return;
@@ -768,7 +753,7 @@ namespace VALNEVIK.Huxley.Application
             // again.
             if (wizardCloseEventArgs == null)
             {
-                this._logger.Information("Company File: create new company file wizard returned invalid wizard result. DurationMs={0}", watch.ElapsedMilliseconds);
+                _logger.Information("Company File: create new company file wizard returned invalid wizard result. DurationMs={0}", watch.ElapsedMilliseconds);
                 return;
             }
 
@@ -792,7 +777,7 @@ namespace VALNEVIK.Huxley.Application
             // setting and the payroll calendar are both skipped.
             if (!this._viewModel.HasOpenCompanyFile)
             {
-                this._logger.Information("Company File: create new company file completed without opening new company file, DurationMs={0}, CompanyFileId={1}", watch.ElapsedMilliseconds, cloudFileOnlineId);
+                _logger.Information("Company File: create new company file completed without opening new company file, DurationMs={0}, CompanyFileId={1}", watch.ElapsedMilliseconds, cloudFileOnlineId);
                 return;
             }
 
@@ -804,7 +789,7 @@ namespace VALNEVIK.Huxley.Application
             //If Schedules is selected then open Payroll Calendar window
             if (wizardCloseEventArgs.Parameters.Length != 0 && wizardCloseEventArgs.Parameters[0] is NewCompanyFileReturnStatus && (NewCompanyFileReturnStatus)wizardCloseEventArgs.Parameters[0] == NewCompanyFileReturnStatus.CreateSuccessWithSchedules)
                 UIViewPresenter.ShowUIView(UIViewType.PayrollCalendar, EntityInfo.Empty);
-            this._logger.Information("Company File: create new company file completed and opened new company file, DurationMs={0}, CompanyFileId={1}", watch.ElapsedMilliseconds, cloudFileOnlineId);
+            _logger.Information("Company File: create new company file completed and opened new company file, DurationMs={0}, CompanyFileId={1}", watch.ElapsedMilliseconds, cloudFileOnlineId);
         }
 
         /// <summary>

@@ -3,16 +3,9 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using VALNEVIK.AccountRight.SDK.Services;
-using VALNEVIK.Huxley.Application.Presentation;
-using VALNEVIK.Huxley.UI.API;
 using VALNEVIK.Huxley.UI.API.Base;
-using VALNEVIK.Huxley.UI.API.Internal;
-using VALNEVIK.Huxley.UI.Controllers;
 using VALNEVIK.Huxley.UI.Controls;
-using VALNEVIK.Huxley.UI.Controls.Custom.Border;
 using VALNEVIK.Huxley.UI.Controls.Standard;
-using VALNEVIK.Huxley.UI.Framework.Preferences;
 using VALNEVIK.Huxley.UI.Framework.Skin;
 using VALNEVIK.Huxley.UI.Model.Facades.Application;
 

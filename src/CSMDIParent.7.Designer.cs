@@ -5,48 +5,15 @@ namespace VALNEVIK.Huxley.Application
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using ExceptionDialog = VALNEVIK.PSOL.UI2.Features.ExceptionDialog.ExceptionDialog;
-	using ExceptionInterpreter = VALNEVIK.PSOL.UI2.Features.ExceptionDialog.ExceptionInterpreter;
 
-	using Huxley.UI.Framework.Commands;
-	using Huxley.UI.API;
 	using Huxley.UI.API.Base;
-	using Huxley.UI.API.Constants;
 	using Huxley.UI.API.Enums;
-	using Huxley.UI.API.Searching;
-	using Huxley.UI.API.Toolbox;
-	using Huxley.UI.Controllers.Events;
-	using Huxley.UI.Controllers.Reports;
-	using Huxley.UI.Controllers.Searching;
-	using Huxley.UI.Controllers.Version;
-	using Huxley.UI.Controls.Dialogs;
 	using Huxley.UI.Controls.Standard;
-	using Huxley.UI.Controls.Standard.Helpers;
-	using Huxley.UI.Framework.Help;
 	using Huxley.UI.Framework.Skin;
 	using Huxley.UI.Model;
-	using Huxley.Utilities.Rebranding;
-	using Huxley.Utilities.Types.BaseTypes;
-	using Huxley.VersionIndependent.Utilities.App;
-	using Huxley.VersionIndependent.Utilities.Types.ExceptionTypes;
 
-	using VALNEVIK.Huxley.UI.Controllers;
-	using VALNEVIK.Huxley.UI.Controllers.Events.NoArguments;
 	using VALNEVIK.Huxley.UI.Controllers.Helpers;
-	using VALNEVIK.Huxley.UI.Dialogs.Email;
-	using VALNEVIK.Huxley.UI.Framework.Commands;
-	using VALNEVIK.Huxley.UI.UI.API.Interfaces;
-	using VALNEVIK.Huxley.UI.UI.API.Messaging;
-	using VALNEVIK.Huxley.UI.UI.Controllers.Events.NoArguments.ReportersMenu;
-	using VALNEVIK.Huxley.UI.UI.Controllers.Helpers;
-	using VALNEVIK.Huxley.UI.UI.Controllers.Serial;
-	using VALNEVIK.Huxley.UI.UI.Controllers.Update;
-	using VALNEVIK.Huxley.UI.UI.Dialogs.NonModal;
 
-	using VALNEVIK.ARLive.Dynamic.ConnectedAppsCommand.Commands;
-	using VALNEVIK.PSO.AccountRight.Common.Helpers;
-	using VALNEVIK.PSOL.Utilities.UI.Helpers;
-	using VALNEVIK.PSOL.UI2.Features.ExceptionDialog;
 	using Timer = System.Windows.Forms.Timer;
 
 	public partial class CSMDIParent : System.Windows.Forms.Form, IParentForm

@@ -8,8 +8,6 @@ using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.API.Enums;
 using VALNEVIK.Huxley.Application.Logging.Trace;
-using VALNEVIK.Huxley.Collaboration.Interfaces.DataContracts;
-using VALNEVIK.Huxley.Core.Core;
 using VALNEVIK.Huxley.UI.API.Base;
 using VALNEVIK.Huxley.UI.API.Enums;
 using VALNEVIK.Huxley.UI.Controllers.Application;

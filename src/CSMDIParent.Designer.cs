@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using VALNEVIK.Huxley.UI.API.Base;
-using VALNEVIK.Huxley.UI.API.Framework.Utilities.Telemetry.Extensions;
 using VALNEVIK.Huxley.UI.Controllers.Payroll;
 using VALNEVIK.Huxley.UI.Controllers.Timesheet;
 

@@ -19,18 +19,13 @@ namespace VALNEVIK.Huxley.Application
     using VALNEVIK.Huxley.API.Core;
     using VALNEVIK.Huxley.Application.Logging;
     using VALNEVIK.Huxley.Context;
-    using VALNEVIK.Huxley.ServiceModel.TokenCache;
-    using VALNEVIK.Huxley.UI.API;
     using VALNEVIK.Huxley.UI.API.Base;
     using VALNEVIK.Huxley.UI.API.Enums;
     using VALNEVIK.Huxley.UI.API.Results;
-    using VALNEVIK.Huxley.UI.Controllers;
     using VALNEVIK.Huxley.UI.Controllers.Application;
     using VALNEVIK.Huxley.UI.Controllers.Helpers;
-    using VALNEVIK.Huxley.UI.Controllers.LockScreen;
     using VALNEVIK.Huxley.UI.Controllers.Security;
     using VALNEVIK.Huxley.UI.Controllers.Welcome;
-    using VALNEVIK.Huxley.UI.Framework;
     using VALNEVIK.Huxley.UI.Framework.Extensions;
     using VALNEVIK.Huxley.UI.Framework.Utilities.XMessageBox;
     using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
@@ -38,7 +33,6 @@ namespace VALNEVIK.Huxley.Application
     using VALNEVIK.Huxley.UI.Model;
     using VALNEVIK.Huxley.UI.Model.Auth;
     using VALNEVIK.Huxley.UI.Model.Facades.Application;
-    using VALNEVIK.Huxley.UI.Model.Facades.Base;
     using VALNEVIK.Huxley.UI.Model.Feature;
     using VALNEVIK.Huxley.UI.Resources;
     using VALNEVIK.Huxley.UI.Utilities;
@@ -635,8 +629,8 @@ namespace VALNEVIK.Huxley.Application
 
                     this.SetupSharedDictonaryStorage();
 
-                    this._logger.Debug($"SwitchUser(Looking-LastLaunchedCompanyFile): {LastLaunchedCompanyFile ?? "No information"}");
-                    this._logger.Debug($"SwitchUser(Looking-AutoLaunchParam): {AutoLaunchParam ?? "No information"}");
+                    _logger.Debug($"SwitchUser(Looking-LastLaunchedCompanyFile): {LastLaunchedCompanyFile ?? "No information"}");
+                    _logger.Debug($"SwitchUser(Looking-AutoLaunchParam): {AutoLaunchParam ?? "No information"}");
                     // An auto-launch path skips the welcome dialog and opens that file directly;
                     // it is cleared just below, so it is used only on the first pass.
                     WelcomeSelectionInformation? welcomeInfo = string.IsNullOrWhiteSpace(this.AutoLaunchParam)

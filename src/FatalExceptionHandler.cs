@@ -1,7 +1,3 @@
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Drawing;
-using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.Application.Logging;

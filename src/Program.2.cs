@@ -24,7 +24,6 @@ using VALNEVIK.Huxley.Context;
 using VALNEVIK.Huxley.RF.Framework;
 using VALNEVIK.Huxley.Service.Factory;
 using VALNEVIK.Huxley.UI.Components;
-using VALNEVIK.Huxley.UI.Controllers;
 using VALNEVIK.Huxley.UI.Controllers.Application;
 using VALNEVIK.Huxley.UI.Controllers.Helpers;
 using VALNEVIK.Huxley.UI.Controllers.ProductMessage;

@@ -1,14 +1,9 @@
-using DevExpress.XtraEditors;
-using VALNEVIK.Huxley.UI.Model.Collaboration;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using VALNEVIK.Huxley.UI.API.Helpers;
-using VALNEVIK.Huxley.UI.Forms;
-using ApplicationRestarter = VALNEVIK.Huxley.UI.Controllers.Helpers.ApplicationRestarter;
 
 namespace VALNEVIK.Huxley.Application
 {
