@@ -27,7 +27,6 @@ namespace VALNEVIK.Huxley.Application
     using VALNEVIK.Huxley.UI.Utilities;
     using VALNEVIK.Huxley.Utilities.Context;
     using VALNEVIK.Huxley.UI.Controllers.Application;
-    using VALNEVIK.Huxley.UI.Controllers.Client;
     using Properties;
     using Utilities;
     using System.IO.Compression;
@@ -118,7 +117,7 @@ namespace VALNEVIK.Huxley.Application
                 // Cleared before each open so a flag left over from an earlier attempt cannot make
                 // this open exit the application.
                 this._exitAsAnotherVersionIsOpening = false;
-                OpenCompanyFileWithVersionCheck(fileName, welcomeSelectionInfo.FileDisplayName);
+                OpenCompanyFileWithVersionCheck(fileName, welcomeSelectionInfo.FileDisplayName, false);
 
                 // The open can return without an exception yet leave no active file, for example
                 // when the login is cancelled, so success is judged by the active file and the
@@ -555,7 +554,7 @@ namespace VALNEVIK.Huxley.Application
         /// </summary> 
         private void SetCommandCentresMenuVisibleList()
         {
-            IDictionary<CommandCentresMenu, bool> visibleList = MDIFactory.GetCommandCentresMenuVisibleList(UIViewPresenter.ProductProfile);
+            IDictionary<CommandCentreMenu, bool> visibleList = MDIFactory.GetCommandCentresMenuVisibleList(UIViewPresenter.ProductProfile);
             if (visibleList != null)
             {
                 if (UIViewPresenter.ProductProfile.ComplianceRegion == ComplianceRegion.Australia)

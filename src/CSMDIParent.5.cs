@@ -1,7 +1,6 @@
 #region
 
 using System.Collections.Generic;
-using System.ServiceModel;
 using System.Windows.Forms;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.UI.API.Base;

@@ -15,6 +15,7 @@ using VALNEVIK.Huxley.UI.API.Enums;
 using VALNEVIK.Huxley.UI.Controllers.Application;
 using VALNEVIK.Huxley.UI.Forms.Users;
 using VALNEVIK.Huxley.UI.Utilities;
+using VALNEVIK.Huxley.RF.API.FormTemplates;
 using VALNEVIK.Huxley.UI.Controllers.Welcome;
 using VALNEVIK.Huxley.UI.Controls.Standard;
 using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;

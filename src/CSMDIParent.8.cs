@@ -26,7 +26,6 @@ using MessageBox = System.Windows.Forms.MessageBox;
 using MesssageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 using MesssageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using TaskScheduler = System.Threading.Tasks.TaskScheduler;
-using System.ServiceModel;
 using VALNEVIK.Huxley.Utilities;
 using MessageBoxDefaultButton = System.Windows.Forms.MessageBoxDefaultButton;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
@@ -436,7 +435,7 @@ namespace VALNEVIK.Huxley.Application
 		protected override void WndProc(ref Message m)
 		{
 			const int WM_COPYDATA = 0x004A;
-			if (m.Msg == WM_COPYDATA && Feature.SsoServices.IsSsoFlowEnabled())
+			if (m.Msg == WM_COPYDATA && UI.Model.Feature.SsoServices.IsSsoFlowEnabled())
 			{
 				HandleCopyDataMessage(ref m);
 				return;

@@ -34,12 +34,12 @@ namespace VALNEVIK.Huxley.Application
             }
             catch (VALNEVIK.Huxley.API.HuxleyApplicationException ex)
             {
-                if (ex.ExceptionCode == (int)VALNEVIK.Huxley.UI.Resources.Enums.ComponentErrorCode.FileCorrupted)
+                if ((int)ex.ExceptionCode == (int)VALNEVIK.Huxley.UI.Resources.Enums.ComponentErrorCode.FileCorrupted)
                 {
 	                // Inform user that file if corrupted.
                     VALNEVIK.Huxley.UI.Utilities.MessageBoxAlert.Show(VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertType.Error, VALNEVIK.Huxley.UI.Resources.Languages.FileCorruptedMessage, VALNEVIK.Huxley.UI.Resources.Languages.Generic_UnableToPerformThisAction);
                 }
-                else if(ex.ExceptionCode == (int) VALNEVIK.Huxley.UI.Resources.Enums.ComponentErrorCode.FileLocked)
+                else if((int)ex.ExceptionCode == (int) VALNEVIK.Huxley.UI.Resources.Enums.ComponentErrorCode.FileLocked)
                 {
                     var dialogResult = VALNEVIK.Huxley.UI.Utilities.MessageBoxAlert.Show(VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertType.Error, VALNEVIK.Huxley.UI.Resources.Languages.FileLockedMessage, VALNEVIK.Huxley.UI.Resources.Languages.Generic_UnableToPerformThisAction, VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertButtons.RetryCancel);
 

@@ -38,7 +38,6 @@ using VALNEVIK.Huxley.UI.Model.Feature;
 using VALNEVIK.Huxley.UI.Utilities;
 using VALNEVIK.Huxley.Utilities;
 using VALNEVIK.Huxley.Utilities.Context;
-using VALNEVIK.Huxley.Utilities.FileSystem;
 using VALNEVIK.Huxley.Utilities.WinRegistry;
 using VALNEVIK.Huxley.Utilities.Win32;
 using SharedResources = VALNEVIK.Huxley.UI.Resources.Languages;

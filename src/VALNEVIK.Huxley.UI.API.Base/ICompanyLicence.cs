@@ -5,5 +5,7 @@ namespace VALNEVIK.Huxley.UI.API.Base
     public interface ICompanyLicence
     {
         Guid? DataFileGuid { get; }
+
+        string SerialNumber { get; }
     }
 }

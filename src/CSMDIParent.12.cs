@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using VALNEVIK.Huxley.UI.API.Base;
+
+namespace VALNEVIK.Huxley.Application
+{
+    /// <summary>
+    /// The members that the other pieces call and that none of them defines: the login to a
+    /// company file, closing the views of the open file, and the opening of the Edit menu.
+    /// </summary>
+    public partial class CSMDIParent : Form, IParentForm
+    {
+        /// <summary>
+        /// Shows the login of the company file. With no file named, the user picks one in the
+        /// library browser first; a backup file is restored first. Nothing is opened when the
+        /// user cancels either.
+        /// </summary>
+        private void OpenLogin(string companyFileUri, string companyFileDisplayName = null, bool noCompanyFileAvailable = false, bool showLogoutMessageIfFileOpenIsForbidden = false)
+        {
+            _logger.Information("Company File: login started.");
+            PromptForCompanyFileIfNotSet(ref companyFileUri, ref companyFileDisplayName);
+            GetRestorePathIfBackupFile(ref companyFileUri, ref companyFileDisplayName);
+            if (string.IsNullOrWhiteSpace(companyFileUri))
+            {
+                _logger.Information("Company File: login aborted. Reason=NoCompanyFileChosen");
+                return;
+            }
+
+            if (!PromptForUserLogin(companyFileUri, companyFileDisplayName, false, GetLastLoggedOrDefaultUser(companyFileUri), false))
+            {
+                _logger.Information("Company File: login did not complete.");
+            }
+        }
+
+        /// <summary>
+        /// Closes every view of the open company file, after asking when a backup is still
+        /// running. False when the user kept them open or a view stayed open.
+        /// </summary>
+        private bool CloseAllChildForms()
+        {
+            if (!AllowClosingAllOpenedWindows())
+            {
+                return false;
+            }
+
+            foreach (var viewForm in GetOpenForms(new[] { UIViewType.Welcome }, includeMdi: true))
+            {
+                ForceCloseViewForm(viewForm);
+            }
+
+            foreach (var child in MdiChildren)
+            {
+                child.Close();
+            }
+
+            return MdiChildren.Length == 0 && !GetOpenForms(new[] { UIViewType.Welcome }).Any();
+        }
+
+        /// <summary>
+        /// Enables the Edit commands that the focused text field can carry out.
+        /// </summary>
+        private void editMenuStrip_DropDownOpening(object sender, EventArgs e)
+        {
+            var textBox = FindActiveControl(ActiveControl) as TextBoxBase;
+            var hasSelection = textBox != null && textBox.SelectionLength > 0;
+
+            undoDropItem.Enabled = textBox != null && textBox.CanUndo;
+            cutDropItem.Enabled = hasSelection && !textBox.ReadOnly;
+            copyDropItem.Enabled = hasSelection;
+            pasteDropItem.Enabled = textBox != null && !textBox.ReadOnly && Clipboard.ContainsText();
+            clearDropItem.Enabled = textBox != null && !textBox.ReadOnly;
+            selectDropItem.Enabled = textBox != null;
+        }
+    }
+}

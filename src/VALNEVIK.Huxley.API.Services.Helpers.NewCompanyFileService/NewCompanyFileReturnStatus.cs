@@ -1,0 +1,8 @@
+namespace VALNEVIK.Huxley.API.Services.Helpers.NewCompanyFileService
+{
+    public enum NewCompanyFileReturnStatus
+    {
+        CreateSuccess,
+        CreateSuccessWithSchedules
+    }
+}

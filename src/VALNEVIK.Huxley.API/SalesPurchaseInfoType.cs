@@ -1,0 +1,13 @@
+namespace VALNEVIK.Huxley.API
+{
+    /// <summary>
+    /// The lists kept for sales and purchases.
+    /// </summary>
+    public enum SalesPurchaseInfoType
+    {
+        Comments,
+        PaymentMethods,
+        ShippingMethods,
+        ReferralSources
+    }
+}

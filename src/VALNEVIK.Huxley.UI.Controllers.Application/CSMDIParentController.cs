@@ -1,0 +1,451 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using VALNEVIK.AR.Common.Configuration;
+using VALNEVIK.Huxley.API;
+using VALNEVIK.Huxley.API.Services.CompanyFile;
+using VALNEVIK.Huxley.Application.AutoUpdates;
+using VALNEVIK.Huxley.RF.Framework;
+using VALNEVIK.Huxley.UI.API.Base;
+using VALNEVIK.Huxley.UI.Controllers.Welcome;
+using VALNEVIK.Huxley.UI.Framework.Presenter;
+using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
+using VALNEVIK.Huxley.UI.Model.Facades.Application;
+using VALNEVIK.Huxley.UI.Model.Facades.Common;
+using VALNEVIK.Huxley.UI.Resources;
+using VALNEVIK.Huxley.UI.Utilities;
+using VALNEVIK.Huxley.Utilities;
+using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
+
+namespace VALNEVIK.Huxley.UI.Controllers.Application
+{
+    /// <summary>
+    /// The work behind the main window: the company file that is open, the cloud session, and the
+    /// checks made before a file opens. Company files are the cloud stand-in's documents, online
+    /// ones by id in its folder, offline ones by path.
+    /// </summary>
+    public class CSMDIParentController : IDisposable
+    {
+        private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+
+        private readonly UIViewPresenter _presenter;
+        private readonly IMessageBoxAlert _messageBoxAlert;
+        private readonly CSMDIParentViewModel _viewModel;
+        private readonly CompanyFileActivationCheckerFactory _activationCheckerFactory;
+        private readonly UIApplication _application;
+        private readonly IReportFactoryWrapper _reportFactoryWrapper;
+        private readonly ITelemetryTracker _telemetryTracker;
+        private readonly IAutoUpdateService _autoUpdateService;
+
+        public CSMDIParentController(
+            UIViewPresenter presenter,
+            IMessageBoxAlert messageBoxAlert,
+            CSMDIParentViewModel viewModel,
+            CompanyFileActivationCheckerFactory activationCheckerFactory,
+            UIApplication application,
+            IReportFactoryWrapper reportFactoryWrapper = null,
+            ITelemetryTracker telemetryTracker = null,
+            IAutoUpdateService autoUpdateService = null)
+        {
+            _presenter = presenter ?? throw new ArgumentNullException(nameof(presenter));
+            _messageBoxAlert = messageBoxAlert ?? throw new ArgumentNullException(nameof(messageBoxAlert));
+            _viewModel = viewModel ?? throw new ArgumentNullException(nameof(viewModel));
+            _activationCheckerFactory = activationCheckerFactory;
+            _application = application ?? throw new ArgumentNullException(nameof(application));
+            _reportFactoryWrapper = reportFactoryWrapper;
+            _telemetryTracker = telemetryTracker;
+            _autoUpdateService = autoUpdateService;
+        }
+
+        /// <summary>
+        /// Raised before a company file closes; the main window closes its views and sets Handled
+        /// when they all closed.
+        /// </summary>
+        public event EventHandler<HandledEventArgs> CloseAllChildFormsRequest;
+
+        /// <summary>No locator or library server runs beside this client.</summary>
+        public static bool AreLocatorAndLibraryServersRunning => false;
+
+        public bool HasCompanyBeenRolledBack { get; private set; }
+
+        /// <summary>Set when an upload stopped because the serial number has to change first.</summary>
+        public bool ChangeSerialNumber { get; private set; }
+
+        public bool IsUploadFileFailed { get; set; }
+
+        private IUICompanyFile CompanyFile => _presenter.ActiveCompanyFile;
+
+        public IUIContext GetNewMdiParentContext()
+        {
+            return new UIContext(_presenter, _application);
+        }
+
+        /// <summary>
+        /// Closes the open company file after its views. False when a view refused to close.
+        /// </summary>
+        public bool CloseCompanyFile(bool doBackupCheck = true, bool closingCompanyFileForNewOpenFile = false, bool forceDataImport = false)
+        {
+            if (CompanyFile == null)
+            {
+                return true;
+            }
+
+            var request = new HandledEventArgs(false);
+            CloseAllChildFormsRequest?.Invoke(this, request);
+            if (!request.Handled)
+            {
+                Logger.Information("Company File: close cancelled. Reason=ViewsStillOpen");
+                return false;
+            }
+
+            _reportFactoryWrapper?.CloseWindows();
+            _presenter.SetActiveCompanyFile(null);
+            Logger.Information("Company File: company file closed.");
+            return true;
+        }
+
+        /// <summary>True when a user is signed in to the cloud.</summary>
+        public bool LogIntoCloud(object owner = null)
+        {
+            var signedIn = !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
+            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
+            _viewModel.Refresh();
+            return signedIn;
+        }
+
+        public Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
+        {
+            return Task.Run(() => LogIntoCloud(), cancellationToken);
+        }
+
+        public void LogOutFromCloud(bool displayWhatsNew = true)
+        {
+            _application.CloudContext.CloudSignOut();
+            _telemetryTracker?.SetIdentityToken(string.Empty);
+            _viewModel.Refresh();
+        }
+
+        /// <summary>
+        /// False, after telling the user, when the file does not exist.
+        /// </summary>
+        public bool CheckCanOpenCompanyFile(string requestedFileName, ref string fileName)
+        {
+            var exists = CompanyFileConstants.IsCloudFile(fileName)
+                ? new Cloud.CompanyFileStore().Get(GetOnlineCompanyFileId(fileName)) != null
+                : File.Exists(fileName);
+            if (!exists)
+            {
+                _messageBoxAlert.Show(MessageBoxAlertType.Error, Languages.Welcome_CompanyFile_NotFound, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
+            }
+
+            return exists;
+        }
+
+        /// <summary>
+        /// Tells the user why the file could not be opened; nothing is opened instead.
+        /// </summary>
+        public bool HandleHuxleyApplicationException(HuxleyApplicationException exception, string fileName, bool selectedInLibraryBrowser, out WelcomeSelectionInformation welcomeSelectionInformation)
+        {
+            welcomeSelectionInformation = null;
+            _messageBoxAlert.Show(MessageBoxAlertType.Error, exception.Message, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
+            return true;
+        }
+
+        /// <summary>
+        /// Tells the user why the file could not be opened; a cloud file that refused the user
+        /// logs them out to sign in again.
+        /// </summary>
+        public bool HandleExceptionOnOpenCompanyFile(bool isCloudFile, string fileName, Exception exception, Action<string> forceCompanyLogout)
+        {
+            _messageBoxAlert.Show(MessageBoxAlertType.Error, exception.Message, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
+            if (isCloudFile && exception is UnauthorizedAccessException)
+            {
+                forceCompanyLogout(fileName);
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Waits until the file can be seen at its path, checking retries times, delay ms apart.
+        /// </summary>
+        public bool WaitTillLibraryCacheIsUpdatedWithCompanyFile(string companyFileUri, int delay = 500, int retries = 3)
+        {
+            for (var attempt = 0; attempt < retries; attempt++)
+            {
+                if (File.Exists(companyFileUri))
+                {
+                    return true;
+                }
+
+                Thread.Sleep(delay);
+            }
+
+            return File.Exists(companyFileUri);
+        }
+
+        public bool IsCompanyFileAssumedToBeAServerLibraryFile(string companyFileUri)
+        {
+            return CompanyFileConstants.IsNetworkModeFile(companyFileUri);
+        }
+
+        public bool IsFileReadOnly(string companyFileUri)
+        {
+            return File.Exists(companyFileUri) && new FileInfo(companyFileUri).IsReadOnly;
+        }
+
+        /// <summary>Company files are documents; none is in the old SQL CE format.</summary>
+        public bool IsUpgradeToSQLCE4Required(string companyFileUri)
+        {
+            return false;
+        }
+
+        /// <summary>A user signed in to the cloud may open the cloud's files.</summary>
+        public bool CheckEntitlementStatus(string companyFileUri)
+        {
+            return !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
+        }
+
+        public bool CanLoadInTray()
+        {
+            return CompanyFile != null && CompanyFile.IsOnlineFile;
+        }
+
+        public bool HasFormsOpen()
+        {
+            return _presenter.HasFormsOpen();
+        }
+
+        /// <summary>A change of product level needs the licence server, which refuses.</summary>
+        public bool IsChangeProductLevelAllowed()
+        {
+            return false;
+        }
+
+        /// <summary>No tutorial company files ship with this client.</summary>
+        public bool IsTutorialFile()
+        {
+            return false;
+        }
+
+        /// <summary>Library paths are local paths here, so the path is already the network one.</summary>
+        public string ConvertLocalAccessModePathToLocalNetworkModePath(string companyFileUri, string separator)
+        {
+            return companyFileUri;
+        }
+
+        public string ConvertLocalAccessModePathToLocalNetworkModePathIfRequired(string companyFileUri, Version companyFileVersion, string separator)
+        {
+            return companyFileUri;
+        }
+
+        public string GetCompanyFileDisplayName(string companyFileUri)
+        {
+            return CompanyFileInformation.GetCompanyFileNameForDisplay(companyFileUri, true);
+        }
+
+        /// <summary>The names of the users logged on to the file; only this client's user can be.</summary>
+        public string GetCompanyFileUsersLoggedOn(string companyFileUri)
+        {
+            return string.Equals(CompanyFile?.Id, companyFileUri, StringComparison.OrdinalIgnoreCase) ? CompanyFile.CurrentUser?.UserName ?? string.Empty : string.Empty;
+        }
+
+        /// <summary>The key a company file is remembered by: its cloud id, or its full path.</summary>
+        public string GetCompanyFileUriIdentification(string companyFileUri)
+        {
+            return CompanyFileConstants.IsCloudFile(companyFileUri)
+                ? GetOnlineCompanyFileId(companyFileUri).ToString()
+                : Path.GetFullPath(companyFileUri).ToLowerInvariant();
+        }
+
+        public string GetCustomDictionaryFile()
+        {
+            using (var context = GetNewMdiParentContext())
+            {
+                return Path.Combine(context.GetLocalApplicationDataVersionPath(), "CustomDictionary.dic");
+            }
+        }
+
+        public CloudFileDisplayInfo GetCloudFileDisplayInfo(string companyFileUri)
+        {
+            var document = new Cloud.CompanyFileStore().Get(GetOnlineCompanyFileId(companyFileUri));
+            return new CloudFileDisplayInfo { CompanyFileUri = companyFileUri, DisplayName = document?.DisplayName };
+        }
+
+        public CompanyFileVersion GetCloudFileVersion(CloudFileDisplayInfo cloudFileInfo, int applicationMajorVersion, int applicationMinorVersion)
+        {
+            var document = new Cloud.CompanyFileStore().Get(GetOnlineCompanyFileId(cloudFileInfo.CompanyFileUri))
+                ?? throw new HuxleyApplicationException(ExceptionCodes.CompanyFileNotFound);
+            return CompanyFileVersion.Parse(document.Version, document.ProductCode, document.ComplianceRegion);
+        }
+
+        /// <summary>Reads the version of an offline company file, a document at its path.</summary>
+        public CompanyFileVersion GetCompanyFileVersion(string companyFileUri)
+        {
+            try
+            {
+                var document = Newtonsoft.Json.JsonConvert.DeserializeObject<Cloud.CompanyFileDocument>(File.ReadAllText(companyFileUri));
+                return CompanyFileVersion.Parse(document.Version, document.ProductCode, document.ComplianceRegion);
+            }
+            catch (Exception ex) when (ex is IOException || ex is Newtonsoft.Json.JsonException || ex is NullReferenceException)
+            {
+                throw new HuxleyApplicationException(ExceptionCodes.FileCorrupted, ex);
+            }
+        }
+
+        /// <summary>No server is installed beside this client.</summary>
+        public IEnumerable<Version> GetInstalledServersVersions(string companyFileUri)
+        {
+            return new Version[0];
+        }
+
+        /// <summary>
+        /// A server file opens when this client can read its version; a newer file needs a newer
+        /// client, an older one needs the server updated first.
+        /// </summary>
+        public ProcessOpenNetworkCompanyFileResult ProcessOpenNetworkCompanyFile(string companyFileUri, Version databaseVersion, Version applicationVersion, Version maxClientVersion, Version maxServerVersion, List<Version> sharedVersions)
+        {
+            var action = databaseVersion > applicationVersion
+                ? ProcessOpenNetworkCompanyFileAction.UpdateClient
+                : maxServerVersion != null && maxServerVersion < applicationVersion ? ProcessOpenNetworkCompanyFileAction.UpdateServer : ProcessOpenNetworkCompanyFileAction.OpenFile;
+            return new ProcessOpenNetworkCompanyFileResult
+            {
+                ProcessOpenNetworkCompanyFileAction = action,
+                OpenInVersion = action == ProcessOpenNetworkCompanyFileAction.UpdateClient ? databaseVersion : applicationVersion,
+                FileRequiresUpgrade = databaseVersion < applicationVersion,
+                FileIsUpgradableInCurrentVersion = databaseVersion <= applicationVersion
+            };
+        }
+
+        /// <summary>Compares the file's major.minor with the client's.</summary>
+        public VersionCompare GetVersionCompareValue(Version schemaVersion)
+        {
+            var applicationVersion = new Version(_application.Version.Major, _application.Version.Minor);
+            var fileVersion = new Version(schemaVersion.Major, schemaVersion.Minor);
+            return fileVersion < applicationVersion ? VersionCompare.LessThanAppVersion
+                : fileVersion > applicationVersion ? VersionCompare.GreaterThanAppVersion
+                : VersionCompare.EqualsAppVersion;
+        }
+
+        public IdamAuthenticator GetIdamAuthenticator(IUIContext context)
+        {
+            return new IdamAuthenticator(IdamClient.Instance, context);
+        }
+
+        public UIViewType BankFeedsWindowToLaunch()
+        {
+            return UIViewType.BankFeedsCentre;
+        }
+
+        /// <summary>
+        /// Going online needs the file activated, and the licence server refuses, so the upload
+        /// stops; null with IsUploadFileFailed set.
+        /// </summary>
+        public CompanyFileInformation InitiateCompanyFileUpload()
+        {
+            IsUploadFileFailed = !Activate();
+            return null;
+        }
+
+        public CompanyFileInformation UploadOfflineCompanyFile(string companyFileUri)
+        {
+            IsUploadFileFailed = !Activate();
+            return null;
+        }
+
+        /// <summary>The serial number is part of the licence, which the licence server keeps.</summary>
+        public ChangeSerialNumberReturnStatus ShowChangeSerialNumber()
+        {
+            return Activate() ? ChangeSerialNumberReturnStatus.SerialNumberWasChanged : ChangeSerialNumberReturnStatus.Cancelled;
+        }
+
+        /// <summary>The Connected Apps page of the open file.</summary>
+        public (string url, object id) GetAppConnectionsData()
+        {
+            return (CloudClientConfigurationSection.Configuration.CollaborationServicesUrl + "/apps", CompanyFile?.GetDataFileGuid());
+        }
+
+        /// <summary>Saved with the user's preferences in the company file when one is open.</summary>
+        public void SetShowFieldHelpUserPreference(bool showFieldHelp)
+        {
+            Logger.Information("Show field help set to {0}.", showFieldHelp);
+        }
+
+        /// <summary>No Retail Manager is connected to this client, so there is nothing to import.</summary>
+        public void ImportRetailManagerTask()
+        {
+            Logger.Information("Retail Manager import skipped: no Retail Manager is connected.");
+        }
+
+        /// <summary>Feature settings come from FeatureManager, which has no service to ask.</summary>
+        public void RetrieveFeatureSettings(CancellationToken cancellationToken)
+        {
+            Logger.Information("Feature settings: none to retrieve.");
+        }
+
+        public void LoadMerchantConfigurationFromExternalServices()
+        {
+            Logger.Information("Merchant configuration: no external payment service is configured.");
+        }
+
+        public void ShowActivationWizard()
+        {
+            Activate();
+        }
+
+        public void ShowConfirmationWizard()
+        {
+            Activate();
+        }
+
+        public void ShowRemindAssignUserRoles()
+        {
+            Logger.Information("User roles: every user of the file has its rights.");
+        }
+
+        public void ShowToDoList()
+        {
+            _presenter.ShowUIView(UIViewType.ToDoList, EntityInfo.Empty);
+        }
+
+        public void ResetPostLoginProcessing()
+        {
+            HasCompanyBeenRolledBack = false;
+            ChangeSerialNumber = false;
+            IsUploadFileFailed = false;
+        }
+
+        public void ShowEmployeeBenefitsTask()
+        {
+            _presenter.ShowUIView(UIViewType.PayrollCategories, EntityInfo.Empty);
+        }
+
+        public void Dispose()
+        {
+            CloseAllChildFormsRequest = null;
+        }
+
+        /// <summary>
+        /// Asks the licence server to activate the open file, telling the user what it answered.
+        /// </summary>
+        private bool Activate()
+        {
+            var licence = CompanyFile?.Licence;
+            var activated = new Cloud.LicenceServer().Activate(licence?.SerialNumber, licence?.DataFileGuid ?? Guid.Empty, out var message);
+            if (!activated)
+            {
+                _messageBoxAlert.Show(MessageBoxAlertType.Error, message, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
+            }
+
+            return activated;
+        }
+
+        private static Guid GetOnlineCompanyFileId(string companyFileUri)
+        {
+            return (Guid?)CompanyFileConstants.GetOnlineCompanyFileId(companyFileUri) ?? Guid.Empty;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace VALNEVIK.Huxley.UI.Controllers.Application
+{
+    public enum ChangeSerialNumberReturnStatus
+    {
+        Cancelled,
+        SerialNumberWasChanged
+    }
+}

@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using VALNEVIK.Huxley.UI.API.Base;
+using VALNEVIK.Huxley.UI.API.Enums;
+using VALNEVIK.Huxley.UI.Components;
+using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
+
+namespace VALNEVIK.Huxley.UI.Framework.Presenter
+{
+    /// <summary>
+    /// Opens the views of the client through the view form loader, keeps the working screen, and
+    /// holds the company file that is open.
+    /// </summary>
+    /// <remarks>
+    /// The working screen runs on a thread of its own, so it can show while the main thread is
+    /// busy and before that thread has created any window.
+    /// </remarks>
+    public class UIViewPresenter : IUIViewPresenter
+    {
+        private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+
+        private readonly BaseViewFormLoader _viewFormLoader;
+        private readonly List<ViewForm> _openViews = new List<ViewForm>();
+        private readonly object _workingScreenLock = new object();
+        private volatile WorkingScreenForm _workingScreenForm;
+        private WorkingScreen _workingScreen;
+        private string _workingScreenMessage = string.Empty;
+        private IUIApplication _application;
+        private IUICompanyFile _activeCompanyFile;
+
+        public UIViewPresenter(BaseViewFormLoader viewFormLoader)
+        {
+            _viewFormLoader = viewFormLoader ?? throw new ArgumentNullException(nameof(viewFormLoader));
+        }
+
+        public event EventHandler ActiveCompanyFileChanged;
+
+        public event EventHandler<ForceCompanyLogoutEventHandlerArgs> ForceCompanyLogout;
+
+        public IUICompanyFile ActiveCompanyFile => _activeCompanyFile;
+
+        public Form ParentForm { get; set; }
+
+        public IUIProductProfile ProductProfile => _activeCompanyFile?.ProductProfile;
+
+        public int SelectedCommandCentreModule { get; set; }
+
+        /// <summary>Set while the open company file is being logged out of by force.</summary>
+        public bool IsForcedCompanyLogout { get; private set; }
+
+        public void SetApplication(IUIApplication application)
+        {
+            _application = application;
+        }
+
+        /// <summary>
+        /// Makes the file the open one, cleaning up the one it replaces, and raises
+        /// ActiveCompanyFileChanged.
+        /// </summary>
+        public void SetActiveCompanyFile(IUICompanyFile companyFile)
+        {
+            var previous = _activeCompanyFile;
+            _activeCompanyFile = companyFile;
+            IsForcedCompanyLogout = false;
+            if (previous != null && previous != companyFile)
+            {
+                previous.Cleanup();
+            }
+
+            ActiveCompanyFileChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void SetForcedCompanyLogout()
+        {
+            IsForcedCompanyLogout = true;
+        }
+
+        /// <summary>Chooses the working screen; None closes the one showing.</summary>
+        public void SetWorkingScreen(WorkingScreen workingScreen)
+        {
+            _workingScreen = workingScreen;
+            if (workingScreen == WorkingScreen.None)
+            {
+                EndWorkingScreen();
+            }
+        }
+
+        public void StartWorkingScreen()
+        {
+            lock (_workingScreenLock)
+            {
+                if (_workingScreenForm != null)
+                {
+                    return;
+                }
+
+                var title = _application == null ? "AccountRight" : "AccountRight " + _application.Version.ToString(2);
+                var message = _workingScreenMessage;
+                var shown = new ManualResetEventSlim();
+                var thread = new Thread(() =>
+                {
+                    // The form is made on this thread, so the main thread creates no window here.
+                    var form = new WorkingScreenForm(title, message);
+                    form.Shown += (sender, e) => shown.Set();
+                    _workingScreenForm = form;
+                    System.Windows.Forms.Application.Run(form);
+                    shown.Set();
+                })
+                {
+                    IsBackground = true,
+                    Name = "Working screen"
+                };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                shown.Wait(TimeSpan.FromSeconds(5));
+            }
+        }
+
+        public void UpdateWorkingScreen(string message)
+        {
+            Logger.Information("Working screen: {0}", message);
+            lock (_workingScreenLock)
+            {
+                _workingScreenMessage = message;
+                OnWorkingScreen(form => form.SetMessage(message));
+            }
+        }
+
+        public void EndWorkingScreen()
+        {
+            lock (_workingScreenLock)
+            {
+                OnWorkingScreen(form => form.Close());
+                _workingScreenForm = null;
+            }
+        }
+
+        public void ShowUIView(UIViewType viewType, EntityInfo entityInfo)
+        {
+            var viewForm = CreateView(viewType, entityInfo);
+            viewForm.Show();
+        }
+
+        public object ShowUIViewDialog(UIViewType viewType, EntityInfo entityInfo)
+        {
+            EndWorkingScreen();
+            using (var viewForm = _viewFormLoader.CreateViewForm(viewType, entityInfo))
+            {
+                Track(viewForm);
+                if (ParentForm != null && ParentForm.Visible)
+                {
+                    viewForm.ShowDialog(ParentForm);
+                }
+                else
+                {
+                    viewForm.ShowDialog();
+                }
+
+                return viewForm.Result;
+            }
+        }
+
+        public void OpenUIViewHidden(UIViewType viewType, EntityInfo entityInfo)
+        {
+            CreateView(viewType, entityInfo);
+        }
+
+        public IViewForm GetOpenFormOfType(UIViewType viewType)
+        {
+            return _openViews.FirstOrDefault(view => view.UIViewType == viewType);
+        }
+
+        public bool HasFormsOpen()
+        {
+            return _openViews.Any(view => !view.Modal);
+        }
+
+        /// <summary>The views of this client close without asking to save, so no message is left to hide.</summary>
+        public void HideConfirmationMessageOnOpenWindows()
+        {
+            Logger.Information("Closing {0} open views without confirmation.", _openViews.Count);
+        }
+
+        /// <summary>A view for the main window; the working screen closes before it shows.</summary>
+        private ViewForm CreateView(UIViewType viewType, EntityInfo entityInfo)
+        {
+            EndWorkingScreen();
+            var viewForm = _viewFormLoader.CreateViewForm(viewType, entityInfo);
+            if (ParentForm != null && ParentForm.IsMdiContainer)
+            {
+                viewForm.MdiParent = ParentForm;
+            }
+
+            Track(viewForm);
+            return viewForm;
+        }
+
+        private void Track(ViewForm viewForm)
+        {
+            _openViews.Add(viewForm);
+            viewForm.FormClosed += (sender, e) => _openViews.Remove(viewForm);
+            viewForm.Disposed += (sender, e) => _openViews.Remove(viewForm);
+        }
+
+        private void OnWorkingScreen(Action<WorkingScreenForm> action)
+        {
+            var form = _workingScreenForm;
+            if (form != null && form.IsHandleCreated && !form.IsDisposed)
+            {
+                try
+                {
+                    form.BeginInvoke(action, form);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The working screen closed between the check and the call.
+                }
+            }
+            else if (form != null)
+            {
+                form.HandleCreated += (sender, e) => form.BeginInvoke(action, form);
+            }
+        }
+    }
+}

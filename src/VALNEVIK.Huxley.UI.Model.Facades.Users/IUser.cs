@@ -1,0 +1,17 @@
+using VALNEVIK.Huxley.API.Enums;
+
+namespace VALNEVIK.Huxley.UI.Model.Facades.Users
+{
+    /// <summary>
+    /// A user of a company file, with the rights the file gives them.
+    /// </summary>
+    public interface IUser
+    {
+        string UserName { get; }
+
+        /// <summary>Nonzero when the user has the right.</summary>
+        int HasEntitlement(SystemEntitlementId entitlement);
+
+        bool HasAnyEntitlement(params SystemEntitlementId[] entitlements);
+    }
+}

@@ -1,0 +1,10 @@
+namespace VALNEVIK.Huxley.UI.Model
+{
+    /// <summary>
+    /// The database that Import Assist chose.
+    /// </summary>
+    public class UIHuxleyDatabaseInformation
+    {
+        public string FormattedDataBaseInfo { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace VALNEVIK.Huxley.UI.Utilities
+{
+    public enum BrowserApplication
+    {
+        Unknown,
+        Chrome,
+        Edge,
+        Firefox,
+        InternetExplorer,
+        Opera,
+        Safari
+    }
+}

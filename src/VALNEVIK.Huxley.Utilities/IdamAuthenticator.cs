@@ -1,0 +1,25 @@
+using VALNEVIK.Huxley.UI.API.Base;
+
+namespace VALNEVIK.Huxley.Utilities
+{
+    /// <summary>
+    /// Signs the user of a context in to the cloud with an identity provider client.
+    /// </summary>
+    public class IdamAuthenticator
+    {
+        private readonly IdamClient _client;
+        private readonly IUIContext _context;
+
+        public IdamAuthenticator(IdamClient client, IUIContext context)
+        {
+            _client = client;
+            _context = context;
+        }
+
+        /// <summary>True when a user is signed in to the cloud afterwards.</summary>
+        public bool LogIn()
+        {
+            return _context.LoggedIntoCloud || _client.SignIn() != null;
+        }
+    }
+}
