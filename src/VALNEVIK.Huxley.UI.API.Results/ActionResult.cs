@@ -1,0 +1,13 @@
+namespace VALNEVIK.Huxley.UI.API.Results
+{
+    /// <summary>
+    /// What the user chose on the lock screen.
+    /// </summary>
+    public enum ActionResult
+    {
+        Cancel,
+        ExitApp,
+        Logout,
+        Unlock
+    }
+}
