@@ -1,9 +1,0 @@
-using Xunit;
-namespace VALNEVIK.Huxley.Application.Tests
-{
-    public class SmokeTests
-    {
-        [Fact]
-        public void Runs() { Assert.True(true); }
-    }
-}
