@@ -27,7 +27,7 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
         private readonly object _workingScreenLock = new object();
         private volatile WorkingScreenForm _workingScreenForm;
         private WorkingScreen _workingScreen;
-        private string _workingScreenMessage = string.Empty;
+        private string _workingScreenMessage = "Starting...";
         private IUIApplication _application;
         private IUICompanyFile _activeCompanyFile;
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace VALNEVIK.Huxley.UI.Model.Facades.OnlineBackupRestore
+namespace VALNEVIK.Huxley.API.Core
 {
     /// <summary>
     /// Where the restore wizard restored a backup to.

@@ -1,4 +1,4 @@
-namespace VALNEVIK.Huxley.UI.Model
+namespace VALNEVIK.Huxley.UI.Model.Facades.Common
 {
     /// <summary>
     /// The database that Import Assist chose.
