@@ -116,9 +116,10 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return signedIn;
         }
 
+        /// <summary>Checks the sign-in on the calling thread, so the main window's bindings refresh there.</summary>
         public Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
         {
-            return Task.Run(() => LogIntoCloud(), cancellationToken);
+            return cancellationToken.IsCancellationRequested ? Task.FromCanceled<bool>(cancellationToken) : Task.FromResult(LogIntoCloud());
         }
 
         public void LogOutFromCloud(bool displayWhatsNew = true)

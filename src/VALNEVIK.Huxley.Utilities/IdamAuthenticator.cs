@@ -16,10 +16,10 @@ namespace VALNEVIK.Huxley.Utilities
             _context = context;
         }
 
-        /// <summary>True when a user is signed in to the cloud afterwards.</summary>
+        /// <summary>True when the user of the context is signed in to the cloud.</summary>
         public bool LogIn()
         {
-            return _context.LoggedIntoCloud || _client.SignIn() != null;
+            return _context.LoggedIntoCloud;
         }
     }
 }

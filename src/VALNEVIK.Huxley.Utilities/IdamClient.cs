@@ -11,11 +11,5 @@ namespace VALNEVIK.Huxley.Utilities
         public static Func<IdamClient> Factory { get; set; } = () => new IdamClient();
 
         public static IdamClient Instance => Factory();
-
-        /// <summary>Signs the user in; the stand-in identity provider signs in the user it is given.</summary>
-        public virtual Cloud.CloudSession SignIn(string userName = null)
-        {
-            return new Cloud.IdentityProvider().SignIn(userName);
-        }
     }
 }
