@@ -6,9 +6,7 @@ using System.IO;
 using System.Security.Principal;
 using VALNEVIK.Huxley.Application.Logging;
 using VALNEVIK.Huxley.UI.API.Base;
-using VALNEVIK.Huxley.UI.Controls;
 using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
-using VALNEVIK.Huxley.VersionIndependent.Utilities.Extensions;
 using Newtonsoft.Json;
 
 namespace VALNEVIK.Huxley.Application.AutoUpdates

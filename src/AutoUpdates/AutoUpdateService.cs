@@ -4,9 +4,7 @@ using System.Threading.Tasks;
 using VALNEVIK.Huxley.Application.AutoUpdates.Security;
 using VALNEVIK.Huxley.UI.API.AutoUpdates;
 using VALNEVIK.Huxley.UI.Forms.Controls;
-using VALNEVIK.Huxley.UI.Framework.AutoUpdates;
 using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
-using VALNEVIK.Huxley.Core.Utilities;
 using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
 
 namespace VALNEVIK.Huxley.Application.AutoUpdates
@@ -162,7 +160,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
                     if (!ExcludedExceptions.IsMultiInstanceException(e) && _networkInfoProvider.IsInternetConnected() &&
                         _userSettings.IncrementCheckUpdateErrorCount() >= _configuration.NotifyUserAfterCheckFailureThreshold)
                     {
-                        notificationService?.NotifyUpdateFailure(_userSettings.ResetCheckUpdateErrorCount, e, UpdateStage.CheckUpdate);
+                        notificationService?.NotifyUpdateFailure(_userSettings.ResetCheckUpdateErrorCount, e, UpdateStage.CheckingForUpdates);
                     }
 
                     throw;
@@ -194,7 +192,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
                         // is passed along so the notification can clear the counter.
                         if (_userSettings.IncrementDownloadErrorCount() >= _configuration.NotifyUserAfterDownloadFailureThreshold)
                         {
-                            notificationService?.NotifyUpdateFailure( _userSettings.ResetDownloadErrorCount, e, UpdateStage.Download);
+                            notificationService?.NotifyUpdateFailure( _userSettings.ResetDownloadErrorCount, e, UpdateStage.Downloading);
                         }
 
                         throw;
@@ -228,7 +226,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
                             {
                                 if (_userSettings.IncrementErrorCount() >= _configuration.NotifyUserAfterApplyFailureThreshold)
                                 {
-                                    notificationService?.NotifyUpdateFailure(_userSettings.ResetErrorCount, e, UpdateStage.Apply);
+                                    notificationService?.NotifyUpdateFailure(_userSettings.ResetErrorCount, e, UpdateStage.Installing);
                                 }
                                 throw;
                             }

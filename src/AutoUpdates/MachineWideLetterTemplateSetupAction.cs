@@ -34,7 +34,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
             _logger.Information("OnAdminInstall - copying machine-wide letter templates.");
             // The folder, filter and hash file name match LetterTemplateAction, so both paths
             // track the same LetterFiles.json name.
-            _templateFilesCopier.CopyFiles(LettersFolder, LettersFileFilter, LettersFileHashName, AppContextType.Admin, version);
+            _templateFilesCopier.CopyFiles(LettersFolder, LettersFileFilter, LettersFileHashName, AppContextType.AllUsers, version);
         }
 
         public void UnInstall(Version version)

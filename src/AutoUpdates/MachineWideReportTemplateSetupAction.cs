@@ -34,7 +34,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
             _logger.Information("OnAdminInstall - copying machine-wide report spreadsheet templates.");
             // The folder, filter and hash file name match ReportTemplateAction, so both share the
             // ReportFiles.json name.
-            _templateFilesCopier.CopyFiles(ReportsFolder, ReportFileFilter, ReportFileHashName, AppContextType.Admin, version);
+            _templateFilesCopier.CopyFiles(ReportsFolder, ReportFileFilter, ReportFileHashName, AppContextType.AllUsers, version);
         }
 
         public void UnInstall(Version version)

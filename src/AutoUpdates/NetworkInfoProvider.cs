@@ -1,4 +1,5 @@
 using System.Net.NetworkInformation;
+using VALNEVIK.Huxley.Utilities.Context;
 
 namespace VALNEVIK.Huxley.Application.AutoUpdates
 {
@@ -15,7 +16,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
             {
                 // Ping is IDisposable but is not disposed here.
                 Ping ping = new Ping();
-                PingReply pingReply = ping.Send("8.8.8.8", 3000);
+                PingReply pingReply = ping.Send(ConfigurationHelper.GetAppSettingStatic("InternetConnectionCheckAddress", "8.8.8.8"), 3000);
                 if (pingReply.Status == System.Net.NetworkInformation.IPStatus.Success)
                     value = true;
             }

@@ -8,11 +8,9 @@ using VALNEVIK.Huxley.Utilities.Context;
 using VALNEVIK.Huxley.UI.Framework;
 using VALNEVIK.Huxley.UI.API.AutoUpdates;
 using VALNEVIK.Huxley.UI.Framework.Utilities;
-using VALNEVIK.Huxley.UI.Framework.Utilities.Network;
 using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
 using VALNEVIK.Huxley.VersionIndependent.Utilities;
 using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
-using VALNEVIK.Huxley.Utilities.FileSystem;
 using VALNEVIK.Huxley.Application.AutoUpdates.Common;
 using Squirrel;
 
@@ -309,7 +307,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
                     {
                         ExecuteAndLogTimeTaken(() =>
                         {
-                            registryKey.DeleteSubKey(keyName);
+                            _registry.DeleteSubKey(keyName);
                         }, "DeleteRegistryEntry");
                     }, 2);
                 }, $"Unable to delete the registry entry for: {productVersion}.");

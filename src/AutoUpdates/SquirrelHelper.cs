@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Autofac;
 using VALNEVIK.Huxley.Application.AutoUpdates.Security;
 using VALNEVIK.Huxley.Context;
-using VALNEVIK.Huxley.IAPI.Progress.UpdatePolicyManager;
 using VALNEVIK.Huxley.UI.API.AutoUpdates;
 using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
 using VALNEVIK.Huxley.UI.Forms.Controls;
@@ -420,8 +419,8 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
             builder.RegisterType<MachineWideRegistrySetupAction>().AsImplementedInterfaces();
             builder.RegisterType<DisableAutoUpdateSetupAction>().AsImplementedInterfaces();
             builder.RegisterType<MachineWideShortcutSetupAction>().AsImplementedInterfaces();
-            builder.RegisterType<TemplateFiles.MachineWideReportTemplateSetupAction>().AsImplementedInterfaces();
-            builder.RegisterType<TemplateFiles.MachineWideLetterTemplateSetupAction>().AsImplementedInterfaces();
+            builder.RegisterType<MachineWideReportTemplateSetupAction>().AsImplementedInterfaces();
+            builder.RegisterType<MachineWideLetterTemplateSetupAction>().AsImplementedInterfaces();
             builder.Register(c => new Registry(Microsoft.Win32.Registry.CurrentUser)).AsImplementedInterfaces();
             // Registered AsSelf because FixPinnedShortcuts resolves the concrete type.
             builder.RegisterType<FixTaskbarPinIcon>().AsSelf();
@@ -431,8 +430,8 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
             builder.RegisterType<ValnevikInstallationLocationAbstraction>().AsImplementedInterfaces();
             builder.RegisterType<TemplateFiles.TemplateFilesCopier>().AsImplementedInterfaces();
             builder.RegisterType<UserConfigSynchroniser>().AsImplementedInterfaces();
-            builder.RegisterType<TemplateFiles.ReportTemplateAction>().AsImplementedInterfaces();
-            builder.RegisterType<TemplateFiles.LetterTemplateAction>().AsImplementedInterfaces();
+            builder.RegisterType<ReportTemplateAction>().AsImplementedInterfaces();
+            builder.RegisterType<LetterTemplateAction>().AsImplementedInterfaces();
             builder.RegisterType<SynchronisePreviousUserConfigAction>().AsImplementedInterfaces();
 
             return builder.Build();

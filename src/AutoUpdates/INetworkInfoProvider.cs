@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Application.AutoUpdates
+{
+    public interface INetworkInfoProvider
+    {
+        bool IsInternetConnected();
+    }
+}

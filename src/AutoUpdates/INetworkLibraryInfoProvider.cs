@@ -1,0 +1,10 @@
+namespace VALNEVIK.Huxley.Application.AutoUpdates
+{
+    public interface INetworkLibraryInfoProvider
+    {
+        /// <summary>
+        /// True when company files are shared from a network library.
+        /// </summary>
+        bool IsNetworkSetUp();
+    }
+}

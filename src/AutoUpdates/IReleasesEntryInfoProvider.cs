@@ -1,0 +1,9 @@
+using Squirrel;
+
+namespace VALNEVIK.Huxley.Application.AutoUpdates
+{
+    public interface IReleasesEntryInfoProvider
+    {
+        ReleaseEntry ParseReleasesEntry(string releasesFileContent);
+    }
+}
