@@ -81,7 +81,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
             }
         }
 
-        public bool IsFileReadOnly(string path) => File.Exists(path) && (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
+        public bool IsFileReadOnly(string path) => File.Exists(ToPlatformPath(path)) && (File.GetAttributes(ToPlatformPath(path)) & FileAttributes.ReadOnly) != 0;
 
         public Task DeleteDirectoryWithContentAsync(string path) => Task.Run(() => Directory.Delete(path, true));
 
@@ -127,8 +127,14 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
 
         public bool IsReparsePoint(string path)
         {
+            path = ToPlatformPath(path);
             return (File.Exists(path) || Directory.Exists(path)) && (File.GetAttributes(path) & FileAttributes.ReparsePoint) != 0;
         }
+
+        /// <summary>
+        /// The code writes Windows separators, which off Windows File.GetAttributes does not map.
+        /// </summary>
+        private static string ToPlatformPath(string path) => path.Replace('\\', Path.DirectorySeparatorChar);
 
         private sealed class CheckedDirectories : IDisposable
         {

@@ -14,7 +14,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
         public bool IsWin32Executable { get; set; }
         public string Description { get; set; }
         public string Arguments { get; set; }
-        public string SubFolder { get; set; }
+        public string SubFolder { get; set; } = string.Empty;
         public bool IsAllUsers { get; set; }
     }
 }

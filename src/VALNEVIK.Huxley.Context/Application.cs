@@ -6,15 +6,9 @@ namespace VALNEVIK.Huxley.Context
     public class Application
     {
         /// <summary>
-        /// The client's major.minor version, which also names its registry key.
+        /// The client's full version. It names the registry key that keeps the post-install flags,
+        /// so each new version copies its templates and upgrades user.config once.
         /// </summary>
-        public static string HuxleyVersion
-        {
-            get
-            {
-                var version = global::VALNEVIK.Huxley.Application.Program.ApplicationVersion;
-                return $"{version.Major}.{version.Minor}";
-            }
-        }
+        public static string HuxleyVersion => global::VALNEVIK.Huxley.Application.Program.ApplicationVersion.ToString();
     }
 }

@@ -28,7 +28,7 @@ namespace VALNEVIK.Huxley.Utilities.Context
 
             try
             {
-                return (T)Convert.ChangeType(value.Trim(), typeof(T), CultureInfo.InvariantCulture);
+                return (T)Convert.ChangeType(typeof(T) == typeof(string) ? value : value.Trim(), typeof(T), CultureInfo.InvariantCulture);
             }
             catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
             {
@@ -37,10 +37,15 @@ namespace VALNEVIK.Huxley.Utilities.Context
         }
 
         /// <summary>
-        /// Returns null when the exe has no configuration file or the key is not set.
+        /// Returns null when the exe or its configuration file is missing, or the key is not set.
         /// </summary>
         public static string GetAppSettingValueFromSpecifiedExeConfiguration(string exePath, string key)
         {
+            if (!System.IO.File.Exists(exePath))
+            {
+                return null;
+            }
+
             var configuration = ConfigurationManager.OpenExeConfiguration(exePath);
             return configuration.AppSettings.Settings[key]?.Value;
         }

@@ -12,7 +12,7 @@ namespace Squirrel
     public class ReleaseEntry
     {
         private static readonly Regex FileNameRegex = new Regex(
-            @"^(?<name>.+?)-(?<version>\d+(?:\.\d+)*(?:-[0-9A-Za-z.]+?)?)(?<kind>-full|-delta)?\.nupkg$",
+            @"^(?<name>.+?)-(?<version>\d+(?:\.\d+)*(?:-[0-9A-Za-z.]+?)??)(?<kind>-full|-delta)?\.nupkg$",
             RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
 
         public ReleaseEntry(string sha1, string filename, long filesize)
