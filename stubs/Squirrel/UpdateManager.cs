@@ -11,6 +11,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using Microsoft.Win32;
@@ -24,17 +25,21 @@ namespace Squirrel
         private const string UninstallKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
 
         private readonly string _updateSource;
+        private readonly string _appDirectory;
         private readonly string _rootDirectory;
         private FileStream _lock;
 
         /// <summary>
         /// The feed is a folder path or a file:// URI. The install root is the folder above the
-        /// running app folder.
+        /// running app folder: that of the entry assembly, or where there is none (a hosted run),
+        /// that of the code that creates the manager.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public UpdateManager(string urlOrPath)
         {
             _updateSource = urlOrPath;
-            _rootDirectory = GetRootDirectory();
+            _appDirectory = GetAppDirectory(Assembly.GetCallingAssembly());
+            _rootDirectory = Path.GetFullPath(Path.Combine(_appDirectory, ".."));
         }
 
         private string PackagesDirectory => Path.Combine(_rootDirectory, "packages");
@@ -140,7 +145,7 @@ namespace Squirrel
 
         public SemanticVersion CurrentlyInstalledVersion()
         {
-            var appFolder = Path.GetFileName(GetEntryDirectory());
+            var appFolder = Path.GetFileName(_appDirectory);
             return appFolder.StartsWith("app-", StringComparison.OrdinalIgnoreCase) ? TryParseVersion(appFolder.Substring(4)) : null;
         }
 
@@ -148,16 +153,18 @@ namespace Squirrel
         /// Starts the running executable from the newest app folder of the install, then ends
         /// this process.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RestartApp()
         {
-            var root = GetRootDirectory();
-            var exeName = Path.GetFileName((Assembly.GetEntryAssembly() ?? typeof(UpdateManager).Assembly).Location);
+            var appDirectory = GetAppDirectory(Assembly.GetCallingAssembly());
+            var root = Path.GetFullPath(Path.Combine(appDirectory, ".."));
+            var exeName = Path.GetFileName((Assembly.GetEntryAssembly() ?? Assembly.GetCallingAssembly()).Location);
             var latestAppDirectory = Directory.GetDirectories(root, "app-*")
                 .Select(d => new { Directory = d, Version = TryParseVersion(Path.GetFileName(d).Substring(4)) })
                 .Where(d => d.Version != null)
                 .OrderByDescending(d => d.Version)
                 .Select(d => d.Directory)
-                .FirstOrDefault() ?? GetEntryDirectory();
+                .FirstOrDefault() ?? appDirectory;
             var exe = Path.Combine(latestAppDirectory, exeName);
 
             SquirrelLocator.Log(LogLevel.Info, "Restarting into " + exe);
@@ -262,14 +269,9 @@ namespace Squirrel
             }
         }
 
-        private static string GetEntryDirectory()
+        private static string GetAppDirectory(Assembly caller)
         {
-            return Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? typeof(UpdateManager).Assembly).Location);
-        }
-
-        private static string GetRootDirectory()
-        {
-            return Path.GetFullPath(Path.Combine(GetEntryDirectory(), ".."));
+            return Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? caller).Location);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Squirrel;
 using VALNEVIK.Huxley.Application.AutoUpdates;
 using VALNEVIK.Huxley.Application.AutoUpdates.Security;
 using VALNEVIK.Huxley.UI.Forms.Controls;
@@ -30,15 +29,20 @@ namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
             File.WriteAllText(Path.Combine(feed, "RELEASES"), WritePackage(feed, "99.0.1"));
             // SquirrelHelper and UpdateManager take the install root from the folder above the running code.
             var installRoot = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(SquirrelHelper).Assembly.Location), ".."));
-            var verifier = new NugetPackageVerifier(new IReleaseVerificationProvider[]
+            // The loop's verifier and helper, as AutoUpdateService builds them for each cycle.
+            var config = new SquirrelHelperConfig
             {
-                new NugetSignatureVerificationProvider(),
-                new NugetSignerCertificateVerificationProvider("VALNEVIK Technology Pty Ltd.")
-            });
+                UpdatesLocation = feed,
+                Verifier = new NugetPackageVerifier(new IReleaseVerificationProvider[]
+                {
+                    new NugetSignatureVerificationProvider(),
+                    new NugetSignerCertificateVerificationProvider("VALNEVIK Technology Pty Ltd.")
+                })
+            };
 
             try
             {
-                using (var helper = new SquirrelHelper(false, verifier, new UpdateManager(feed)))
+                using (var helper = new SquirrelHelperFactory().Create(config))
                 {
                     await Assert.ThrowsAsync<ReleaseVerificationException>(() => CreateService().DoUpdateIfAvailable(helper, null, CreateNotification()));
                 }
