@@ -20,53 +20,47 @@ namespace VALNEVIK.Huxley.Application.Tests
         public void TheProgramStartsToItsWelcomeWindowOverTheMainWindow()
         {
             // The program runs in a domain of its own, as its entry assembly, so its exception
-            // handlers and settings stay out of the other tests.
+            // handlers and settings stay out of the other tests. The domain is not unloaded:
+            // on Mono, unloading it unsettles the domains that the logging tests make after it.
             var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
             {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ConfigurationFile = Executable + ".config"
             });
-            try
+            Exception failure = null;
+            var program = new Thread(() =>
             {
-                Exception failure = null;
-                var program = new Thread(() =>
+                try
                 {
-                    try
-                    {
-                        domain.ExecuteAssembly(Executable, new string[0]);
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = ex;
-                    }
-                });
-                program.SetApartmentState(ApartmentState.STA);
-                program.Start();
-
-                var probe = (WindowProbe)domain.CreateInstanceAndUnwrap(typeof(WindowProbe).Assembly.FullName, typeof(WindowProbe).FullName);
-                var stopwatch = Stopwatch.StartNew();
-                string[] mainWindow;
-                while ((mainWindow = probe.MainWindowUnderWelcome()) == null)
-                {
-                    Assert.Null(failure);
-                    Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The Welcome window did not open.");
-                    Thread.Sleep(200);
+                    domain.ExecuteAssembly(Executable, new string[0]);
                 }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            });
+            program.SetApartmentState(ApartmentState.STA);
+            program.Start();
 
-                Assert.Equal("VALNEVIK AccountRight", mainWindow[0]);
-                Assert.Equal(
-                    new[] { "&File", "&Edit", "L&ists", "&Command Centres", "&Setup", "&Reports", "&Window", "Services", "&Tools", "&Help" },
-                    mainWindow.Skip(1).ToArray());
-
-                // Exit on the Welcome window ends the program.
-                probe.ClickWelcomeExit();
-                Assert.True(program.Join(TimeSpan.FromSeconds(60)), "The program did not end after Exit.");
-                Assert.Null(failure);
-            }
-            finally
+            var probe = (WindowProbe)domain.CreateInstanceAndUnwrap(typeof(WindowProbe).Assembly.FullName, typeof(WindowProbe).FullName);
+            var stopwatch = Stopwatch.StartNew();
+            string[] mainWindow;
+            while ((mainWindow = probe.MainWindowUnderWelcome()) == null)
             {
-                AppDomain.Unload(domain);
+                Assert.Null(failure);
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The Welcome window did not open.");
+                Thread.Sleep(200);
             }
+
+            Assert.Equal("VALNEVIK AccountRight", mainWindow[0]);
+            Assert.Equal(
+                new[] { "&File", "&Edit", "L&ists", "&Command Centres", "&Setup", "&Reports", "&Window", "Services", "&Tools", "&Help" },
+                mainWindow.Skip(1).ToArray());
+
+            // Exit on the Welcome window ends the program.
+            probe.ClickWelcomeExit();
+            Assert.True(program.Join(TimeSpan.FromSeconds(60)), "The program did not end after Exit.");
+            Assert.Null(failure);
         }
 
         [Fact]
