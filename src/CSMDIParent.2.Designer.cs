@@ -20,7 +20,6 @@ using VALNEVIK.Huxley.UI.Controls.External;
 using VALNEVIK.Huxley.UI.Forms.Controls;
 using VALNEVIK.Huxley.UI.Forms.BaseForms.Interfaces;
 using VALNEVIK.Huxley.UI.Controls.CSMDIParent;
-using DevExpress.XtraLayout.Customization.Controls;
 
 namespace VALNEVIK.Huxley.Application
 {

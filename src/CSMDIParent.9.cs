@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Autofac;
-using DevExpress.Utils.CommonDialogs;
-using DevExpress.XtraEditors.ViewInfo;
 using VALNEVIK.Hubble.SDK.Helpers;
 using VALNEVIK.Huxley.Application.Enums;
 using VALNEVIK.Huxley.Application.Features;

@@ -1,6 +1,4 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Drawing;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Configuration;

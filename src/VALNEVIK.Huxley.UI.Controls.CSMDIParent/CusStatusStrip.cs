@@ -1,0 +1,30 @@
+using System;
+using System.Windows.Forms;
+using VALNEVIK.Huxley.UI.API.Enums;
+
+namespace VALNEVIK.Huxley.UI.Controls.CSMDIParent
+{
+    /// <summary>
+    /// The main window's status bar, bound to the type of the open company file. A rounded
+    /// background painter, when one is given, paints the background in place of the renderer.
+    /// </summary>
+    public class CusStatusStrip : StatusStrip
+    {
+        public CusStatusStrip()
+        {
+            ToolStripItemBindings.ReadOnSourceChange(DataBindings);
+        }
+
+        public CompanyFileType CompanyFileType { get; set; }
+
+        public Action<PaintEventArgs> RoundedBackgroundPainter { get; set; }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            if (RoundedBackgroundPainter != null)
+                RoundedBackgroundPainter(e);
+            else
+                base.OnPaintBackground(e);
+        }
+    }
+}

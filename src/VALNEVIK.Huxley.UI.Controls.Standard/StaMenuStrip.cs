@@ -1,0 +1,31 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace VALNEVIK.Huxley.UI.Controls.Standard
+{
+    /// <summary>
+    /// The main window's menu bar. A rounded background painter, when one is given, paints the
+    /// background in place of the renderer.
+    /// </summary>
+    public class StaMenuStrip : MenuStrip, ISupportInitialize
+    {
+        public Action<PaintEventArgs> RoundedBackgroundPainter { get; set; }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            if (RoundedBackgroundPainter != null)
+                RoundedBackgroundPainter(e);
+            else
+                base.OnPaintBackground(e);
+        }
+
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
+        {
+        }
+    }
+}
