@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.UI.Utilities;
 using VALNEVIK.Huxley.Utilities.Cryptography;
+using VALNEVIK.Huxley.UI.Forms.Skin;
 
 #endregion
 
