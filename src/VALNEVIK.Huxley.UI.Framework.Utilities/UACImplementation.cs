@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using VALNEVIK.Huxley.API.Enums;
 using VALNEVIK.Huxley.UI.API.Base;
 
@@ -13,35 +14,20 @@ namespace VALNEVIK.Huxley.UI.Framework.Utilities
     {
         public static void ApplyDisableAndEnable(ICanForceDisabled[] items, Dictionary<SystemEntitlementId, ICanForceDisabled[]> entitlements, Func<SystemEntitlementId, bool> hasEntitlement)
         {
-            foreach (var item in items)
-            {
-                item.ForceDisabled = false;
-            }
-
-            foreach (var entitlement in entitlements)
-            {
-                var denied = !hasEntitlement(entitlement.Key);
-                foreach (var item in entitlement.Value)
-                {
-                    item.ForceDisabled |= denied;
-                }
-            }
+            Apply(items, entitlements, hasEntitlement, (item, denied) => item.ForceDisabled = denied);
         }
 
         public static void ApplyHiddenAndVisible(ICanForceHidden[] items, Dictionary<SystemEntitlementId, ICanForceHidden[]> entitlements, Func<SystemEntitlementId, bool> hasEntitlement)
         {
-            foreach (var item in items)
-            {
-                item.ForceHidden = false;
-            }
+            Apply(items, entitlements, hasEntitlement, (item, denied) => item.ForceHidden = denied);
+        }
 
-            foreach (var entitlement in entitlements)
+        private static void Apply<T>(T[] items, Dictionary<SystemEntitlementId, T[]> entitlements, Func<SystemEntitlementId, bool> hasEntitlement, Action<T, bool> force)
+        {
+            var denied = new HashSet<T>(entitlements.Where(entitlement => !hasEntitlement(entitlement.Key)).SelectMany(entitlement => entitlement.Value));
+            foreach (var item in items.Concat(denied).Distinct())
             {
-                var denied = !hasEntitlement(entitlement.Key);
-                foreach (var item in entitlement.Value)
-                {
-                    item.ForceHidden |= denied;
-                }
+                force(item, denied.Contains(item));
             }
         }
     }
