@@ -24,7 +24,14 @@ namespace VALNEVIK.Huxley.VersionIndependent.Utilities.FileSystem
                     var documents = appContextType == AppContextType.AllUsers
                         ? Environment.SpecialFolder.CommonDocuments
                         : Environment.SpecialFolder.MyDocuments;
-                    return Path.Combine(Environment.GetFolderPath(documents), CompanyFolder, ProductFolder, TemplatesFolder);
+                    var root = Environment.GetFolderPath(documents);
+                    // Mono knows no public documents folder; the machine's shared data folder stands in.
+                    if (string.IsNullOrEmpty(root))
+                    {
+                        root = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                    }
+
+                    return Path.Combine(root, CompanyFolder, ProductFolder, TemplatesFolder);
             }
         }
     }
