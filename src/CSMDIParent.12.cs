@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using VALNEVIK.Huxley.UI.API.Base;
+using VALNEVIK.Huxley.UI.Utilities;
 
 namespace VALNEVIK.Huxley.Application
 {
@@ -12,9 +13,10 @@ namespace VALNEVIK.Huxley.Application
     public partial class CSMDIParent : Form, IParentForm
     {
         /// <summary>
-        /// Shows the login of the company file. With no file named, the user picks one in the
-        /// library browser first; a backup file is restored first. Nothing is opened when the
-        /// user cancels either.
+        /// Shows the login of the company file and, once the user is in, sets the main window up
+        /// for the file and its user. With no file named, the user picks one in the library browser
+        /// first; a backup file is restored first. Nothing is opened when the user cancels either;
+        /// with no company file to go back to, the Welcome window follows.
         /// </summary>
         private void OpenLogin(string companyFileUri, string companyFileDisplayName = null, bool noCompanyFileAvailable = false, bool showLogoutMessageIfFileOpenIsForbidden = false)
         {
@@ -27,10 +29,58 @@ namespace VALNEVIK.Huxley.Application
                 return;
             }
 
-            if (!PromptForUserLogin(companyFileUri, companyFileDisplayName, false, GetLastLoggedOrDefaultUser(companyFileUri), false))
+            if (string.IsNullOrWhiteSpace(companyFileDisplayName))
             {
-                _logger.Information("Company File: login did not complete.");
+                companyFileDisplayName = CompanyFileConstants.IsCloudFile(companyFileUri)
+                    ? _controller.GetCloudFileDisplayInfo(companyFileUri).DisplayName
+                    : _controller.GetCompanyFileDisplayName(companyFileUri);
             }
+
+            _commandCentreShown = false;
+            _loginStopWatch.Restart();
+            // An upgraded file is written as this version when the user logs in.
+            if (!PromptForUserLogin(companyFileUri, companyFileDisplayName, false, GetLastLoggedOrDefaultUser(companyFileUri), showLogoutMessageIfFileOpenIsForbidden))
+            {
+                _loginStopWatch.Reset();
+                _logger.Information("Company File: login did not complete.");
+                if (noCompanyFileAvailable && !_viewModel.HasOpenCompanyFile)
+                {
+                    ShowWelcomeWindow(false);
+                }
+
+                return;
+            }
+
+            var companyFile = UIViewPresenter.ActiveCompanyFile;
+            LastLaunchedCompanyFile = companyFileUri;
+            SaveLastLoggedUser(companyFileUri, companyFile.CurrentUser.UserName);
+            AddToMostRecentlyUsedFilesList(companyFileUri, companyFileDisplayName);
+            _controller.CheckCompanyFileActivation(companyFileDisplayName);
+
+            ApplySkin(companyFile);
+            SetupMenuForProductRegion();
+            ApplyLFSPolicy();
+            ApplyUACPolicy();
+
+            StartHelpLoaderTask();
+            StartFlareLoaderTask();
+            StartPayrollLaunchTask();
+            StartTimesheetLoaderTask();
+            StartRetailManagerImportTask();
+            StartGetFeatureSettingsTask();
+            StartRetrievingMerchantConfigFromExternalServicesTask();
+            TrackOpenCompanyFile();
+            ProcessIncidentIdFile(companyFile.GetDataFileGuid());
+
+            HandleOnLoginUpdateProcessResult();
+            StartRemindersTask();
+            using (var context = _controller.GetNewMdiParentContext())
+            {
+                ShowMfaWarningModal(context);
+                ShowMfaModal(context);
+            }
+
+            _logger.Information("Company File: login completed.");
         }
 
         /// <summary>

@@ -170,7 +170,7 @@ namespace VALNEVIK.Huxley.Application
 		private static void OpenCompanyFileWithAnotherVersion(string companyFileUri, bool isCloudFile, string requestedVersionAbsolutePath)
 		{
 			string openCompanyFileWithAnotherVersionArgument = isCloudFile
-				                                                   ? string.Format("-f \"valnevik-arl://cloud.example/{0}\"", companyFileUri.Replace("CLOUD:", null))
+				                                                   ? string.Format("-f \"valnevik-arl://cloud.valnevik.com/{0}\"", companyFileUri.Replace("CLOUD:", null))
 				                                                   : string.Format("-f \"valnevik-ar://{0}\"", companyFileUri.Replace("*", "/Default/"));
 			Process.Start(new ProcessStartInfo(requestedVersionAbsolutePath) { Arguments = openCompanyFileWithAnotherVersionArgument});
 		}

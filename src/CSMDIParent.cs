@@ -603,7 +603,7 @@ namespace VALNEVIK.Huxley.Application
         /// <param name="firstTime">When true company file will not be closed</param>
         /// <param name="doBackupCheck">When true check is completed if backup check should be prompted.</param>
         /// <returns>Always an empty string.</returns>
-        internal string ShowWelcomeWindow(bool firstTime, bool doBackupCheck = true)
+        internal string ShowWelcomeWindow(bool firstTime = false, bool doBackupCheck = true)
         {
             if (!firstTime)
             {
@@ -614,6 +614,13 @@ namespace VALNEVIK.Huxley.Application
                     // cancelled, the welcome window is not shown and the file stays open.
                     return string.Empty;
                 }
+            }
+
+            // Called from a welcome action, the loop that is already running shows the welcome
+            // window again while no file is open; a second loop inside it would outlive an Exit.
+            if (this._isInWelcomeWindowLoop)
+            {
+                return string.Empty;
             }
 
             //Logout should kick the user back to welcome window if it is closed.
@@ -634,7 +641,7 @@ namespace VALNEVIK.Huxley.Application
                     // An auto-launch path skips the welcome dialog and opens that file directly;
                     // it is cleared just below, so it is used only on the first pass.
                     WelcomeSelectionInformation? welcomeInfo = string.IsNullOrWhiteSpace(this.AutoLaunchParam)
-                        ? this.ShowWelcomeWindow()
+                        ? this.ShowWelcomeDialog()
                         : this.GetWelcomeSelectionInfo(this.AutoLaunchParam);
 
                     this.AutoLaunchParam = null;
@@ -706,6 +713,7 @@ namespace VALNEVIK.Huxley.Application
                     nextWelcomeAction = this.RestoreCompanyFile();
                     break;
                 case WelcomeSelection.OpenCompanyFile:
+                case WelcomeSelection.SelectOnlineCompanyFile:
                     if (welcomeSelectionInfo.SelectedInLibraryBrowser)
                     {
                         this._telemetryTracker.TrackOpenCompanyFileEntryPoint("Library");
@@ -749,7 +757,7 @@ namespace VALNEVIK.Huxley.Application
             return new WelcomeSelectionInformation { FileName = this.AutoLaunchParam, FileId = cloudFileId, SelectedOption = WelcomeSelection.OpenCompanyFile };
         }
 
-        private WelcomeSelectionInformation? ShowWelcomeWindow()
+        private WelcomeSelectionInformation? ShowWelcomeDialog()
         {
             //VALNEVIK-12288 - SingleTax Fix: Welcome Window loads outside dual monitor and unable to find it.
             this.Activate();

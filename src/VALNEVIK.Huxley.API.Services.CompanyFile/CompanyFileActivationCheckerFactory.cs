@@ -15,5 +15,10 @@ namespace VALNEVIK.Huxley.API.Services.CompanyFile
         {
             _create = create ?? throw new ArgumentNullException(nameof(create));
         }
+
+        public CompanyFileActivationChecker Create(ICompanyLicence licence, IUIViewPresenter viewPresenter, IMessageBoxAlert messageBoxAlert, string companyFileDisplayName, Cloud.LicenceServer licenceServer, ICompanyPreferences companyPreferences)
+        {
+            return _create(licence, viewPresenter, messageBoxAlert, companyFileDisplayName, licenceServer, companyPreferences);
+        }
     }
 }

@@ -29,6 +29,9 @@ namespace VALNEVIK.Huxley.UI.API.Base
 
         void SetApplication(IUIApplication application);
 
+        /// <summary>Makes the file the open one; null closes it.</summary>
+        void SetActiveCompanyFile(IUICompanyFile companyFile);
+
         void SetForcedCompanyLogout();
 
         void SetWorkingScreen(WorkingScreen workingScreen);

@@ -14,6 +14,8 @@ namespace VALNEVIK.Huxley.UI.Components
         public static void Initialise()
         {
             BaseViewFormLoader.Register(UIViewType.Welcome, entityInfo => new WelcomeForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.LibraryBrowser, entityInfo => new LibraryBrowserForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.UserLoginForm, entityInfo => new UserLoginForm(entityInfo));
         }
     }
 }

@@ -39,6 +39,9 @@ namespace VALNEVIK.Huxley.UI.Components
 
         public EntityInfo EntityInfo { get; }
 
+        /// <summary>The presenter that opened the view.</summary>
+        public IUIViewPresenter Presenter { get; internal set; }
+
         /// <summary>What the view hands back when it was opened as a dialog; null when nothing.</summary>
         public object Result { get; protected set; }
 
@@ -59,6 +62,16 @@ namespace VALNEVIK.Huxley.UI.Components
         /// <summary>Not reached for the generic view, whose print button is never shown.</summary>
         public virtual void ClickPrintButton()
         {
+        }
+
+        /// <summary>Makes the view a dialog of a fixed client size that keeps out of the taskbar.</summary>
+        protected void SetFixedDialogSize(int width, int height)
+        {
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            ClientSize = new Size(width, height);
         }
 
         public IViewContainer GetMainContainer()

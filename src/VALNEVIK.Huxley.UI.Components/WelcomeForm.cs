@@ -27,11 +27,7 @@ namespace VALNEVIK.Huxley.UI.Components
             var application = parameters.OfType<IUIApplication>().FirstOrDefault();
 
             Text = "Welcome to AccountRight" + (application == null ? string.Empty : " " + application.Version.ToString(2));
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(560, 330);
+            SetFixedDialogSize(560, 330);
 
             _recentFiles = new ListBox { Name = "recentFiles", Location = new Point(12, 32), Size = new Size(330, 250), DisplayMember = nameof(CompanyFileInformation.CompanyFileDisplayName) };
             _recentFiles.Items.AddRange(mruManager.GetCompanyFiles().Cast<object>().ToArray());

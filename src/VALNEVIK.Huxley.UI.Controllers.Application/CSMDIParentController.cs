@@ -15,6 +15,7 @@ using VALNEVIK.Huxley.UI.Framework.Presenter;
 using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
 using VALNEVIK.Huxley.UI.Model.Facades.Application;
 using VALNEVIK.Huxley.UI.Model.Facades.Common;
+using VALNEVIK.Huxley.UI.Model.Feature;
 using VALNEVIK.Huxley.UI.Resources;
 using VALNEVIK.Huxley.UI.Utilities;
 using VALNEVIK.Huxley.Utilities;
@@ -107,9 +108,19 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return true;
         }
 
-        /// <summary>True when a user is signed in to the cloud.</summary>
+        /// <summary>
+        /// True when a user is signed in to the cloud. Without single sign-on, a user who is not is
+        /// signed in through the sign-in stand-in as the user its setting names.
+        /// </summary>
         public bool LogIntoCloud(object owner = null)
         {
+            if (string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername) && !SsoServices.IsSsoFlowEnabled())
+            {
+                var session = new Cloud.IdentityProvider().SignIn();
+                _application.CloudContext.LoggedInMyUsername = session.UserName;
+                _application.CloudContext.MyUserId = session.MyUserId;
+            }
+
             var signedIn = !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
             _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
             _viewModel.Refresh();
@@ -204,10 +215,38 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return false;
         }
 
-        /// <summary>A user signed in to the cloud may open the cloud's files.</summary>
+        /// <summary>
+        /// A user signed in to the cloud may open the cloud's files; one who is not signs in first,
+        /// else is told why the file does not open.
+        /// </summary>
         public bool CheckEntitlementStatus(string companyFileUri)
         {
-            return !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
+            if (!string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername) || LogIntoCloud())
+            {
+                return true;
+            }
+
+            _messageBoxAlert.Show(MessageBoxAlertType.Information, "Sign in to open an online company file.", Languages.UserLogin_CannotOpenCompanyFile_Title, MessageBoxAlertButtons.OK);
+            return false;
+        }
+
+        /// <summary>
+        /// Checks that the open offline file is activated; one that the licence server does not
+        /// activate stays open read-only. Online files are licensed with the cloud subscription.
+        /// </summary>
+        public void CheckCompanyFileActivation(string companyFileDisplayName)
+        {
+            if (CompanyFile == null || CompanyFile.IsOnlineFile)
+            {
+                return;
+            }
+
+            var checker = _activationCheckerFactory.Create(CompanyFile.Licence, _presenter, _messageBoxAlert, companyFileDisplayName, new Cloud.LicenceServer(), CompanyFile.CompanyPreferences);
+            if (!checker.CheckActivation() && CompanyFile is UICompanyFile companyFile)
+            {
+                companyFile.IsReadOnly = true;
+                Logger.Information("Company File: opened read-only. Reason=NotActivated");
+            }
         }
 
         public bool CanLoadInTray()
@@ -419,9 +458,10 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             IsUploadFileFailed = false;
         }
 
+        /// <summary>The company file documents keep no employee benefits, so there is no task to show.</summary>
         public void ShowEmployeeBenefitsTask()
         {
-            _presenter.ShowUIView(UIViewType.PayrollCategories, EntityInfo.Empty);
+            Logger.Information("Employee benefits: no task to show.");
         }
 
         public void Dispose()

@@ -97,6 +97,10 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
                     return;
                 }
 
+                // Mono posts to every thread's WindowsFormsSynchronizationContext through a control
+                // that the first thread to use the type makes; made here, it is the calling thread's,
+                // and continuations posted to that thread are not lost when the working screen ends.
+                GC.KeepAlive(new WindowsFormsSynchronizationContext());
                 var title = _application == null ? "AccountRight" : "AccountRight " + _application.Version.ToString(2);
                 var message = _workingScreenMessage;
                 var shown = new ManualResetEventSlim();
@@ -200,6 +204,7 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
 
         private void Track(ViewForm viewForm)
         {
+            viewForm.Presenter = this;
             _openViews.Add(viewForm);
             viewForm.FormClosed += (sender, e) => _openViews.Remove(viewForm);
             viewForm.Disposed += (sender, e) => _openViews.Remove(viewForm);

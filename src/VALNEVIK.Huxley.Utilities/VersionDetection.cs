@@ -9,7 +9,10 @@ namespace VALNEVIK.Huxley.Utilities
     /// </summary>
     public class VersionDetection
     {
-        /// <returns>The folder of the installed version, or null when it is not installed.</returns>
+        /// <summary>
+        /// The installers keep each version's folder as the default value of its key.
+        /// </summary>
+        /// <returns>The program of the installed version, or null when it is not installed.</returns>
         public string FindHuxleyClientInstallLocationByVersion(Version version, int complianceRegion)
         {
             var majorMinor = version.ToString(2);
@@ -17,9 +20,9 @@ namespace VALNEVIK.Huxley.Utilities
             {
                 using (var key = root.OpenSubKey(keyName))
                 {
-                    if (key?.GetValue("InstallLocation") is string location && Directory.Exists(location))
+                    if (key?.GetValue(null) is string location && File.Exists(Path.Combine(location, "Huxley.Application.exe")))
                     {
-                        return location;
+                        return Path.Combine(location, "Huxley.Application.exe");
                     }
                 }
             }
