@@ -216,6 +216,7 @@ namespace VALNEVIK.Huxley.Application
                             if (_autoUpdateApplicationHelper.LaunchAutoUpdater())
                             {
                                 this.ExitApplication();
+                                return;
                             }
                         }
                     }

@@ -33,11 +33,13 @@ namespace VALNEVIK.Huxley.UI.Forms.Controls
         /// </summary>
         public DialogResult ShowDialog(string caption, string title, string message, IWin32Window owner, bool updateProgressMessages)
         {
-            // The caption decides whether the box has a title bar, so the size is set after it.
+            // The caption decides whether the box has a title bar, so the size is set after it;
+            // a longer title or message widens the box.
             Text = caption;
-            ClientSize = new Size(420, 108);
             _titleLabel.Text = title;
             _messageLabel.Text = message;
+            ClientSize = new Size(Math.Max(420, Math.Max(_titleLabel.PreferredWidth, _messageLabel.PreferredWidth) + 32), 108);
+            _progressBar.Width = ClientSize.Width - 32;
             _updateProgressMessages = updateProgressMessages;
             return ShowDialog(owner);
         }

@@ -1,0 +1,239 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using VALNEVIK.Huxley.Application.ActivityMonitor;
+using VALNEVIK.Huxley.Application.AutoUpdates;
+using VALNEVIK.Huxley.Application.AutoUpdates.Security;
+using VALNEVIK.Huxley.Application.Configuration;
+using VALNEVIK.Huxley.Application.Tests.AutoUpdates;
+using VALNEVIK.Huxley.API.Configuration;
+using VALNEVIK.Huxley.RF.Framework;
+using VALNEVIK.Huxley.Service.Factory;
+using VALNEVIK.Huxley.UI.Components;
+using VALNEVIK.Huxley.UI.Controllers.Application;
+using VALNEVIK.Huxley.UI.Controllers.Helpers;
+using VALNEVIK.Huxley.UI.Controls.Custom;
+using VALNEVIK.Huxley.UI.Framework.Presenter;
+using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
+using VALNEVIK.Huxley.UI.Model.Facades.Application;
+using VALNEVIK.Huxley.UI.Model.Feature;
+using VALNEVIK.Huxley.UI.Utilities;
+using Xunit;
+
+namespace VALNEVIK.Huxley.Application.Tests
+{
+    /// <summary>
+    /// The main window built as Program builds it, handed an update service whose feed is a folder
+    /// of the test. The packages that the tests build are not signed, so each cycle's verifier is
+    /// the test's own.
+    /// </summary>
+    public class MainWindowUpdateTests : AutoUpdateTests, IDisposable
+    {
+        private const string UninstallKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\AccountRight";
+        private readonly MainWindowRun _run;
+
+        public MainWindowUpdateTests()
+        {
+            // Mono posts the Progress reports of every thread through a control of the first thread
+            // that made a window, so each main window gets a domain of its own.
+            var domain = AppDomain.CreateDomain(nameof(MainWindowUpdateTests), null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile
+            });
+            _run = (MainWindowRun)domain.CreateInstanceAndUnwrap(typeof(MainWindowRun).Assembly.FullName, typeof(MainWindowRun).FullName);
+        }
+
+        [Fact]
+        public void AnUpdateFoundOnTheFeedIsInstalledAndAnnouncedOnceACompanyFileIsOpen()
+        {
+            var file = new Cloud.CompanyFileStore().Create(new Cloud.CompanyFileDocument
+            {
+                DisplayName = "Clearwater Pty Ltd", Version = "1.0", ComplianceRegion = "Australia", ProductCode = "Standard",
+                Users = { new Cloud.CompanyFileUser { UserName = "Administrator", Password = string.Empty } }
+            });
+            _run.Start(Feed("99.0.1"), CompanyFileConstants.GetOnlineCompanyFileName(file.Id), holdVerifier: false);
+
+            // The update is found, applied and announced while the login waits; the popup waits
+            // for the file.
+            Assert.False(_run.WaitForPopup(shown: false));
+            Assert.True(File.Exists(Path.Combine(_run.InstallRoot, "app-99.0.1", "Huxley.Application.exe")));
+            _run.Click("UserLoginForm", "okButton");
+            _run.ActivateOnceAFileIsOpen();
+
+            Assert.True(_run.WaitForPopup(shown: true));
+            Assert.StartsWith("We've installed an update|AccountRight 99.0.1 was installed. Restart AccountRight to finish updating.", _run.PopupText());
+        }
+
+        [Fact]
+        public void ClosingWhileAnUpdateIsAppliedHidesTheWindowBehindTheInstallingBoxUntilItEnds()
+        {
+            _run.Start(Feed("99.0.2"), null, holdVerifier: true);
+
+            _run.Click("WelcomeForm", "exitButton");
+            Assert.Contains("Installing updates, we'll be done soon.", _run.WaitForTexts("ProgressBox"));
+            Assert.False(_run.MainWindowVisible());
+
+            Assert.True(_run.ReleaseVerifierAndWaitForTheEnd(), "The window did not close once the update ended.");
+            Assert.True(Directory.Exists(Path.Combine(_run.InstallRoot, "app-99.0.2")));
+        }
+
+        private string Feed(string version)
+        {
+            var feed = Path.Combine(Root, "feed");
+            File.WriteAllText(Path.Combine(feed, "RELEASES"), WritePackage(feed, version));
+            return feed;
+        }
+
+        public new void Dispose()
+        {
+            var installRoot = _run.InstallRoot;
+            _run.Exit();
+            foreach (var folder in new[] { "packages", "app-99.0.1", "app-99.0.2" }.Select(f => Path.Combine(installRoot, f)).Where(Directory.Exists))
+            {
+                Directory.Delete(folder, true);
+            }
+
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(UninstallKey, false);
+            base.Dispose();
+        }
+
+        /// <summary>
+        /// In the window's domain: makes and runs the main window, and looks at it on its own thread.
+        /// </summary>
+        public class MainWindowRun : MarshalByRefObject
+        {
+            private readonly ManualResetEventSlim _hold = new ManualResetEventSlim(true);
+            private CSMDIParent _main;
+            private Thread _thread;
+
+            /// <summary>The folder above the running code, where the update stand-in installs.</summary>
+            public string InstallRoot => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(SquirrelHelper).Assembly.Location), ".."));
+
+            public void Start(string feed, string autoLaunchParam, bool holdVerifier)
+            {
+                if (holdVerifier) _hold.Reset();
+                _thread = new Thread(() =>
+                {
+                    var configuration = new TestConfiguration { AutoUpdateUrl = feed };
+                    var service = new AutoUpdateService(configuration, new TelemetryTracker("1.0", false), new HelperFactory(_hold), new AutoUpdateUserSettings());
+                    UIComponents.Initialise();
+                    var application = new Context.Application(InProcServiceFactoryManager.Instance, new HuxleyConfigurationSettings());
+                    var uiApplication = new UIApplication(application, new ServiceFactoryManagerProvider());
+                    var presenter = new UIViewPresenter(new BaseViewFormLoader());
+                    var viewModel = new CSMDIParentViewModel(presenter, uiApplication);
+                    var controller = new CSMDIParentController(presenter, new MessageBoxAlert(), viewModel, null, uiApplication, null, null, service);
+                    var time = new DateTimeProvider();
+                    var activity = new ActivityTracker(time);
+                    var monitor = new ActivityMonitor.ActivityMonitor(ActivityMonitorConfiguration.Configuration,
+                        new TimeoutDetector(ActivityMonitorConfiguration.Configuration, activity, time), activity);
+                    _main = new CSMDIParent(presenter, viewModel, controller, application, uiApplication, new TelemetryTracker("1.0", false),
+                        FeatureManager.Current, new ReportFactoryWrapper(), monitor, time, new BrowserUtility(), service) { AutoLaunchParam = autoLaunchParam };
+                    System.Windows.Forms.Application.Run(_main);
+                });
+                _thread.SetApartmentState(ApartmentState.STA);
+                _thread.Start();
+                WaitFor(() => _main != null && _main.IsHandleCreated ? _main : null, "the main window");
+            }
+
+            public bool WaitForPopup(bool shown) => WaitFor(() => OnMainThread(() => _main.Controls.OfType<CusNotificationPopup>().SingleOrDefault(p => p.Visible == shown)), "the popup").Visible;
+
+            public string PopupText() => OnMainThread(() => string.Join("|", _main.Controls.OfType<CusNotificationPopup>().Single().Controls[0].Controls.Cast<Control>().Select(c => c.Text)));
+
+            public string[] WaitForTexts(string formType)
+            {
+                var form = WaitFor(() => OpenForm(formType), formType);
+                return OnMainThread(() => form.Controls.Cast<Control>().Select(c => c.Text).ToArray());
+            }
+
+            public bool MainWindowVisible() => OnMainThread(() => _main.Visible);
+
+            public void Click(string formType, string button)
+            {
+                var form = WaitFor(() => OpenForm(formType), formType);
+                _main.BeginInvoke(new Action(((Button)form.Controls[button]).PerformClick));
+            }
+
+            /// <summary>
+            /// Under Xvfb no window manager activates the main window when a dialog over it closes, so
+            /// the test raises the activation once the file's windows are open.
+            /// </summary>
+            public void ActivateOnceAFileIsOpen()
+            {
+                WaitFor(() => OnMainThread(() => _main.MdiChildren.Length > 0 ? _main : null), "the file's windows");
+                OnMainThread(() => typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_main, new object[] { EventArgs.Empty }));
+            }
+
+            public bool ReleaseVerifierAndWaitForTheEnd()
+            {
+                _hold.Set();
+                return _thread.Join(TimeSpan.FromSeconds(60));
+            }
+
+            /// <summary>An exit that the program asks for itself, without the prompt about open windows.</summary>
+            public void Exit()
+            {
+                _hold.Set();
+                if (_thread != null && _thread.Join(0) == false)
+                {
+                    _main.BeginInvoke(new Action(System.Windows.Forms.Application.Exit));
+                    _thread.Join(TimeSpan.FromSeconds(60));
+                }
+            }
+
+            private T OnMainThread<T>(Func<T> read) => (T)_main.Invoke(read);
+
+            private static Form OpenForm(string typeName)
+            {
+                return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible);
+            }
+
+            private static T WaitFor<T>(Func<T> find, string what) where T : class
+            {
+                var stopwatch = Stopwatch.StartNew();
+                T found;
+                while ((found = find()) == null)
+                {
+                    if (stopwatch.Elapsed > TimeSpan.FromSeconds(60))
+                    {
+                        throw new TimeoutException("Waited in vain for " + what + ".");
+                    }
+
+                    Thread.Sleep(200);
+                }
+
+                return found;
+            }
+
+            /// <summary>
+            /// The program's helper for each cycle, with a verifier that accepts every package once
+            /// the test lets it, in place of the loop's own.
+            /// </summary>
+            private class HelperFactory : IAutoUpdateHelperFactory, IReleasePackageVerifier
+            {
+                private readonly ManualResetEventSlim _hold;
+
+                public HelperFactory(ManualResetEventSlim hold) => _hold = hold;
+
+                public IAutoUpdateHelper Create(IAutoUpdateHelperConfig config)
+                {
+                    return new SquirrelHelperFactory().Create(new SquirrelHelperConfig { UpdatesLocation = config.UpdatesLocation, Verifier = this });
+                }
+
+                public Task<VerificationResult> VerifyRelease(string path)
+                {
+                    return Task.Run(() =>
+                    {
+                        _hold.Wait();
+                        return new VerificationResult { Success = File.Exists(path) };
+                    });
+                }
+            }
+        }
+    }
+}
