@@ -28,10 +28,9 @@ namespace VALNEVIK.Huxley.Application
 
         public void Handle(object exceptionObject, CSMDIParentController controller, Version applicationVersion, Version applicationFileVersion, ComplianceRegion complianceRegion, bool hasDefaultEmailAddress)
         {
-            var mdiParentContext = controller.GetNewMdiParentContext();
-
             try
             {
+                var mdiParentContext = controller.GetNewMdiParentContext();
                 var exception = exceptionObject as Exception;
                 // Searches the whole InnerException chain, so an abort wrapped by another
                 // exception still takes the abort branch and gets no dialog.
