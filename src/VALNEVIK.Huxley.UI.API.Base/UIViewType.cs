@@ -48,6 +48,7 @@ namespace VALNEVIK.Huxley.UI.API.Base
         CeeDataSend = 27,
         ChangeProductLevel = 28,
         ChangeProduct = ChangeProductLevel,
+        ChangeSerialNumber = 153,
         ClassicSetupWizard = 29,
         CloseYear = 30,
         CommandCentre = 43,

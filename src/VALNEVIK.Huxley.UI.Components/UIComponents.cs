@@ -14,6 +14,13 @@ namespace VALNEVIK.Huxley.UI.Components
         public static void Initialise()
         {
             BaseViewFormLoader.Register(UIViewType.Welcome, entityInfo => new WelcomeForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.NewCompanyFileWizard, entityInfo => new NewCompanyFileWizardForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.NewCompanyFileWizard_MigrateLegacyFile, entityInfo => new MigrateLegacyFileForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.BackUp, entityInfo => new BackupForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.OnlineRestore, entityInfo => new RestoreForm(UIViewType.OnlineRestore, entityInfo));
+            BaseViewFormLoader.Register(UIViewType.RestoreWizard, entityInfo => new RestoreForm(UIViewType.RestoreWizard, entityInfo));
+            BaseViewFormLoader.Register(UIViewType.OpenNetworkCompanyFile, entityInfo => new OpenNetworkCompanyFileForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.ChangeSerialNumber, entityInfo => new ChangeSerialNumberForm(entityInfo));
         }
     }
 }

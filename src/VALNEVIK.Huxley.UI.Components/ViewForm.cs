@@ -39,6 +39,9 @@ namespace VALNEVIK.Huxley.UI.Components
 
         public EntityInfo EntityInfo { get; }
 
+        /// <summary>The presenter that opened the view, and with it the company file that is open.</summary>
+        public IUIViewPresenter Presenter { get; internal set; }
+
         /// <summary>What the view hands back when it was opened as a dialog; null when nothing.</summary>
         public object Result { get; protected set; }
 

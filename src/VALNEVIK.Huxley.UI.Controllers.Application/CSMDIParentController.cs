@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using VALNEVIK.AR.Common.Configuration;
 using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Services.CompanyFile;
@@ -342,25 +343,48 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         }
 
         /// <summary>
-        /// Going online needs the file activated, and the licence server refuses, so the upload
-        /// stops; null with IsUploadFileFailed set.
+        /// Moves the open offline file online, after the user agrees. Null when the user declined,
+        /// when the file needs a serial number first (ChangeSerialNumber set) or when the upload
+        /// failed (IsUploadFileFailed set).
         /// </summary>
         public CompanyFileInformation InitiateCompanyFileUpload()
         {
-            IsUploadFileFailed = !Activate();
-            return null;
+            ChangeSerialNumber = false;
+            var document = ReadOfflineCompanyFile(CompanyFile?.Id);
+            if (document == null)
+            {
+                return null;
+            }
+
+            if (string.IsNullOrWhiteSpace(document.SerialNumber))
+            {
+                ChangeSerialNumber = true;
+                return null;
+            }
+
+            var answer = _messageBoxAlert.Show(MessageBoxAlertType.Question, "Move " + document.DisplayName + " online? The file is copied into the company file library, and from then on you work in the online file.", "Go Online", MessageBoxAlertButtons.OKCancel);
+            return answer == DialogResult.OK ? Upload(document) : null;
         }
 
+        /// <summary>
+        /// Moves the offline file at companyFileUri online, asking for its serial number when it
+        /// has none. Null when the user gave none or the upload failed (IsUploadFileFailed set).
+        /// </summary>
         public CompanyFileInformation UploadOfflineCompanyFile(string companyFileUri)
         {
-            IsUploadFileFailed = !Activate();
-            return null;
+            var document = ReadOfflineCompanyFile(companyFileUri);
+            if (document == null || (string.IsNullOrWhiteSpace(document.SerialNumber) && ChangeSerialNumberOf(companyFileUri) != ChangeSerialNumberReturnStatus.SerialNumberWasChanged))
+            {
+                return null;
+            }
+
+            return Upload(ReadOfflineCompanyFile(companyFileUri));
         }
 
-        /// <summary>The serial number is part of the licence, which the licence server keeps.</summary>
+        /// <summary>Asks for the serial number of the open offline file and writes it into the file.</summary>
         public ChangeSerialNumberReturnStatus ShowChangeSerialNumber()
         {
-            return Activate() ? ChangeSerialNumberReturnStatus.SerialNumberWasChanged : ChangeSerialNumberReturnStatus.Cancelled;
+            return ChangeSerialNumberOf(CompanyFile?.Id);
         }
 
         /// <summary>The Connected Apps page of the open file.</summary>
@@ -442,6 +466,65 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             }
 
             return activated;
+        }
+
+        private ChangeSerialNumberReturnStatus ChangeSerialNumberOf(string companyFileUri)
+        {
+            var document = ReadOfflineCompanyFile(companyFileUri);
+            var serialNumber = document == null ? null : _presenter.ShowUIViewDialog(UIViewType.ChangeSerialNumber, new EntityInfo(document.SerialNumber)) as string;
+            if (string.IsNullOrWhiteSpace(serialNumber))
+            {
+                return ChangeSerialNumberReturnStatus.Cancelled;
+            }
+
+            document.SerialNumber = serialNumber;
+            Cloud.CompanyFileStore.WriteFile(companyFileUri, document);
+            Logger.Information("Company File: serial number changed.");
+            return ChangeSerialNumberReturnStatus.SerialNumberWasChanged;
+        }
+
+        /// <summary>
+        /// The document of an offline company file; null, with IsUploadFileFailed set after telling
+        /// the user, when there is none or it can't be read.
+        /// </summary>
+        private Cloud.CompanyFileDocument ReadOfflineCompanyFile(string companyFileUri)
+        {
+            IsUploadFileFailed = false;
+            Cloud.CompanyFileDocument document = null;
+            try
+            {
+                document = companyFileUri == null || CompanyFileConstants.IsCloudFile(companyFileUri) ? null : Cloud.CompanyFileStore.ReadFile(companyFileUri);
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is Newtonsoft.Json.JsonException)
+            {
+                Logger.WarningException("Company File: offline company file could not be read.", ex);
+            }
+
+            if (document == null)
+            {
+                IsUploadFileFailed = true;
+                _messageBoxAlert.Show(MessageBoxAlertType.Error, Languages.Welcome_CompanyFile_NotFound, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
+            }
+
+            return document;
+        }
+
+        /// <summary>Copies the offline file's document into the library as a new online file.</summary>
+        private CompanyFileInformation Upload(Cloud.CompanyFileDocument document)
+        {
+            try
+            {
+                document.IsOnline = true;
+                var online = new Cloud.CompanyFileStore().Create(document);
+                Logger.Information("Company File: offline company file uploaded. CompanyFileId={0}", online.Id);
+                return new CompanyFileInformation { CompanyFileName = CompanyFileConstants.GetOnlineCompanyFileName(online.Id), CompanyFileDisplayName = online.DisplayName, LastOpened = DateTime.Now };
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                IsUploadFileFailed = true;
+                _messageBoxAlert.Show(MessageBoxAlertType.Error, ex.Message, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
+                return null;
+            }
         }
 
         private static Guid GetOnlineCompanyFileId(string companyFileUri)

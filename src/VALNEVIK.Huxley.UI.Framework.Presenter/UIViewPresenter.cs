@@ -200,6 +200,7 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
 
         private void Track(ViewForm viewForm)
         {
+            viewForm.Presenter = this;
             _openViews.Add(viewForm);
             viewForm.FormClosed += (sender, e) => _openViews.Remove(viewForm);
             viewForm.Disposed += (sender, e) => _openViews.Remove(viewForm);

@@ -1,8 +1,10 @@
 // Stand-in for the cloud services: the online company-file library, one JSON document a file
-// in the folder <CloudFolder>/CompanyFiles.
+// in the folder <CloudFolder>/CompanyFiles. An offline company file is the same document in a
+// file of its own (*.myox), and a backup is a zip file holding the document.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using Newtonsoft.Json;
 
@@ -11,6 +13,7 @@ namespace Cloud
     public class CompanyFileStore
     {
         private const string Extension = ".json";
+        private const string BackupEntryName = "CompanyFile.json";
 
         public CompanyFileStore()
             : this(Path.Combine(CloudSettings.Folder, "CompanyFiles"))
@@ -80,12 +83,11 @@ namespace Cloud
         }
 
         /// <summary>
-        /// Writes a copy of the file to backupPath.
+        /// Writes a backup of the file to backupPath.
         /// </summary>
         public void Backup(Guid id, string backupPath)
         {
-            var document = Get(id) ?? throw new FileNotFoundException("No company file " + id, PathOf(id));
-            File.WriteAllText(backupPath, JsonConvert.SerializeObject(document, Formatting.Indented));
+            WriteBackup(Get(id) ?? throw new FileNotFoundException("No company file " + id, PathOf(id)), backupPath);
         }
 
         /// <summary>
@@ -93,10 +95,50 @@ namespace Cloud
         /// </summary>
         public CompanyFileDocument Restore(string backupPath, string displayName)
         {
-            var document = Read(backupPath);
+            var document = ReadBackup(backupPath);
             document.DisplayName = displayName ?? document.DisplayName;
             document.IsOnline = true;
             return Create(document);
+        }
+
+        /// <summary>
+        /// Writes a backup of a company file (online or offline) to backupPath, a zip file.
+        /// </summary>
+        public static void WriteBackup(CompanyFileDocument document, string backupPath)
+        {
+            using (var zip = ZipFile.Open(backupPath, ZipArchiveMode.Create))
+            using (var writer = new StreamWriter(zip.CreateEntry(BackupEntryName).Open()))
+            {
+                writer.Write(JsonConvert.SerializeObject(document, Formatting.Indented));
+            }
+        }
+
+        /// <summary>
+        /// The company file that a backup holds; InvalidDataException when the file is no backup.
+        /// </summary>
+        public static CompanyFileDocument ReadBackup(string backupPath)
+        {
+            using (var zip = ZipFile.OpenRead(backupPath))
+            {
+                var entry = zip.GetEntry(BackupEntryName) ?? throw new InvalidDataException(backupPath + " is not a company file backup.");
+                using (var reader = new StreamReader(entry.Open()))
+                {
+                    return JsonConvert.DeserializeObject<CompanyFileDocument>(reader.ReadToEnd());
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads an offline company file.
+        /// </summary>
+        public static CompanyFileDocument ReadFile(string path) => Read(path);
+
+        /// <summary>
+        /// Writes an offline company file, replacing what the path held.
+        /// </summary>
+        public static void WriteFile(string path, CompanyFileDocument document)
+        {
+            File.WriteAllText(path, JsonConvert.SerializeObject(document, Formatting.Indented));
         }
 
         private string PathOf(Guid id) => Path.Combine(Folder, id.ToString("D") + Extension);
