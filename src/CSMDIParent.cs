@@ -652,7 +652,9 @@ namespace VALNEVIK.Huxley.Application
                             break;
                         }
 
-                        exit = welcomeInfo.SelectedOption == WelcomeSelection.ExitApplication;
+                        // A welcome loop started from the selection (a cancelled wizard starts
+                        // one) may already have closed the window.
+                        exit = welcomeInfo.SelectedOption == WelcomeSelection.ExitApplication || this.IsDisposed;
                         // The loop keeps showing the welcome window until a file is really open.
                         // For example, a cancelled restore returns here with no file open, so the
                         // window shows again.

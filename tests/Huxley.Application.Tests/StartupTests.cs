@@ -11,43 +11,19 @@ using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests
 {
+    [Collection(nameof(ProgramRun))]
     public class StartupTests
     {
-        /// <summary>The program in the test's output folder (the test runner loads shadow copies).</summary>
-        private static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
-
         [Fact]
         public void TheProgramStartsToItsWelcomeWindowOverTheMainWindow()
         {
-            // The program runs in a domain of its own, as its entry assembly, so its exception
-            // handlers and settings stay out of the other tests. The domain is not unloaded:
-            // on Mono, unloading it unsettles the domains that the logging tests make after it.
-            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
-            {
-                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                ConfigurationFile = Executable + ".config"
-            });
-            Exception failure = null;
-            var program = new Thread(() =>
-            {
-                try
-                {
-                    domain.ExecuteAssembly(Executable, new string[0]);
-                }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-            });
-            program.SetApartmentState(ApartmentState.STA);
-            program.Start();
-
-            var probe = (WindowProbe)domain.CreateInstanceAndUnwrap(typeof(WindowProbe).Assembly.FullName, typeof(WindowProbe).FullName);
+            var run = ProgramRun.Start();
+            var probe = run.Probe<WindowProbe>();
             var stopwatch = Stopwatch.StartNew();
             string[] mainWindow;
             while ((mainWindow = probe.MainWindowUnderWelcome()) == null)
             {
-                Assert.Null(failure);
+                Assert.Null(run.Failure);
                 Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The Welcome window did not open.");
                 Thread.Sleep(200);
             }
@@ -59,8 +35,8 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             // Exit on the Welcome window ends the program.
             probe.ClickWelcomeExit();
-            Assert.True(program.Join(TimeSpan.FromSeconds(60)), "The program did not end after Exit.");
-            Assert.Null(failure);
+            Assert.True(run.Thread.Join(TimeSpan.FromSeconds(60)), "The program did not end after Exit.");
+            Assert.Null(run.Failure);
         }
 
         [Fact]
@@ -72,7 +48,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                 // Only the executable is copied: without its libraries Program fails to initialise,
                 // as it does on Windows when the configuration it first reads is corrupt.
                 var executable = Path.Combine(folder.FullName, "Huxley.Application.exe");
-                File.Copy(Executable, executable);
+                File.Copy(ProgramRun.Executable, executable);
                 var version = AssemblyName.GetAssemblyName(executable).Version;
                 var userConfig = Path.Combine(folder.FullName, "home", ".config", "Huxley.Application_evidencehere", version.ToString(), "user.config");
                 Directory.CreateDirectory(Path.GetDirectoryName(userConfig));
@@ -108,6 +84,58 @@ namespace VALNEVIK.Huxley.Application.Tests
         private static int CountOf(string text, string part)
         {
             return (text.Length - text.Replace(part, string.Empty).Length) / part.Length;
+        }
+    }
+
+    /// <summary>
+    /// The program running in a domain of its own, as its entry assembly, so its exception
+    /// handlers and settings stay out of the other tests. The domain is not unloaded: on Mono,
+    /// unloading it unsettles the domains that the logging tests make after it.
+    /// </summary>
+    internal sealed class ProgramRun
+    {
+        /// <summary>The program in the test's output folder (the test runner loads shadow copies).</summary>
+        internal static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
+
+        private ProgramRun(AppDomain domain)
+        {
+            Domain = domain;
+            Thread = new Thread(() =>
+            {
+                try
+                {
+                    domain.ExecuteAssembly(Executable, new string[0]);
+                }
+                catch (Exception ex)
+                {
+                    Failure = ex;
+                }
+            }) { IsBackground = true };
+            Thread.SetApartmentState(ApartmentState.STA);
+        }
+
+        public AppDomain Domain { get; }
+
+        public Thread Thread { get; }
+
+        public Exception Failure { get; private set; }
+
+        /// <param name="configurationFile">The program's settings; by default its own.</param>
+        public static ProgramRun Start(string configurationFile = null)
+        {
+            var run = new ProgramRun(AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = configurationFile ?? Executable + ".config"
+            }));
+            run.Thread.Start();
+            return run;
+        }
+
+        /// <summary>A probe made inside the program's domain.</summary>
+        public T Probe<T>() where T : MarshalByRefObject
+        {
+            return (T)Domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
         }
     }
 

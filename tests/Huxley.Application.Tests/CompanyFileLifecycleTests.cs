@@ -1,0 +1,234 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Cloud;
+using VALNEVIK.Huxley.API.Configuration;
+using VALNEVIK.Huxley.UI.API.Base;
+using Xunit;
+
+namespace VALNEVIK.Huxley.Application.Tests
+{
+    /// <summary>
+    /// Creating, migrating, restoring and moving company files online, each from the program's
+    /// start as a user does it, on files in a cloud folder and a folder of the test's own. Each
+    /// job ends where the program asks the user to log in to the file.
+    /// </summary>
+    [Collection(nameof(ProgramRun))]
+    public class CompanyFileLifecycleTests : IDisposable
+    {
+        private static readonly string ClientVersion = typeof(VALNEVIK.Huxley.Context.Application).Assembly.GetName().Version.ToString(2);
+
+        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyFiles" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly ProgramRun _run;
+        private readonly LifecycleProbe _probe;
+
+        public CompanyFileLifecycleTests()
+        {
+            var config = XDocument.Load(ProgramRun.Executable + ".config");
+            config.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", "CloudFolder"), new XAttribute("value", _folder)));
+            config.Save(Path.Combine(_folder, "Huxley.Application.exe.config"));
+            _run = ProgramRun.Start(Path.Combine(_folder, "Huxley.Application.exe.config"));
+            _probe = _run.Probe<LifecycleProbe>();
+        }
+
+        private CompanyFileStore Library => new CompanyFileStore(Path.Combine(_folder, "CompanyFiles"));
+
+        [Fact]
+        public void Welcome_Create_returns_on_Cancel_then_writes_the_new_file_into_the_library_and_opens_its_login()
+        {
+            Choose("createButton");
+            WaitFor(nameof(UIViewType.NewCompanyFileWizard));
+            _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "cancelButton");
+            Choose("createButton");
+            WaitFor(nameof(UIViewType.NewCompanyFileWizard));
+            _probe.SetText(nameof(UIViewType.NewCompanyFileWizard), "companyName", "Clearwater Ltd");
+            _probe.Select(nameof(UIViewType.NewCompanyFileWizard), "region", 1);
+            _probe.SetText(nameof(UIViewType.NewCompanyFileWizard), "password", "tide");
+            _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "actionButton");
+
+            var login = Login();
+            var document = Library.List().Single();
+            Assert.Equal(new[] { "CLOUD:" + document.Id, "Clearwater Ltd" }, login.Take(2));
+            Assert.Equal(ComplianceRegion.NZ, (ComplianceRegion)Enum.Parse(typeof(ComplianceRegion), document.ComplianceRegion));
+            Assert.Equal(("Administrator", "tide"), (document.Users.Single().UserName, document.Users.Single().Password));
+            Assert.Equal(ClientVersion, document.Version);
+        }
+
+        [Fact]
+        public void Welcome_Migrate_upgrades_a_legacy_file_beside_it_and_opens_its_login()
+        {
+            var legacyFile = Path.Combine(_folder, "Old Mill.myo");
+            CompanyFileStore.WriteFile(legacyFile, new CompanyFileDocument { DisplayName = "Old Mill", Version = "0.9", IsOnline = false });
+            Choose("migrateButton");
+            WaitFor(nameof(UIViewType.NewCompanyFileWizard_MigrateLegacyFile));
+            _probe.SetText(nameof(UIViewType.NewCompanyFileWizard_MigrateLegacyFile), "legacyFile", legacyFile);
+            _probe.Click(nameof(UIViewType.NewCompanyFileWizard_MigrateLegacyFile), "actionButton");
+
+            var migratedFile = Path.ChangeExtension(legacyFile, ".myox");
+            Assert.Equal(new[] { migratedFile, "Old Mill" }, Login().Take(2));
+            Assert.Equal(ClientVersion, CompanyFileStore.ReadFile(migratedFile).Version);
+            Assert.Equal("0.9", CompanyFileStore.ReadFile(legacyFile).Version);
+        }
+
+        [Fact]
+        public void Welcome_Restore_restores_a_backup_into_an_offline_file_and_opens_its_login()
+        {
+            var backupFile = Path.Combine(_folder, "Clearwater.zip");
+            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ClientVersion }, backupFile);
+            Choose("restoreButton");
+            WaitFor(nameof(UIViewType.RestoreWizard));
+            _probe.SetText(nameof(UIViewType.RestoreWizard), "backupFile", backupFile);
+            _probe.SetText(nameof(UIViewType.RestoreWizard), "companyName", "Clearwater Copy");
+            _probe.Select(nameof(UIViewType.RestoreWizard), "storage", 1);
+            var restoredFile = Path.Combine(_folder, "Clearwater Copy.myox");
+            _probe.SetText(nameof(UIViewType.RestoreWizard), "filePath", restoredFile);
+            _probe.Click(nameof(UIViewType.RestoreWizard), "actionButton");
+
+            Assert.Equal(new[] { restoredFile, "Clearwater Copy" }, Login().Take(2));
+            Assert.False(CompanyFileStore.ReadFile(restoredFile).IsOnline);
+        }
+
+        [Fact]
+        public void Welcome_Upload_asks_for_the_serial_number_moves_the_offline_file_online_and_opens_its_login()
+        {
+            var offlineFile = Path.Combine(_folder, "Harbour.myox");
+            CompanyFileStore.WriteFile(offlineFile, new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Harbour", Version = ClientVersion, IsOnline = false });
+            Choose("uploadButton");
+            WaitFor(nameof(UIViewType.OpenNetworkCompanyFile));
+            _probe.SetText(nameof(UIViewType.OpenNetworkCompanyFile), "companyFile", offlineFile);
+            _probe.Click(nameof(UIViewType.OpenNetworkCompanyFile), "actionButton");
+            WaitFor(nameof(UIViewType.ChangeSerialNumber));
+            _probe.SetText(nameof(UIViewType.ChangeSerialNumber), "serialNumber", "612345678901");
+            _probe.Click(nameof(UIViewType.ChangeSerialNumber), "actionButton");
+            WaitFor("MessageBoxAlert");
+            _probe.Accept("MessageBoxAlert");
+
+            var online = Library.List().Single();
+            Assert.Equal(new[] { "CLOUD:" + online.Id, "Harbour" }, Login().Take(2));
+            Assert.Equal((true, "612345678901"), (online.IsOnline, online.SerialNumber));
+        }
+
+        [Fact]
+        public void Exit_on_the_Welcome_window_that_a_cancelled_wizard_brings_back_ends_the_program()
+        {
+            Choose("createButton");
+            WaitFor(nameof(UIViewType.NewCompanyFileWizard));
+            _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "cancelButton");
+            Choose("exitButton");
+
+            Assert.True(_run.Thread.Join(TimeSpan.FromSeconds(30)), "The program did not end after Exit.");
+        }
+
+        public void Dispose()
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (_run.Thread.IsAlive && stopwatch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                _probe.CloseTopDialog();
+                Thread.Sleep(300);
+            }
+
+            Directory.Delete(_folder, true);
+        }
+
+        /// <summary>Clicks a button of the Welcome window once it shows.</summary>
+        private void Choose(string button)
+        {
+            WaitFor(nameof(UIViewType.Welcome));
+            _probe.Click(nameof(UIViewType.Welcome), button);
+        }
+
+        /// <summary>The parameters of the login view once it opens: the file and its name first.</summary>
+        private string[] Login()
+        {
+            WaitFor(nameof(UIViewType.UserLoginForm));
+            return _probe.Parameters(nameof(UIViewType.UserLoginForm));
+        }
+
+        private void WaitFor(string view)
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (!_probe.IsShown(view))
+            {
+                Assert.Null(_run.Failure);
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), view + " did not open.");
+                Thread.Sleep(100);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Works the program's dialogs from inside its domain, on the program's thread. A view is
+    /// named by its UIViewType, any other form by its type's name.
+    /// </summary>
+    public class LifecycleProbe : MarshalByRefObject
+    {
+        public bool IsShown(string view)
+        {
+            var form = Find(view);
+            return form != null && (bool)form.Invoke(new Func<bool>(() => form.Visible));
+        }
+
+        public void SetText(string view, string control, string text)
+        {
+            On(view, form => form.Controls.Find(control, true).Single().Text = text);
+        }
+
+        public void Select(string view, string comboBox, int index)
+        {
+            On(view, form => ((ComboBox)form.Controls.Find(comboBox, true).Single()).SelectedIndex = index);
+        }
+
+        /// <summary>Clicks without waiting, as the click may open a dialog of its own.</summary>
+        public void Click(string view, string button)
+        {
+            var form = Find(view);
+            form.BeginInvoke(new Action(() => ((Button)form.Controls.Find(button, true).Single()).PerformClick()));
+        }
+
+        public void Accept(string view)
+        {
+            var form = Find(view);
+            form.BeginInvoke(new Action(() => ((Button)form.AcceptButton).PerformClick()));
+        }
+
+        public string[] Parameters(string view)
+        {
+            return ((VALNEVIK.Huxley.UI.Components.ViewForm)Find(view)).EntityInfo.Parameters.Select(p => p?.ToString()).ToArray();
+        }
+
+        /// <summary>Exit on the Welcome window, else closes the dialog on top.</summary>
+        public void CloseTopDialog()
+        {
+            var top = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            top?.BeginInvoke(new Action(() =>
+            {
+                if (top is IViewForm view && view.UIViewType == UIViewType.Welcome)
+                {
+                    ((Button)top.Controls.Find("exitButton", true).Single()).PerformClick();
+                }
+                else
+                {
+                    top.Close();
+                }
+            }));
+        }
+
+        private static void On(string view, Action<Form> action)
+        {
+            var form = Find(view);
+            form.Invoke(new Action(() => action(form)));
+        }
+
+        private static Form Find(string view)
+        {
+            var isViewType = Enum.TryParse(view, out UIViewType viewType);
+            return System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f =>
+                isViewType ? f is IViewForm viewForm && viewForm.UIViewType == viewType : f.GetType().Name == view);
+        }
+    }
+}
