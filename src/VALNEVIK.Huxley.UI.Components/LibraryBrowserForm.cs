@@ -78,7 +78,7 @@ namespace VALNEVIK.Huxley.UI.Components
         /// <summary>An offline file is opened from its path; its name is worked out when it opens.</summary>
         private void Browse()
         {
-            using (var dialog = new OpenFileDialog { Title = "Open an offline company file", Filter = "Company files (*.json)|*.json|All files (*.*)|*.*" })
+            using (var dialog = new OpenFileDialog { Title = "Open an offline company file", Filter = CompanyFiles.Filter })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {

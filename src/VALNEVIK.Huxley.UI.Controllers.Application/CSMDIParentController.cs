@@ -382,7 +382,8 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         }
 
         /// <summary>
-        /// Moves the open offline file online, after the user agrees. Null when the user declined,
+        /// Moves the open offline file online, after the user agrees and signs in to the cloud,
+        /// whose library the file goes into. Null when the user declined or did not sign in,
         /// when the file needs a serial number first (ChangeSerialNumber set) or when the upload
         /// failed (IsUploadFileFailed set).
         /// </summary>
@@ -402,12 +403,13 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             }
 
             var answer = _messageBoxAlert.Show(MessageBoxAlertType.Question, "Move " + document.DisplayName + " online? The file is copied into the company file library, and from then on you work in the online file.", "Go Online", MessageBoxAlertButtons.OKCancel);
-            return answer == DialogResult.OK ? Upload(document) : null;
+            return answer == DialogResult.OK && LogIntoCloud() ? Upload(document) : null;
         }
 
         /// <summary>
         /// Moves the offline file at companyFileUri online, asking for its serial number when it
-        /// has none. Null when the user gave none or the upload failed (IsUploadFileFailed set).
+        /// has none, once the user is signed in to the cloud. Null when the user gave no serial
+        /// number or did not sign in, or when the upload failed (IsUploadFileFailed set).
         /// </summary>
         public CompanyFileInformation UploadOfflineCompanyFile(string companyFileUri)
         {
@@ -417,7 +419,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
                 return null;
             }
 
-            return Upload(ReadOfflineCompanyFile(companyFileUri));
+            return LogIntoCloud() ? Upload(ReadOfflineCompanyFile(companyFileUri)) : null;
         }
 
         /// <summary>Asks for the serial number of the open offline file and writes it into the file.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -113,6 +114,42 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
+        public void File_BackUp_is_refused_while_views_are_open_then_writes_a_backup_of_the_open_file()
+        {
+            var companyFile = CreateAndLogIn("Riverside", offline: true);
+            _probe.ClickMenuItem("backupDropItem");
+            Thread.Sleep(1000);
+            Assert.False(_probe.IsShown(nameof(UIViewType.BackUp)));
+            _probe.ClickMenuItem("closeAllToolStripMenuItem");
+            _probe.ClickMenuItem("backupDropItem");
+            WaitFor(nameof(UIViewType.BackUp));
+            var backupFile = Path.Combine(_folder, "Riverside.zip");
+            _probe.SetText(nameof(UIViewType.BackUp), "backupFile", backupFile);
+            _probe.Click(nameof(UIViewType.BackUp), "actionButton");
+            WaitForMessage("backed up");
+
+            Assert.Equal(CompanyFileStore.ReadFile(companyFile).Id, CompanyFileStore.ReadBackup(backupFile).Id);
+        }
+
+        [Fact]
+        public void File_GoOnline_asks_for_the_serial_number_then_moves_the_open_offline_file_online_and_opens_its_login()
+        {
+            var offlineFile = CreateAndLogIn("Harbour", offline: true);
+            _probe.ClickMenuItem("uploadCompanyFileDropItem");
+            WaitFor(nameof(UIViewType.ChangeSerialNumber));
+            _probe.SetText(nameof(UIViewType.ChangeSerialNumber), "serialNumber", "612345678901");
+            _probe.Click(nameof(UIViewType.ChangeSerialNumber), "actionButton");
+            WaitForMessage("Move Harbour online?");
+            _probe.Accept("MessageBoxAlert");
+            WaitForMessage("now online");
+            _probe.Accept("MessageBoxAlert");
+
+            var online = Library.List().Single();
+            Assert.Equal(new[] { "CLOUD:" + online.Id, "Harbour" }, Login().Take(2));
+            Assert.Equal(("612345678901", "612345678901"), (CompanyFileStore.ReadFile(offlineFile).SerialNumber, online.SerialNumber));
+        }
+
+        [Fact]
         public void Exit_on_the_Welcome_window_that_a_cancelled_wizard_brings_back_ends_the_program()
         {
             Choose("createButton");
@@ -142,11 +179,51 @@ namespace VALNEVIK.Huxley.Application.Tests
             _probe.Click(nameof(UIViewType.Welcome), button);
         }
 
+        /// <summary>
+        /// Creates a company file in the new company file wizard and logs in to it without a
+        /// password; its file once the Command Centre shows.
+        /// </summary>
+        private string CreateAndLogIn(string companyName, bool offline)
+        {
+            Choose("createButton");
+            WaitFor(nameof(UIViewType.NewCompanyFileWizard));
+            _probe.SetText(nameof(UIViewType.NewCompanyFileWizard), "companyName", companyName);
+            var companyFile = Path.Combine(_folder, companyName + ".myox");
+            if (offline)
+            {
+                _probe.Select(nameof(UIViewType.NewCompanyFileWizard), "storage", 1);
+                _probe.SetText(nameof(UIViewType.NewCompanyFileWizard), "filePath", companyFile);
+            }
+
+            _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "actionButton");
+            companyFile = Login()[0];
+            _probe.Click(nameof(UIViewType.UserLoginForm), "okButton");
+            if (offline)
+            {
+                WaitForMessage("read-only");
+                _probe.Accept("MessageBoxAlert");
+            }
+
+            WaitFor(nameof(UIViewType.CommandCentre));
+            return companyFile;
+        }
+
         /// <summary>The parameters of the login view once it opens: the file and its name first.</summary>
         private string[] Login()
         {
             WaitFor(nameof(UIViewType.UserLoginForm));
             return _probe.Parameters(nameof(UIViewType.UserLoginForm));
+        }
+
+        private void WaitForMessage(string text)
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (!_probe.MessageText().Contains(text))
+            {
+                Assert.Null(_run.Failure);
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), "No message told: " + text);
+                Thread.Sleep(100);
+            }
         }
 
         private void WaitFor(string view)
@@ -201,21 +278,56 @@ namespace VALNEVIK.Huxley.Application.Tests
             return ((VALNEVIK.Huxley.UI.Components.ViewForm)Find(view)).EntityInfo.Parameters.Select(p => p?.ToString()).ToArray();
         }
 
-        /// <summary>Exit on the Welcome window, else closes the dialog on top.</summary>
+        /// <summary>Clicks an item of the main window's menus or status bar, without waiting.</summary>
+        public void ClickMenuItem(string name)
+        {
+            var main = Find(nameof(CSMDIParent));
+            main.BeginInvoke(new Action(() =>
+            {
+                var strips = main.Controls.OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>());
+                Items(strips).Single(item => item.Name == name).PerformClick();
+            }));
+        }
+
+        /// <summary>The text of the message box that shows, or empty.</summary>
+        public string MessageText()
+        {
+            var box = Find("MessageBoxAlert");
+            return box == null ? string.Empty : (string)box.Invoke(new Func<string>(() => string.Join(" ", Controls(box).OfType<Label>().Select(label => label.Text))));
+        }
+
+        /// <summary>
+        /// Exit on the Welcome window, OK on a message box, else closes the dialog on top, or the
+        /// main window when none shows.
+        /// </summary>
         public void CloseTopDialog()
         {
-            var top = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            var top = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal) ?? Find(nameof(CSMDIParent));
             top?.BeginInvoke(new Action(() =>
             {
                 if (top is IViewForm view && view.UIViewType == UIViewType.Welcome)
                 {
                     ((Button)top.Controls.Find("exitButton", true).Single()).PerformClick();
                 }
+                else if (top.AcceptButton != null && top.GetType().Name == "MessageBoxAlert")
+                {
+                    ((Button)top.AcceptButton).PerformClick();
+                }
                 else
                 {
                     top.Close();
                 }
             }));
+        }
+
+        private static IEnumerable<ToolStripItem> Items(IEnumerable<ToolStripItem> items)
+        {
+            return items.SelectMany(item => new[] { item }.Concat(item is ToolStripDropDownItem dropDown ? Items(dropDown.DropDownItems.Cast<ToolStripItem>()) : new ToolStripItem[0]));
+        }
+
+        private static IEnumerable<Control> Controls(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
         }
 
         private static void On(string view, Action<Form> action)
