@@ -7,7 +7,8 @@ namespace VALNEVIK.Huxley.Application
 {
     /// <summary>
     /// The members that the other pieces call and that none of them defines: the login to a
-    /// company file, closing the views of the open file, and the opening of the Edit menu.
+    /// company file, closing the views of the open file, and the opening of the Edit menu; and
+    /// F1, which asks this window for help.
     /// </summary>
     public partial class CSMDIParent : Form, IParentForm
     {
@@ -58,11 +59,30 @@ namespace VALNEVIK.Huxley.Application
         }
 
         /// <summary>
-        /// Enables the Edit commands that the focused text field can carry out.
+        /// F1 asks for the help of the active window. Windows raises HelpRequested for it on the
+        /// focused control and passes it up to this window when unhandled; Mono raises it on the
+        /// focused control only, so the key is taken here on its way there.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.F1)
+            {
+                var help = new HelpEventArgs(MousePosition);
+                OnHelpRequested(help);
+                return help.Handled;
+            }
+
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
+        /// Enables the Edit commands that the focused field can carry out: the text commands for a
+        /// text field, Select from List for a field with a list to drop down.
         /// </summary>
         private void editMenuStrip_DropDownOpening(object sender, EventArgs e)
         {
-            var textBox = FindActiveControl(ActiveControl) as TextBoxBase;
+            var control = FindActiveControl(ActiveControl);
+            var textBox = control as TextBoxBase;
             var hasSelection = textBox != null && textBox.SelectionLength > 0;
 
             undoDropItem.Enabled = textBox != null && textBox.CanUndo;
@@ -71,6 +91,8 @@ namespace VALNEVIK.Huxley.Application
             pasteDropItem.Enabled = textBox != null && !textBox.ReadOnly && Clipboard.ContainsText();
             clearDropItem.Enabled = textBox != null && !textBox.ReadOnly;
             selectDropItem.Enabled = textBox != null;
+            selectFrmListDropItem.Enabled = control?.Parent is DevExpress.XtraEditors.GridLookUpEdit
+                || (control as UI.Controls.External.ExtPopupContainerEdit ?? control?.Parent as UI.Controls.External.ExtPopupContainerEdit) != null;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace VALNEVIK.Huxley.Application
          menuStrip.TabIndex = 0;
          menuStrip.Text = "MenuStrip";
          fileMenuStrip.DisplayStyle = ToolStripItemDisplayStyle.Text;
-         fileMenuStrip.DropDownItems.AddRange((ToolStripItem[])new ToolStripItem[23]
+         fileMenuStrip.DropDownItems.AddRange((ToolStripItem[])new ToolStripItem[24]
          {
            (ToolStripItem) newDropItem,
            (ToolStripItem) openDropItem,
@@ -85,6 +85,7 @@ namespace VALNEVIK.Huxley.Application
            (ToolStripItem) activeWorkstationsDropItem,
            (ToolStripItem) toolStripSeparator6,
            (ToolStripItem) closeFinancialYearMenuItem,
+           (ToolStripItem) rollBackAFinancialYearMenuItem,
            (ToolStripItem) toolStripSeparator8,
            (ToolStripItem) impExpDropItem,
            (ToolStripItem) accountantDropItem,
@@ -448,6 +449,7 @@ namespace VALNEVIK.Huxley.Application
          selectFrmListDropItem.TagImage = (Image)null;
          selectFrmListDropItem.TagType = TagType.Undefined;
          selectFrmListDropItem.Text = "Select from List";
+         selectFrmListDropItem.Click += new EventHandler(selectFrmListDropItem_Click);
          toolStripSeparator12.Name = "toolStripSeparator12";
          toolStripSeparator12.Size = new Size(219, 6);
          recapTransDropItem.Enabled = false;

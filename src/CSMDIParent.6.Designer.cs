@@ -529,12 +529,14 @@ namespace VALNEVIK.Huxley.Application
 			rollBackAFinancialYearMenuItem.EntityInfoEntityId = null;
 			rollBackAFinancialYearMenuItem.EntityInfoParameters = null;
 			rollBackAFinancialYearMenuItem.EntityInfoType = null;
-			rollBackAFinancialYearMenuItem.FormTypeId = UIViewType.None;
+			rollBackAFinancialYearMenuItem.FormTypeId = UIViewType.RollBackFinancialYear;
 			rollBackAFinancialYearMenuItem.IconType = IconType.None;
 			rollBackAFinancialYearMenuItem.Name = "rollBackAFinancialYearMenuItem";
 			rollBackAFinancialYearMenuItem.Size = new System.Drawing.Size(32, 19);
 			rollBackAFinancialYearMenuItem.TagImage = null;
 			rollBackAFinancialYearMenuItem.TagType = TagType.None;
+			rollBackAFinancialYearMenuItem.Text = "&Roll Back a Financial Year";
+			rollBackAFinancialYearMenuItem.Click += new System.EventHandler(this.screenLaunchMenuItem_Click);
 			statusStrip.BackColor = System.Drawing.SystemColors.Control;
 			statusStrip.CompanyFileType = CompanyFileType.None;
 			statusStrip.DataBindings.Add(new System.Windows.Forms.Binding("CompanyFileType", this._viewModelBindingSource, "CompanyFileType", true));

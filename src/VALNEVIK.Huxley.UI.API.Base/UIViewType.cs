@@ -8,8 +8,9 @@ namespace VALNEVIK.Huxley.UI.API.Base
     /// case of the main window's screen launcher is reachable from the menu item that means it
     /// (Change Product, Manage Bank Accounts, Superannuation Funds, Index to Reports, Customise
     /// Forms, Receive Items, Print or Email Receipts, Enter Timesheet, Find Transactions). Two
-    /// different screens never share a value. The designer pieces also cast 7, 23, 72, 74, 213,
-    /// 221, 226, 232 and 249, which no name here stands for; those values are left free.
+    /// different screens never share a value. A screen's own name is the one declared first for
+    /// its value; the screens that the designer pieces give only by number (7, 23, 72, 74, 213,
+    /// 221, 226, 232 and 249) are named after their menu items.
     /// </summary>
     public enum UIViewType
     {
@@ -21,6 +22,7 @@ namespace VALNEVIK.Huxley.UI.API.Base
         CustomiseForms = AccountingFilesList,
         AccountsImporter = 5,
         ActivityList = 6,
+        ActivityLog = 7,
         ActivitySlipAnalysis = 8,
         AdjustInventory = 9,
         AnalysePerformanceCard = 356,
@@ -37,6 +39,7 @@ namespace VALNEVIK.Huxley.UI.API.Base
         BackupCompleteWindow = 17,
         BankDeposits = 210,
         BankFeedsCentre = 18,
+        BankRegister = 23,
         BankingLinkedAccountsView = 19,
         BasLink = 20,
         BuildItems = 21,
@@ -73,7 +76,9 @@ namespace VALNEVIK.Huxley.UI.API.Base
         DeliverTaxAccountedIncomePaymentSummaries = 46,
         Diagnostics = 47,
         EmpClassList = 48,
+        EnterActivitySlip = 72,
         EnterBills = 49,
+        EnterInvoices = 74,
         EnterTimesheet = 85,
         Timesheets = EnterTimesheet,
         ExpiringOrders = 50,
@@ -153,11 +158,14 @@ namespace VALNEVIK.Huxley.UI.API.Base
         PaySuperannuation = 113,
         Preferences = 114,
         PrepareElectronicPayments = 211,
+        PrepareTimeBillingInvoice = 213,
         PreparePaymentSummaries = 115,
         PrintCheques = 218,
         PrintMailingLabels = 116,
+        PrintOrEmailInvoices = 221,
         PrintOrEmailPurchaseOrders = 117,
         PrintOrEmailRemittanceAdvices = 217,
+        PrintOrEmailStatements = 226,
         PrintPaySlips = 118,
         PrintSalesAndBankingReceipts = 225,
         PrintTaxablePayment = 119,
@@ -171,6 +179,7 @@ namespace VALNEVIK.Huxley.UI.API.Base
         PurchasesRegister = 125,
         ReceiveMoneyCard = 126,
         ReceivePayment = 127,
+        ReceivePayments = 232,
         ReconcileBank = 128,
         RecurringTransactionList = 129,
         RecurringTransactions = 130,
@@ -184,6 +193,7 @@ namespace VALNEVIK.Huxley.UI.API.Base
         SalesNumbering = 138,
         SalesPurchasesInformation = 248,
         RemittanceAdviceOption = SalesPurchasesInformation,
+        SalesRegister = 249,
         SetItemPrices = 139,
         SpendMoneyCard = 140,
         SupplierBalancesView = 141,

@@ -1,8 +1,11 @@
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using VALNEVIK.Huxley.UI.API.Base;
+using VALNEVIK.Huxley.UI.Utilities;
 
 namespace VALNEVIK.Huxley.UI.Components
 {
@@ -16,8 +19,8 @@ namespace VALNEVIK.Huxley.UI.Components
         {
             UIViewType = viewType;
             EntityInfo = entityInfo;
-            Name = viewType.ToString();
-            Text = Regex.Replace(viewType.ToString(), "(?<=[a-z])(?=[A-Z])", " ");
+            Name = ScreenName(viewType);
+            Text = Regex.Replace(Name, "(?<=[a-z])(?=[A-Z])", " ");
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(480, 320);
 
@@ -42,8 +45,8 @@ namespace VALNEVIK.Huxley.UI.Components
         /// <summary>What the view hands back when it was opened as a dialog; null when nothing.</summary>
         public object Result { get; protected set; }
 
-        /// <summary>The generic view has nothing to print.</summary>
-        public virtual bool ShowPrintButton => false;
+        /// <summary>The generic view prints what it shows.</summary>
+        public virtual bool ShowPrintButton => GetType() == typeof(ViewForm);
 
         public bool IsForceClosed { get; private set; }
 
@@ -56,9 +59,24 @@ namespace VALNEVIK.Huxley.UI.Components
         {
         }
 
-        /// <summary>Not reached for the generic view, whose print button is never shown.</summary>
+        /// <summary>
+        /// Prints the title and the entity information to the default printer; the user is told
+        /// when there is none.
+        /// </summary>
         public virtual void ClickPrintButton()
         {
+            using (var document = new PrintDocument { DocumentName = Text })
+            {
+                document.PrintPage += (sender, e) => e.Graphics.DrawString(Text + "\r\n\r\n" + DescribeEntityInfo(EntityInfo), Font, Brushes.Black, e.MarginBounds);
+                try
+                {
+                    document.Print();
+                }
+                catch (InvalidPrinterException ex)
+                {
+                    MessageBoxAlert.Show(MessageBoxAlertType.Error, ex.Message, Text, this);
+                }
+            }
         }
 
         public IViewContainer GetMainContainer()
@@ -70,6 +88,13 @@ namespace VALNEVIK.Huxley.UI.Components
         {
             IsForceClosed = true;
             Close();
+        }
+
+        /// <summary>The name declared first for the view type: the screen's own, of the names it stands under.</summary>
+        private static string ScreenName(UIViewType viewType)
+        {
+            return typeof(UIViewType).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(field => (UIViewType)field.GetValue(null) == viewType)?.Name ?? viewType.ToString();
         }
 
         private static string DescribeEntityInfo(EntityInfo entityInfo)

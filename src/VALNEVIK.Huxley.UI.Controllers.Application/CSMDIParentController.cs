@@ -220,10 +220,10 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return _presenter.HasFormsOpen();
         }
 
-        /// <summary>A change of product level needs the licence server, which refuses.</summary>
+        /// <summary>The Change Product window is offered while a company file is open.</summary>
         public bool IsChangeProductLevelAllowed()
         {
-            return false;
+            return CompanyFile != null;
         }
 
         /// <summary>No tutorial company files ship with this client.</summary>
@@ -369,9 +369,29 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return (CloudClientConfigurationSection.Configuration.CollaborationServicesUrl + "/apps", CompanyFile?.GetDataFileGuid());
         }
 
-        /// <summary>Saved with the user's preferences in the company file when one is open.</summary>
+        /// <summary>Saved with the user's preferences in the document of the open company file.</summary>
         public void SetShowFieldHelpUserPreference(bool showFieldHelp)
         {
+            var companyFileUri = CompanyFile?.Id;
+            if (companyFileUri == null)
+            {
+                return;
+            }
+
+            var store = new Cloud.CompanyFileStore();
+            var document = CompanyFileConstants.IsCloudFile(companyFileUri)
+                ? store.Get(GetOnlineCompanyFileId(companyFileUri))
+                : Newtonsoft.Json.JsonConvert.DeserializeObject<Cloud.CompanyFileDocument>(File.ReadAllText(companyFileUri));
+            document.Preferences["ShowFieldHelp"] = showFieldHelp.ToString();
+            if (CompanyFileConstants.IsCloudFile(companyFileUri))
+            {
+                store.Save(document);
+            }
+            else
+            {
+                File.WriteAllText(companyFileUri, Newtonsoft.Json.JsonConvert.SerializeObject(document, Newtonsoft.Json.Formatting.Indented));
+            }
+
             Logger.Information("Show field help set to {0}.", showFieldHelp);
         }
 

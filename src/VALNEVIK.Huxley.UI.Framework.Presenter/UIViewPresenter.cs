@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using VALNEVIK.Huxley.UI.API.Base;
 using VALNEVIK.Huxley.UI.API.Enums;
 using VALNEVIK.Huxley.UI.Components;
+using VALNEVIK.Huxley.UI.Forms.CommandCentre;
 using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
 
 namespace VALNEVIK.Huxley.UI.Framework.Presenter
@@ -192,6 +193,13 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
             if (ParentForm != null && ParentForm.IsMdiContainer)
             {
                 viewForm.MdiParent = ParentForm;
+            }
+
+            if (viewType == UIViewType.CommandCentre && entityInfo?.Parameters?.FirstOrDefault() is CommandCentre.Module module)
+            {
+                // The module of the command centre that the user is in is the one chosen.
+                SelectedCommandCentreModule = (int)module;
+                viewForm.Activated += (sender, e) => SelectedCommandCentreModule = (int)module;
             }
 
             Track(viewForm);

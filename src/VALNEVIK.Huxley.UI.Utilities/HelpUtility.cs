@@ -35,8 +35,11 @@ namespace VALNEVIK.Huxley.UI.Utilities
         /// <param name="topic">A help page, or a full address.</param>
         public static void LaunchHelp(string topic, Control control)
         {
-            Win32Wrapper.LaunchWebBrowser(Uri.IsWellFormedUriString(topic, UriKind.Absolute) ? topic : HelpBaseUrl + _complianceRegion.ToString().ToLowerInvariant() + "/" + topic);
+            Win32Wrapper.LaunchWebBrowser(Uri.IsWellFormedUriString(topic, UriKind.Absolute) ? topic : HelpBaseUrl + RegionFolder + "/" + topic);
         }
+
+        /// <summary>The region's folder of the help site; the region's long and short names are one value.</summary>
+        private static string RegionFolder => _complianceRegion == ComplianceRegion.NZ ? "nz" : _complianceRegion == ComplianceRegion.CA ? "ca" : "au";
 
         public static void LaunchVideos(Control control)
         {

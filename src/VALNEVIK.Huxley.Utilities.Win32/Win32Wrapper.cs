@@ -12,6 +12,7 @@ namespace VALNEVIK.Huxley.Utilities.Win32
         /// <summary>Opens the address in the user's web browser; a failure is logged.</summary>
         public static void LaunchWebBrowser(string url)
         {
+            Logger.Information("Web browser: opening {0}", url);
             try
             {
                 Process.Start(new ProcessStartInfo(url) { UseShellExecute = true })?.Dispose();
