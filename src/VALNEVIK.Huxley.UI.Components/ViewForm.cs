@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
@@ -103,11 +104,14 @@ namespace VALNEVIK.Huxley.UI.Components
             Close();
         }
 
-        /// <summary>The name declared first for the view type: the screen's own, of the names it stands under.</summary>
-        private static string ScreenName(UIViewType viewType)
+        /// <summary>
+        /// The name declared first for the value: for a view type the screen's own, of the names
+        /// that it stands under.
+        /// </summary>
+        private static string ScreenName(Enum value)
         {
-            return typeof(UIViewType).GetFields(BindingFlags.Public | BindingFlags.Static)
-                .FirstOrDefault(field => (UIViewType)field.GetValue(null) == viewType)?.Name ?? viewType.ToString();
+            return value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(field => Equals(field.GetValue(null), value))?.Name ?? value.ToString();
         }
 
         private static string DescribeEntityInfo(EntityInfo entityInfo)
@@ -115,7 +119,7 @@ namespace VALNEVIK.Huxley.UI.Components
             var parameters = entityInfo.Parameters ?? new object[0];
             return "Entity type: " + (entityInfo.EntityType?.Name ?? "(none)") + "\r\n"
                 + "Entity id: " + (entityInfo.EntityId ?? "(none)") + "\r\n"
-                + "Edit mode: " + entityInfo.EditMode + "\r\n"
+                + "Edit mode: " + ScreenName(entityInfo.EditMode) + "\r\n"
                 + "Parameters: " + (parameters.Length == 0 ? "(none)" : string.Join(", ", parameters.Select(p => p?.ToString() ?? "null")));
         }
     }

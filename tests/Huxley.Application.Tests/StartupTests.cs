@@ -14,33 +14,13 @@ namespace VALNEVIK.Huxley.Application.Tests
     public class StartupTests
     {
         /// <summary>The program in the test's output folder (the test runner loads shadow copies).</summary>
-        private static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
+        internal static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
 
         [Fact]
         public void TheProgramStartsToItsWelcomeWindowOverTheMainWindow()
         {
-            // The program runs in a domain of its own, as its entry assembly, so its exception
-            // handlers and settings stay out of the other tests. The domain is not unloaded:
-            // on Mono, unloading it unsettles the domains that the logging tests make after it.
-            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
-            {
-                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                ConfigurationFile = Executable + ".config"
-            });
             Exception failure = null;
-            var program = new Thread(() =>
-            {
-                try
-                {
-                    domain.ExecuteAssembly(Executable, new string[0]);
-                }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-            });
-            program.SetApartmentState(ApartmentState.STA);
-            program.Start();
+            var domain = StartProgram(Executable + ".config", ex => failure = ex, out var program);
 
             var probe = (WindowProbe)domain.CreateInstanceAndUnwrap(typeof(WindowProbe).Assembly.FullName, typeof(WindowProbe).FullName);
             var stopwatch = Stopwatch.StartNew();
@@ -105,6 +85,34 @@ namespace VALNEVIK.Huxley.Application.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the program in a domain of its own, as its entry assembly, so its exception
+        /// handlers and settings stay out of the other tests. The domain is not unloaded: on Mono,
+        /// unloading it unsettles the domains that the logging tests make after it.
+        /// </summary>
+        internal static AppDomain StartProgram(string configurationFile, Action<Exception> failed, out Thread program)
+        {
+            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = configurationFile
+            });
+            program = new Thread(() =>
+            {
+                try
+                {
+                    domain.ExecuteAssembly(Executable, new string[0]);
+                }
+                catch (Exception ex)
+                {
+                    failed(ex);
+                }
+            });
+            program.SetApartmentState(ApartmentState.STA);
+            program.Start();
+            return domain;
+        }
+
         private static int CountOf(string text, string part)
         {
             return (text.Length - text.Replace(part, string.Empty).Length) / part.Length;
@@ -138,7 +146,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             welcome.Invoke(new Action(() => welcome.Controls.Find("exitButton", false).OfType<Button>().Single().PerformClick()));
         }
 
-        private static Form Find(string typeName)
+        protected static Form Find(string typeName)
         {
             return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName);
         }

@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using NLog.Targets;
+using VALNEVIK.Huxley.API.Enums;
+using VALNEVIK.Huxley.Application;
+using VALNEVIK.Huxley.UI.API.Base;
+using VALNEVIK.Huxley.UI.Components;
+using Xunit;
+
+namespace VALNEVIK.Huxley.Application.Tests
+{
+    /// <summary>
+    /// The menus of the main window, clicked in the running program with an online company file
+    /// of Australia open, as a user opens it: Welcome, the library browser, the login.
+    /// </summary>
+    public class MenuTests : IClassFixture<MenuTests.ProgramWithCompanyFile>
+    {
+        private readonly MenuProbe _probe;
+
+        public MenuTests(ProgramWithCompanyFile program)
+        {
+            _probe = program.Probe;
+        }
+
+        [Fact]
+        public void AMenuItemOpensItsScreenWithItsEntityInfo()
+        {
+            Assert.Contains("view TransactionJournal: Edit mode: Add; Parameters: Accounts", _probe.Click("transactionJournalAccountsToolStripMenuItem"));
+            Assert.Contains("dialog Preferences: Edit mode: Edit; Parameters: (none)", _probe.Click("preferencesToolStripMenuItem"));
+        }
+
+        [Fact]
+        public void AFileNeedingItemWithNoFileOpenAsksForOneAndOpensOnceItIs()
+        {
+            _probe.CloseCompanyFile();
+
+            var shown = _probe.Click("accountsDropItem", answer: DialogResult.OK);
+
+            Assert.StartsWith("message Company file", shown[0]);
+            Assert.StartsWith("dialog LibraryBrowser", shown[1]);
+            Assert.StartsWith("dialog UserLoginForm", shown[2]);
+            Assert.Contains("view GeneralLedgerControlCard: Edit mode: Unspecified; Parameters: (none)", shown);
+        }
+
+        [Theory]
+        [InlineData("findTransactionsAccountsToolStripMenuItem", true, "view FindTransactions: Edit mode: Unspecified; Parameters: Accounts, Purchase")]
+        [InlineData("processPayrollToolStripMenuItem", false, "message Payroll isn't set up")]
+        [InlineData("enterTimesheetPayrollToolStripMenuItem", false, "message Payroll isn't set up")]
+        [InlineData("changeProductToolStripMenuItem", false, "dialog ChangeProductLevel: Edit mode: Edit; Parameters: (none)")]
+        [InlineData("manageBankFeedsMenuItem", false, "view BankFeedsCentre: Edit mode: Unspecified; Parameters: (none)")]
+        [InlineData("InTraySpendMoneyToolStripMenuItem", false, "view InTray: Edit mode: Unspecified; Parameters: SpendMoney")]
+        [InlineData("rollBackAFinancialYearMenuItem", false, "dialog RollBackFinancialYear: Edit mode: Unspecified; Parameters: (none)")]
+        [InlineData("superannuationFundsDropItem", false, "view ManageSuperannuationFunds: Edit mode: Add; Parameters: (none)")]
+        [InlineData("receiveItemsToolStripMenuItem", false, "view PurchaseOrders: Edit mode: Add; Parameters: PurchaseOrderTransaction")]
+        [InlineData("customiseFormsToolStripMenuItem", false, "window Customise Forms")]
+        public void EachSpecialCaseOfTheLauncherReachableFromAMenuReachesItsCode(string item, bool withControl, string expected)
+        {
+            // Find Transactions with Ctrl opens on the page of the command centre the user is in.
+            _probe.Click("commandCentrePurchasesToolStripMenuItem");
+
+            Assert.Contains(_probe.Click(item, withControl), shown => shown.StartsWith(expected));
+        }
+
+        [Theory]
+        [InlineData("tsiServicesVisitTheVALNEVIKHomePage", "browser https://vendor.example/au/")]
+        [InlineData("tsiServicesMyValnevikYourSelfServicePortal", "browser https://vendor.example/au/my-account?businessId=" + ProgramWithCompanyFile.DataFileGuid)]
+        public void AServicesLinkOpensTheRegionsAddress(string item, string expected)
+        {
+            Assert.Contains(expected, _probe.Click(item));
+        }
+
+        /// <summary>
+        /// The program in a domain of its own, its cloud stand-in in a folder of the test's, with
+        /// the company file open. Links open through a web browser stand-in on the PATH, if at all.
+        /// </summary>
+        public class ProgramWithCompanyFile : IDisposable
+        {
+            public const string DataFileGuid = "5e1f0c2a-7b1d-4e55-9a43-0d2f6c8b9e10";
+            private readonly string _folder = Path.Combine(Path.GetTempPath(), "HuxleyMenus" + Guid.NewGuid().ToString("N"));
+            private readonly Thread _program;
+
+            public ProgramWithCompanyFile()
+            {
+                Directory.CreateDirectory(Path.Combine(_folder, "bin"));
+                File.WriteAllText(Path.Combine(_folder, "bin", "xdg-open"), "#!/bin/sh\n");
+                Process.Start("chmod", "+x " + Path.Combine(_folder, "bin", "xdg-open")).WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", Path.Combine(_folder, "bin") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+                new Cloud.CompanyFileStore(Path.Combine(_folder, "CompanyFiles")).Create(new Cloud.CompanyFileDocument
+                {
+                    DataFileGuid = new Guid(DataFileGuid),
+                    DisplayName = "Clearwater",
+                    CompanyName = "Clearwater Ltd",
+                    Version = AssemblyName.GetAssemblyName(StartupTests.Executable).Version.ToString(2),
+                    ProductCode = "MD",
+                    ComplianceRegion = "AU",
+                    SerialNumber = "612345678901",
+                    Users = { new Cloud.CompanyFileUser { UserName = "Administrator", Password = string.Empty, Entitlements = Enum.GetNames(typeof(SystemEntitlementId)).ToList() } }
+                });
+
+                var configuration = XDocument.Load(StartupTests.Executable + ".config");
+                configuration.Descendants("add").Single(a => (string)a.Attribute("key") == "CloudFolder").SetAttributeValue("value", _folder);
+                configuration.Descendants("add").Single(a => (string)a.Attribute("key") == "CloudSignInUser").SetAttributeValue("value", "tester");
+                configuration.Save(Path.Combine(_folder, "Huxley.Application.exe.config"));
+
+                Exception failure = null;
+                var domain = StartupTests.StartProgram(Path.Combine(_folder, "Huxley.Application.exe.config"), ex => failure = ex, out _program);
+                Probe = (MenuProbe)domain.CreateInstanceAndUnwrap(typeof(MenuProbe).Assembly.FullName, typeof(MenuProbe).FullName);
+                var stopwatch = Stopwatch.StartNew();
+                while (Probe.MainWindowUnderWelcome() == null)
+                {
+                    Assert.Null(failure);
+                    Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The Welcome window did not open.");
+                    Thread.Sleep(200);
+                }
+
+                Probe.Click("openButton", answer: DialogResult.OK);
+                Assert.True(Probe.HasCompanyFileOpen(), "The company file did not open.");
+            }
+
+            public MenuProbe Probe { get; }
+
+            public void Dispose()
+            {
+                Probe.Exit();
+                _program.Join(TimeSpan.FromSeconds(30));
+                Directory.Delete(_folder, true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Clicks in the program, from inside its domain, and tells what each click showed: the views
+    /// and windows it opened (then closed), the dialogs and messages (answered), the web pages.
+    /// </summary>
+    public class MenuProbe : WindowProbe
+    {
+        private const int VkControl = 0x11;
+        private readonly MemoryTarget _browser = new MemoryTarget { Name = "browser", Layout = "${message}" };
+
+        private static CSMDIParent Main => (CSMDIParent)Find(nameof(CSMDIParent));
+
+        /// <summary>
+        /// Clicks the main window's item of that field name (or the Welcome window's button) with
+        /// Ctrl held or not; message boxes are answered with answer, the library browser opens its
+        /// first file, the login logs in and other dialogs are closed.
+        /// </summary>
+        public string[] Click(string name, bool withControl = false, DialogResult answer = DialogResult.Cancel)
+        {
+            var shown = new List<string>();
+            if (NLog.LogManager.Configuration.FindTargetByName("browser") == null)
+            {
+                NLog.LogManager.Configuration.AddRule(NLog.LogLevel.Info, NLog.LogLevel.Info, _browser, "*Win32Wrapper");
+                NLog.LogManager.ReconfigExistingLoggers();
+            }
+
+            _browser.Logs.Clear();
+            var main = Main;
+            var timer = (System.Windows.Forms.Timer)main.Invoke(new Func<System.Windows.Forms.Timer>(() =>
+            {
+                var before = System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList();
+                var answering = new System.Windows.Forms.Timer { Interval = 100, Tag = before };
+                answering.Tick += (sender, e) => Answer(shown, before, answer);
+                answering.Start();
+                return answering;
+            }));
+            main.Invoke(new Action(() =>
+            {
+                SetControlKey(withControl);
+                try
+                {
+                    var item = typeof(CSMDIParent).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(main) as ToolStripItem;
+                    if (item != null)
+                    {
+                        item.PerformClick();
+                    }
+                    else
+                    {
+                        Find("WelcomeForm").Controls.Find(name, false).OfType<Button>().Single().PerformClick();
+                    }
+                }
+                finally
+                {
+                    SetControlKey(false);
+                }
+            }));
+
+            // Done once no dialog has shown for a while.
+            for (var quiet = 0; quiet < 5; quiet++)
+            {
+                Thread.Sleep(300);
+                if ((bool)main.Invoke(new Func<bool>(() => System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Modal && !((List<Form>)timer.Tag).Contains(f)))))
+                {
+                    quiet = -1;
+                }
+            }
+
+            main.Invoke(new Action(() =>
+            {
+                timer.Stop();
+                var before = (List<Form>)timer.Tag;
+                foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Except(before).ToList())
+                {
+                    shown.Add(form is ViewForm view ? "view " + Describe(view) : "window " + form.Text + Selected(form));
+                    form.Close();
+                }
+            }));
+            shown.AddRange(_browser.Logs.Select(line => line.Replace("Web browser: opening ", "browser ")));
+            return shown.ToArray();
+        }
+
+        public bool HasCompanyFileOpen()
+        {
+            return (bool)Main.Invoke(new Func<bool>(() => Main.UIViewPresenter.ActiveCompanyFile != null));
+        }
+
+        /// <summary>Closes the company file as the program does, its views first.</summary>
+        public void CloseCompanyFile()
+        {
+            Main.Invoke(new Action(() =>
+            {
+                var controller = typeof(CSMDIParent).GetField("_controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
+                controller.GetType().GetMethod("CloseCompanyFile").Invoke(controller, new object[] { false, false, false });
+            }));
+        }
+
+        public void Exit()
+        {
+            Main.BeginInvoke(new Action(System.Windows.Forms.Application.Exit));
+        }
+
+        private static void Answer(List<string> shown, List<Form> before, DialogResult answer)
+        {
+            var dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !before.Contains(f) && !shown.Contains(Key(f)));
+            if (dialog == null)
+            {
+                return;
+            }
+
+            shown.Add(Key(dialog));
+            switch (dialog.Name)
+            {
+                case "LibraryBrowser":
+                    var files = (ListView)dialog.Controls.Find("files", false).Single();
+                    files.Items[0].Selected = true;
+                    dialog.Controls.Find("openButton", false).OfType<Button>().Single().PerformClick();
+                    break;
+                case "UserLoginForm":
+                    dialog.Controls.Find("okButton", false).OfType<Button>().Single().PerformClick();
+                    break;
+                default:
+                    dialog.DialogResult = dialog is ViewForm ? DialogResult.Cancel : answer;
+                    break;
+            }
+        }
+
+        private static string Key(Form dialog)
+        {
+            return dialog is ViewForm view ? "dialog " + Describe(view)
+                : "message " + string.Join(" ", new[] { dialog.Text }.Concat(Labels(dialog)).Where(text => !string.IsNullOrEmpty(text)));
+        }
+
+        private static IEnumerable<string> Labels(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => child is Label ? new[] { child.Text } : Labels(child));
+        }
+
+        /// <summary>The screen's name and what the generic view shows of its entity information.</summary>
+        private static string Describe(ViewForm view)
+        {
+            var lines = (view.Controls.Find("entityInfoText", false).SingleOrDefault()?.Text ?? string.Empty).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            return view.Name + ": " + string.Join("; ", lines.Skip(2));
+        }
+
+        private static string Selected(Form window)
+        {
+            return window.Controls.Find("entries", false).OfType<ListBox>().Select(list => ": " + list.SelectedItem).SingleOrDefault();
+        }
+
+        /// <summary>Holds Ctrl down as far as the program can tell, in Mono's record of the keyboard.</summary>
+        private static void SetControlKey(bool down)
+        {
+            var xplatUi = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            var keyboard = xplatUi.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+            var keyStates = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
+            keyStates[VkControl] = (byte)(down ? 0x80 : 0);
+        }
+    }
+}
