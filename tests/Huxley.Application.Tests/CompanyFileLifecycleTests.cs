@@ -18,22 +18,22 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// start as a user does it, on files in a cloud folder and a folder of the test's own. Each
     /// job ends where the program asks the user to log in to the file.
     /// </summary>
-    [Collection(nameof(ProgramRun))]
     public class CompanyFileLifecycleTests : IDisposable
     {
         private static readonly string ClientVersion = typeof(VALNEVIK.Huxley.Context.Application).Assembly.GetName().Version.ToString(2);
 
         private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyFiles" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly ProgramRun _run;
+        private readonly Thread _program;
         private readonly LifecycleProbe _probe;
+        private Exception _failure;
 
         public CompanyFileLifecycleTests()
         {
-            var config = XDocument.Load(ProgramRun.Executable + ".config");
-            config.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", "CloudFolder"), new XAttribute("value", _folder)));
+            var config = XDocument.Load(StartupTests.Executable + ".config");
+            config.Root.Element("appSettings").Elements("add").Single(setting => (string)setting.Attribute("key") == "CloudFolder").SetAttributeValue("value", _folder);
             config.Save(Path.Combine(_folder, "Huxley.Application.exe.config"));
-            _run = ProgramRun.Start(Path.Combine(_folder, "Huxley.Application.exe.config"));
-            _probe = _run.Probe<LifecycleProbe>();
+            var domain = StartupTests.StartProgram(Path.Combine(_folder, "Huxley.Application.exe.config"), ex => _failure = ex, out _program);
+            _probe = (LifecycleProbe)domain.CreateInstanceAndUnwrap(typeof(LifecycleProbe).Assembly.FullName, typeof(LifecycleProbe).FullName);
         }
 
         private CompanyFileStore Library => new CompanyFileStore(Path.Combine(_folder, "CompanyFiles"));
@@ -157,13 +157,13 @@ namespace VALNEVIK.Huxley.Application.Tests
             _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "cancelButton");
             Choose("exitButton");
 
-            Assert.True(_run.Thread.Join(TimeSpan.FromSeconds(30)), "The program did not end after Exit.");
+            Assert.True(_program.Join(TimeSpan.FromSeconds(30)), "The program did not end after Exit.");
         }
 
         public void Dispose()
         {
             var stopwatch = Stopwatch.StartNew();
-            while (_run.Thread.IsAlive && stopwatch.Elapsed < TimeSpan.FromSeconds(30))
+            while (_program.IsAlive && stopwatch.Elapsed < TimeSpan.FromSeconds(30))
             {
                 _probe.CloseTopDialog();
                 Thread.Sleep(300);
@@ -220,7 +220,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             var stopwatch = Stopwatch.StartNew();
             while (!_probe.MessageText().Contains(text))
             {
-                Assert.Null(_run.Failure);
+                Assert.Null(_failure);
                 Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), "No message told: " + text);
                 Thread.Sleep(100);
             }
@@ -231,7 +231,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             var stopwatch = Stopwatch.StartNew();
             while (!_probe.IsShown(view))
             {
-                Assert.Null(_run.Failure);
+                Assert.Null(_failure);
                 Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), view + " did not open.");
                 Thread.Sleep(100);
             }
