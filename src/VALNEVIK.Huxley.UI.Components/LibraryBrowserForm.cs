@@ -49,6 +49,12 @@ namespace VALNEVIK.Huxley.UI.Components
             open.Enabled = _files.SelectedItems.Count > 0;
             _files.SelectedIndexChanged += (sender, e) => open.Enabled = _files.SelectedItems.Count > 0;
             AddButton("browseButton", "&Browse...", 12, (sender, e) => Browse());
+            // Opened to pick a file to open (File › Open), the browser can also start a new one.
+            if ((entityInfo.Parameters ?? new object[0]).Contains(LibraryBrowserActionParameter.LocalAndOnline))
+            {
+                AddButton("newButton", "&New...", 140, (sender, e) => Choose(new UILibraryBrowserResultOnline { Action = UILibraryBrowserResultOnlineAction.CreateNew }));
+            }
+
             var cancel = AddButton("cancelButton", "Cancel", 430, null);
             cancel.DialogResult = DialogResult.Cancel;
             AcceptButton = open;

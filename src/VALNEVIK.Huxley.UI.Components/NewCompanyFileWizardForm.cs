@@ -38,7 +38,7 @@ namespace VALNEVIK.Huxley.UI.Components
             _companyName = AddTextBox("companyName", "Company name");
             _region = AddComboBox("region", "Region", ComplianceRegion.AU, ComplianceRegion.NZ);
             _region.Format += (sender, e) => e.Value = ((ComplianceRegion)e.ListItem).GetLocalisedText(null, "FullName");
-            _product = AddComboBox("product", "Product", Enum.GetValues(typeof(ProductCode)).Cast<object>().Where(p => (ProductCode)p != ProductCode.PreSetup).ToArray());
+            _product = AddComboBox("product", "Product", Enum.GetValues(typeof(ProductCode)).Cast<ProductCode>().Where(p => p != ProductCode.PreSetup).Distinct().Cast<object>().ToArray());
             _userName = AddTextBox("userName", "First user", "Administrator");
             _password = AddTextBox("password", "Password", password: true);
             _storage = AddComboBox("storage", "Keep the file", Online, Offline);
