@@ -807,7 +807,7 @@ Do you want to import now?", MessageBoxAlertButtons.YesNo);
             {
                 if (this._controller.LogIntoCloud())
                 {
-                    ShowWelcomeWindow();
+                    ShowWelcomeWindow(false);
                 }
             }
         }
@@ -848,12 +848,12 @@ Do you want to import now?", MessageBoxAlertButtons.YesNo);
 
                 if (loginSuccessful)
                 {
-                    ShowWelcomeWindow();
+                    ShowWelcomeWindow(false);
                 }
                 else if (this._ssoCancellationTokenSource.IsCancellationRequested)
                 {
                     // User cancelled the login, so show the welcome window
-                    ShowWelcomeWindow();
+                    ShowWelcomeWindow(false);
                 }
             }
             catch (Exception)

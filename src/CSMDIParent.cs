@@ -191,6 +191,8 @@ namespace VALNEVIK.Huxley.Application
             _telemetryTracker.SetApplicationSessionId(Guid.NewGuid().ToString());
 
             _activityMonitor = activityMonitor;
+            _activityMonitor.Inactivity += this.HandleInactivity;
+            _activityMonitor.Start();
             _dateTimeProvider = dateTimeProvider;
 
             _browserUtility = browserUtility;

@@ -14,6 +14,9 @@ namespace VALNEVIK.Huxley.UI.API.Base
 
         string HuxleyVersion { get; }
 
+        /// <summary>Records the user that signed in to the cloud.</summary>
+        void CloudSignIn(string userName, Guid myUserId);
+
         void CloudSignOut();
     }
 }

@@ -14,6 +14,7 @@ namespace VALNEVIK.Huxley.UI.Components
         public static void Initialise()
         {
             BaseViewFormLoader.Register(UIViewType.Welcome, entityInfo => new WelcomeForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.LockScreen, entityInfo => new LockScreenForm(entityInfo));
         }
     }
 }

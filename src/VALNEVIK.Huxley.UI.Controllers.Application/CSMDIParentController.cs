@@ -107,19 +107,30 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return true;
         }
 
-        /// <summary>True when a user is signed in to the cloud.</summary>
+        /// <summary>
+        /// Signs the user in to the cloud through the identity provider client when no one is
+        /// signed in. True when a user is signed in.
+        /// </summary>
         public bool LogIntoCloud(object owner = null)
         {
-            var signedIn = !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
-            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
-            _viewModel.Refresh();
-            return signedIn;
+            using (var context = GetNewMdiParentContext())
+            {
+                return OnLogIntoCloud(GetIdamAuthenticator(context).LogIn());
+            }
         }
 
-        /// <summary>Checks the sign-in on the calling thread, so the main window's bindings refresh there.</summary>
-        public Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
+        /// <summary>
+        /// As LogIntoCloud, without waiting for the sign-in (with single sign-on, the user signs in
+        /// in the browser). Completes at once when a user is already signed in; the main window's
+        /// bindings refresh on the calling thread.
+        /// </summary>
+        public async Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
         {
-            return cancellationToken.IsCancellationRequested ? Task.FromCanceled<bool>(cancellationToken) : Task.FromResult(LogIntoCloud());
+            cancellationToken.ThrowIfCancellationRequested();
+            using (var context = GetNewMdiParentContext())
+            {
+                return OnLogIntoCloud(await GetIdamAuthenticator(context).LogInAsync(cancellationToken));
+            }
         }
 
         public void LogOutFromCloud(bool displayWhatsNew = true)
@@ -127,6 +138,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             _application.CloudContext.CloudSignOut();
             _telemetryTracker?.SetIdentityToken(string.Empty);
             _viewModel.Refresh();
+            Logger.Information("Cloud: signed out.");
         }
 
         /// <summary>
@@ -204,10 +216,10 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return false;
         }
 
-        /// <summary>A user signed in to the cloud may open the cloud's files.</summary>
+        /// <summary>A user signed in to the cloud may open the cloud's files; one who is not is asked to sign in.</summary>
         public bool CheckEntitlementStatus(string companyFileUri)
         {
-            return !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
+            return LogIntoCloud();
         }
 
         public bool CanLoadInTray()
@@ -442,6 +454,13 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             }
 
             return activated;
+        }
+
+        private bool OnLogIntoCloud(bool signedIn)
+        {
+            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
+            _viewModel.Refresh();
+            return signedIn;
         }
 
         private static Guid GetOnlineCompanyFileId(string companyFileUri)

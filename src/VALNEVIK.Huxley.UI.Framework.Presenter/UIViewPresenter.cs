@@ -97,6 +97,10 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
                     return;
                 }
 
+                // On Mono, the first control made anywhere fixes the thread that every
+                // WindowsFormsSynchronizationContext posts to; reading AutoInstall makes it on this
+                // thread rather than on the working screen's, which ends. (.NET keeps one a thread.)
+                _ = WindowsFormsSynchronizationContext.AutoInstall;
                 var title = _application == null ? "AccountRight" : "AccountRight " + _application.Version.ToString(2);
                 var message = _workingScreenMessage;
                 var shown = new ManualResetEventSlim();
@@ -144,8 +148,14 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
             viewForm.Show();
         }
 
+        /// <remarks>Asked from another thread, the view opens on the main window's thread.</remarks>
         public object ShowUIViewDialog(UIViewType viewType, EntityInfo entityInfo)
         {
+            if (ParentForm != null && ParentForm.InvokeRequired)
+            {
+                return ParentForm.Invoke(new Func<object>(() => ShowUIViewDialog(viewType, entityInfo)));
+            }
+
             EndWorkingScreen();
             using (var viewForm = _viewFormLoader.CreateViewForm(viewType, entityInfo))
             {

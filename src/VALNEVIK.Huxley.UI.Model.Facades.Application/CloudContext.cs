@@ -20,6 +20,12 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Application
 
         public string LoggedInMyUsername { get; set; }
 
+        public void CloudSignIn(string userName, Guid myUserId)
+        {
+            LoggedInMyUsername = userName;
+            MyUserId = myUserId;
+        }
+
         /// <summary>Forgets the signed-in user.</summary>
         public void CloudSignOut()
         {
