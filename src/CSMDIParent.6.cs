@@ -672,7 +672,7 @@ namespace VALNEVIK.Huxley.Application
         {
             // Confirmation is asked only when a BackUp window is open. With none open, closing is
             // always allowed.
-            if (!GetOpenForms(new[] { UIViewType.BackUp }).Any())
+            if (!GetOpenForms(new UIViewType[0]).Any(f => f.UIViewType == UIViewType.BackUp))
             {
                 return true;
             }
@@ -807,7 +807,7 @@ Do you want to import now?", MessageBoxAlertButtons.YesNo);
             {
                 if (this._controller.LogIntoCloud())
                 {
-                    ShowWelcomeWindow(false);
+                    ShowWelcomeWindow();
                 }
             }
         }
@@ -848,12 +848,12 @@ Do you want to import now?", MessageBoxAlertButtons.YesNo);
 
                 if (loginSuccessful)
                 {
-                    ShowWelcomeWindow(false);
+                    ShowWelcomeWindow();
                 }
                 else if (this._ssoCancellationTokenSource.IsCancellationRequested)
                 {
                     // User cancelled the login, so show the welcome window
-                    ShowWelcomeWindow(false);
+                    ShowWelcomeWindow();
                 }
             }
             catch (Exception)

@@ -15,6 +15,8 @@ namespace VALNEVIK.Huxley.UI.Components
         {
             BaseViewFormLoader.Register(UIViewType.Welcome, entityInfo => new WelcomeForm(entityInfo));
             BaseViewFormLoader.Register(UIViewType.LockScreen, entityInfo => new LockScreenForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.LibraryBrowser, entityInfo => new LibraryBrowserForm(entityInfo));
+            BaseViewFormLoader.Register(UIViewType.UserLoginForm, entityInfo => new UserLoginForm(entityInfo));
         }
     }
 }

@@ -216,10 +216,38 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return false;
         }
 
-        /// <summary>A user signed in to the cloud may open the cloud's files; one who is not is asked to sign in.</summary>
+        /// <summary>
+        /// A user signed in to the cloud may open the cloud's files; one who is not signs in first,
+        /// else is told why the file does not open.
+        /// </summary>
         public bool CheckEntitlementStatus(string companyFileUri)
         {
-            return LogIntoCloud();
+            if (!string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername) || LogIntoCloud())
+            {
+                return true;
+            }
+
+            _messageBoxAlert.Show(MessageBoxAlertType.Information, "Sign in to open an online company file.", Languages.UserLogin_CannotOpenCompanyFile_Title, MessageBoxAlertButtons.OK);
+            return false;
+        }
+
+        /// <summary>
+        /// Checks that the open offline file is activated; one that the licence server does not
+        /// activate stays open read-only. Online files are licensed with the cloud subscription.
+        /// </summary>
+        public void CheckCompanyFileActivation(string companyFileDisplayName)
+        {
+            if (CompanyFile == null || CompanyFile.IsOnlineFile)
+            {
+                return;
+            }
+
+            var checker = _activationCheckerFactory.Create(CompanyFile.Licence, _presenter, _messageBoxAlert, companyFileDisplayName, new Cloud.LicenceServer(), CompanyFile.CompanyPreferences);
+            if (!checker.CheckActivation() && CompanyFile is UICompanyFile companyFile)
+            {
+                companyFile.IsReadOnly = true;
+                Logger.Information("Company File: opened read-only. Reason=NotActivated");
+            }
         }
 
         public bool CanLoadInTray()
@@ -431,9 +459,10 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             IsUploadFileFailed = false;
         }
 
+        /// <summary>The company file documents keep no employee benefits, so there is no task to show.</summary>
         public void ShowEmployeeBenefitsTask()
         {
-            _presenter.ShowUIView(UIViewType.PayrollCategories, EntityInfo.Empty);
+            Logger.Information("Employee benefits: no task to show.");
         }
 
         public void Dispose()
