@@ -57,7 +57,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
 
         public static DialogResult Show(MessageBoxAlertType type, string message, string caption, IWin32Window parent)
         {
-            return Show(type, message, caption, parent: parent);
+            return Show(type, message, caption, MessageBoxAlertButtons.OK, parent: parent);
         }
 
         /// <summary>

@@ -20,11 +20,11 @@ namespace VALNEVIK.Huxley.Utilities
         /// Asks for the account and signs it in with the identity provider.
         /// </summary>
         /// <param name="owner">The window the question shows over.</param>
-        /// <param name="userName">The account to offer, or null.</param>
+        /// <param name="userName">The account to offer, or null for the identity provider's default.</param>
         /// <returns>The session, or null when the user cancelled.</returns>
         public virtual CloudSession LogIn(IWin32Window owner, string userName = null)
         {
-            using (var dialog = new CloudSignInDialog(userName))
+            using (var dialog = new CloudSignInDialog(userName ?? IdentityProvider.DefaultUserName))
             {
                 return dialog.ShowDialog(owner) == DialogResult.OK ? new IdentityProvider().SignIn(dialog.UserName) : null;
             }

@@ -123,7 +123,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             var config = File.ReadAllText(Executable + ".config")
                 .Replace("key=\"IsSsoEnabled\" value=\"false\"", "key=\"IsSsoEnabled\" value=\"" + (sso ? "true" : "false") + "\"")
                 .Replace("timeOutThresholdInSeconds=\"1800\"", "timeOutThresholdInSeconds=\"" + lockAfterSeconds + "\"")
-                .Replace("<appSettings>", "<appSettings><add key=\"CloudFolder\" value=\"" + Path.Combine(_folder, "cloud") + "\" />");
+                .Replace("key=\"CloudFolder\" value=\"\"", "key=\"CloudFolder\" value=\"" + Path.Combine(_folder, "cloud") + "\"");
             var configFile = Path.Combine(_folder, "Huxley.Application.exe.config");
             File.WriteAllText(configFile, config);
 
