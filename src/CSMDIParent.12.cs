@@ -52,6 +52,13 @@ namespace VALNEVIK.Huxley.Application
             }
 
             var companyFile = UIViewPresenter.ActiveCompanyFile;
+            if (companyFile.CurrentUser.HasRestrictedRole)
+            {
+                _logger.Information("Company File: login refused. Reason=RestrictedRole");
+                HandleRestrictedAccess();
+                return;
+            }
+
             LastLaunchedCompanyFile = companyFileUri;
             SaveLastLoggedUser(companyFileUri, companyFile.CurrentUser.UserName);
             AddToMostRecentlyUsedFilesList(companyFileUri, companyFileDisplayName);

@@ -41,6 +41,9 @@ namespace VALNEVIK.Huxley.UI.API.Base
 
         Guid GetDataFileGuid();
 
+        /// <summary>False when the file no longer holds the user's login, changed from elsewhere.</summary>
+        bool IsLoginCurrent();
+
         /// <summary>Releases what the file holds once the client is done with it.</summary>
         void Cleanup();
     }

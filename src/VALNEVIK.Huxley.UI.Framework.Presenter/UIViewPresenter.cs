@@ -142,8 +142,19 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
             }
         }
 
+        /// <remarks>
+        /// A screen reads the open file through the user's login; when the file no longer holds
+        /// it, ForceCompanyLogout is raised instead, to log in to the file again.
+        /// </remarks>
         public void ShowUIView(UIViewType viewType, EntityInfo entityInfo)
         {
+            if (_activeCompanyFile != null && !_activeCompanyFile.IsLoginCurrent())
+            {
+                Logger.Information("Company File: the login is no longer current; logging out of the file.");
+                ForceCompanyLogout?.Invoke(this, new ForceCompanyLogoutEventHandlerArgs(_activeCompanyFile.Id));
+                return;
+            }
+
             var viewForm = CreateView(viewType, entityInfo);
             viewForm.Show();
         }

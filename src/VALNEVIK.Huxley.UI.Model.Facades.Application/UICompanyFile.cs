@@ -94,9 +94,20 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Application
                 return false;
             }
 
-            CurrentUser = new UIUser(user.UserName, user.Entitlements);
+            CurrentUser = new UIUser(user.UserName, user.Entitlements, user.Role);
             LoginSessionId = Guid.NewGuid();
             return true;
+        }
+
+        /// <summary>
+        /// False when the file no longer holds the login: since the user logged in, they were
+        /// removed from the file or their password changed.
+        /// </summary>
+        public bool IsLoginCurrent()
+        {
+            var loggedIn = _document.Users.FirstOrDefault(u => string.Equals(u.UserName, CurrentUser?.UserName, StringComparison.OrdinalIgnoreCase));
+            var now = Open(Id)?._document.Users.FirstOrDefault(u => string.Equals(u.UserName, CurrentUser?.UserName, StringComparison.OrdinalIgnoreCase));
+            return CurrentUser == null || (loggedIn != null && now != null && (now.Password ?? string.Empty) == (loggedIn.Password ?? string.Empty));
         }
 
         /// <summary>Writes the file again as one of the client version (major.minor).</summary>

@@ -13,5 +13,8 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Users
         int HasEntitlement(SystemEntitlementId entitlement);
 
         bool HasAnyEntitlement(params SystemEntitlementId[] entitlements);
+
+        /// <summary>True when the user's role may not use the file in this client.</summary>
+        bool HasRestrictedRole { get; }
     }
 }

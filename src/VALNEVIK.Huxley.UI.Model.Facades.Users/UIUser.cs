@@ -13,9 +13,10 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Users
         private readonly HashSet<SystemEntitlementId> _entitlements = new HashSet<SystemEntitlementId>();
 
         /// <param name="entitlements">SystemEntitlementId names; a name the client does not know gives no right.</param>
-        public UIUser(string userName, IEnumerable<string> entitlements)
+        public UIUser(string userName, IEnumerable<string> entitlements, string role = null)
         {
             UserName = userName;
+            HasRestrictedRole = string.Equals(role, "Restricted", StringComparison.OrdinalIgnoreCase);
             foreach (var name in entitlements ?? Enumerable.Empty<string>())
             {
                 if (Enum.TryParse(name, true, out SystemEntitlementId entitlement))
@@ -26,6 +27,8 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Users
         }
 
         public string UserName { get; }
+
+        public bool HasRestrictedRole { get; }
 
         public int HasEntitlement(SystemEntitlementId entitlement)
         {

@@ -13,5 +13,11 @@ namespace Cloud
         /// SystemEntitlementId names that the user holds.
         /// </summary>
         public List<string> Entitlements { get; set; } = new List<string>();
+
+        /// <summary>
+        /// The user's role; a "Restricted" role may use the file in the browser only, not in the
+        /// desktop client.
+        /// </summary>
+        public string Role { get; set; }
     }
 }
