@@ -70,18 +70,27 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
+        public void SignOutClosesTheOnlineFile()
+        {
+            var probe = OpenOnlineFile(lockAfterSeconds: 1800);
+            probe.ClickMenuItem("tsiSignOutFromCloud");
+            WaitFor(() => probe.IsOpen("MessageBoxAlert"), "Signing out did not warn about the open online file.");
+            probe.ClickButton("MessageBoxAlert", "Log out");
+
+            WaitFor(() => probe.IsOpen("WelcomeForm"), "Signing out did not return to Welcome.");
+            Assert.False(probe.HasOpenCompanyFile());
+            Assert.Equal("Not signed in", probe.StatusText());
+        }
+
+        [Fact]
         public void TheLockScreenOpensAfterTheThresholdAndLogoutReturnsToWelcome()
         {
-            var probe = Start(sso: false, lockAfterSeconds: 2);
-            probe.OpenRecentFile();
-            WaitFor(() => probe.IsOpen("CloudSignInDialog"), "Opening the online file did not ask for the account.");
-            probe.SignIn("pat@example.com");
-
+            var probe = OpenOnlineFile(lockAfterSeconds: 4);
             WaitFor(() => probe.IsOpen("LockScreenForm"), "The lock screen did not open.");
-            Assert.False(probe.IsOpen("WelcomeForm"));
             probe.Click("LockScreenForm", "logoutButton");
 
             WaitFor(() => !probe.IsOpen("LockScreenForm") && probe.IsOpen("WelcomeForm"), "Logout did not return to Welcome.");
+            Assert.False(probe.HasOpenCompanyFile());
             Assert.Equal("Not signed in", probe.StatusText());
         }
 
@@ -115,6 +124,19 @@ namespace VALNEVIK.Huxley.Application.Tests
             {
                 // The program's log may still be open; the folder is temporary.
             }
+        }
+
+        /// <summary>Opens the online file from the Welcome window, signing in to the cloud (without SSO) and to the file.</summary>
+        private CloudProbe OpenOnlineFile(int lockAfterSeconds)
+        {
+            var probe = Start(sso: false, lockAfterSeconds: lockAfterSeconds);
+            probe.OpenRecentFile();
+            WaitFor(() => probe.IsOpen("CloudSignInDialog"), "Opening the online file did not ask for the account.");
+            probe.SignIn("pat@example.com");
+            WaitFor(() => probe.IsOpen("UserLoginForm"), "The file's login did not open.");
+            probe.LogInToFile("Administrator");
+            WaitFor(() => probe.LoggedAddress("Company File: login completed.") != null, "The online file did not open.");
+            return probe;
         }
 
         /// <summary>Starts the program at its Welcome window with SSO on or off and the lock threshold given.</summary>
@@ -175,11 +197,12 @@ namespace VALNEVIK.Huxley.Application.Tests
             NLog.LogManager.Configuration = configuration;
         }
 
-        /// <summary>The first address logged that starts with the text, or null.</summary>
+        /// <summary>The first address (or text) logged that starts with the text, or null.</summary>
         public string LoggedAddress(string start)
         {
             return _log.Logs.ToList().Select(line => Regex.Match(line, Regex.Escape(start) + @"\S*")).Where(m => m.Success).Select(m => m.Value).FirstOrDefault();
         }
+
 
         public bool IsOpen(string typeName)
         {
@@ -203,6 +226,42 @@ namespace VALNEVIK.Huxley.Application.Tests
                 dialog.Controls.Find("userName", false).Single().Text = userName;
                 ((Button)dialog.Controls.Find("signInButton", false).Single()).PerformClick();
             });
+        }
+
+        public void LogInToFile(string userName)
+        {
+            OnForm("UserLoginForm", login =>
+            {
+                login.Controls.Find("userName", false).Single().Text = userName;
+                ((Button)login.Controls.Find("okButton", false).Single()).PerformClick();
+            });
+        }
+
+        public bool HasOpenCompanyFile()
+        {
+            var main = (CSMDIParent)Form(nameof(CSMDIParent));
+            return (bool)main.Invoke(new Func<bool>(() => main.UIViewPresenter.ActiveCompanyFile != null));
+        }
+
+        public void ClickMenuItem(string name)
+        {
+            OnForm(nameof(CSMDIParent), main => MenuItems(main.MainMenuStrip.Items).Single(i => i.Name == name).PerformClick());
+        }
+
+        private static System.Collections.Generic.IEnumerable<ToolStripItem> MenuItems(ToolStripItemCollection items)
+        {
+            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem menu ? MenuItems(menu.DropDownItems) : new ToolStripItem[0]));
+        }
+
+        /// <summary>Clicks the button with the text, wherever it is on the form.</summary>
+        public void ClickButton(string formTypeName, string text)
+        {
+            OnForm(formTypeName, form => Descendants(form).OfType<Button>().Single(b => b.Text == text).PerformClick());
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         public void Click(string formTypeName, string buttonName)
