@@ -25,7 +25,7 @@ namespace VALNEVIK.Huxley.Application.Tests
     [Collection(CloudSignInCollection.Name)]
     public class CloudSignInTests : IDisposable
     {
-        private static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
+        private static readonly string Executable = StartupTests.Executable;
         private const string FileId = "6a1f3c2e-0000-4000-8000-00000000c10d";
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "HuxleyCloud" + Guid.NewGuid().ToString("N"));
@@ -149,23 +149,9 @@ namespace VALNEVIK.Huxley.Application.Tests
             var configFile = Path.Combine(_folder, "Huxley.Application.exe.config");
             File.WriteAllText(configFile, config);
 
-            // As in StartupTests, the domain is not unloaded.
-            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configFile });
+            var domain = StartupTests.StartProgram(configFile, ex => _failure = ex, out _program);
             _probe = (CloudProbe)domain.CreateInstanceAndUnwrap(typeof(CloudProbe).Assembly.FullName, typeof(CloudProbe).FullName);
             _probe.CaptureLog();
-            _program = new Thread(() =>
-            {
-                try
-                {
-                    domain.ExecuteAssembly(Executable, new string[0]);
-                }
-                catch (Exception ex)
-                {
-                    _failure = ex;
-                }
-            });
-            _program.SetApartmentState(ApartmentState.STA);
-            _program.Start();
             WaitFor(() => _probe.MainWindowUnderWelcome() != null, "The Welcome window did not open.");
             return _probe;
         }
