@@ -16,7 +16,6 @@ using VALNEVIK.Huxley.UI.Framework.Presenter;
 using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
 using VALNEVIK.Huxley.UI.Model.Facades.Application;
 using VALNEVIK.Huxley.UI.Model.Facades.Common;
-using VALNEVIK.Huxley.UI.Model.Feature;
 using VALNEVIK.Huxley.UI.Resources;
 using VALNEVIK.Huxley.UI.Utilities;
 using VALNEVIK.Huxley.Utilities;
@@ -110,28 +109,29 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         }
 
         /// <summary>
-        /// True when a user is signed in to the cloud. Without single sign-on, a user who is not is
-        /// signed in through the sign-in stand-in as the user its setting names.
+        /// Signs the user in to the cloud through the identity provider client when no one is
+        /// signed in. True when a user is signed in.
         /// </summary>
         public bool LogIntoCloud(object owner = null)
         {
-            if (string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername) && !SsoServices.IsSsoFlowEnabled())
+            using (var context = GetNewMdiParentContext())
             {
-                var session = new Cloud.IdentityProvider().SignIn();
-                _application.CloudContext.LoggedInMyUsername = session.UserName;
-                _application.CloudContext.MyUserId = session.MyUserId;
+                return OnLogIntoCloud(GetIdamAuthenticator(context).LogIn());
             }
-
-            var signedIn = !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
-            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
-            _viewModel.Refresh();
-            return signedIn;
         }
 
-        /// <summary>Checks the sign-in on the calling thread, so the main window's bindings refresh there.</summary>
-        public Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
+        /// <summary>
+        /// As LogIntoCloud, without waiting for the sign-in (with single sign-on, the user signs in
+        /// in the browser). Completes at once when a user is already signed in; the main window's
+        /// bindings refresh on the calling thread.
+        /// </summary>
+        public async Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
         {
-            return cancellationToken.IsCancellationRequested ? Task.FromCanceled<bool>(cancellationToken) : Task.FromResult(LogIntoCloud());
+            cancellationToken.ThrowIfCancellationRequested();
+            using (var context = GetNewMdiParentContext())
+            {
+                return OnLogIntoCloud(await GetIdamAuthenticator(context).LogInAsync(cancellationToken));
+            }
         }
 
         public void LogOutFromCloud(bool displayWhatsNew = true)
@@ -139,6 +139,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             _application.CloudContext.CloudSignOut();
             _telemetryTracker?.SetIdentityToken(string.Empty);
             _viewModel.Refresh();
+            Logger.Information("Cloud: signed out.");
         }
 
         /// <summary>
@@ -587,6 +588,13 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
                 _messageBoxAlert.Show(MessageBoxAlertType.Error, ex.Message, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
                 return null;
             }
+        }
+
+        private bool OnLogIntoCloud(bool signedIn)
+        {
+            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
+            _viewModel.Refresh();
+            return signedIn;
         }
 
         private static Guid GetOnlineCompanyFileId(string companyFileUri)

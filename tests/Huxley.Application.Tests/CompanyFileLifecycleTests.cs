@@ -105,7 +105,8 @@ namespace VALNEVIK.Huxley.Application.Tests
             WaitFor(nameof(UIViewType.ChangeSerialNumber));
             _probe.SetText(nameof(UIViewType.ChangeSerialNumber), "serialNumber", "612345678901");
             _probe.Click(nameof(UIViewType.ChangeSerialNumber), "actionButton");
-            WaitFor("MessageBoxAlert");
+            SignIn();
+            WaitForMessage("now online");
             _probe.Accept("MessageBoxAlert");
 
             var online = Library.List().Single();
@@ -141,6 +142,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             _probe.Click(nameof(UIViewType.ChangeSerialNumber), "actionButton");
             WaitForMessage("Move Harbour online?");
             _probe.Accept("MessageBoxAlert");
+            SignIn();
             WaitForMessage("now online");
             _probe.Accept("MessageBoxAlert");
 
@@ -206,6 +208,13 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             WaitFor(nameof(UIViewType.CommandCentre));
             return companyFile;
+        }
+
+        /// <summary>Signs in to the cloud as the account that the sign-in asks with.</summary>
+        private void SignIn()
+        {
+            WaitFor("CloudSignInDialog");
+            _probe.Accept("CloudSignInDialog");
         }
 
         /// <summary>The parameters of the login view once it opens: the file and its name first.</summary>
