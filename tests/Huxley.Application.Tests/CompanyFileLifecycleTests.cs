@@ -9,6 +9,8 @@ using System.Xml.Linq;
 using Cloud;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.UI.API.Base;
+using VALNEVIK.Huxley.UI.Controllers.Application;
+using VALNEVIK.Huxley.UI.Utilities;
 using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests
@@ -130,6 +132,26 @@ namespace VALNEVIK.Huxley.Application.Tests
             WaitForMessage("backed up");
 
             Assert.Equal(CompanyFileStore.ReadFile(companyFile).Id, CompanyFileStore.ReadBackup(backupFile).Id);
+        }
+
+        [Fact]
+        public void File_Restore_restores_a_backup_into_a_new_online_file_moves_its_recent_entry_signs_in_and_opens_its_login()
+        {
+            var companyFile = CreateAndLogIn("Clearwater", offline: false);
+            var backupFile = Path.Combine(_folder, "Clearwater.zip");
+            Library.Backup(CompanyFileConstants.GetOnlineCompanyFileId(companyFile).Value, backupFile);
+            _probe.ClickMenuItem("closeAllToolStripMenuItem");
+            _probe.ClickMenuItem("restoreDropItem");
+            WaitFor(nameof(UIViewType.OnlineRestore));
+            _probe.SetText(nameof(UIViewType.OnlineRestore), "backupFile", backupFile);
+            _probe.SetText(nameof(UIViewType.OnlineRestore), "companyName", "Clearwater Restored");
+            _probe.Click(nameof(UIViewType.OnlineRestore), "actionButton");
+            SignIn();
+
+            var restored = Library.List().Single(document => document.DisplayName == "Clearwater Restored");
+            Assert.Equal(new[] { "CLOUD:" + restored.Id, "Clearwater Restored" }, Login().Take(2));
+            Assert.Contains("CLOUD:" + restored.Id, _probe.RecentFiles());
+            Assert.DoesNotContain(companyFile, _probe.RecentFiles());
         }
 
         [Fact]
@@ -296,6 +318,11 @@ namespace VALNEVIK.Huxley.Application.Tests
                 var strips = main.Controls.OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>());
                 Items(strips).Single(item => item.Name == name).PerformClick();
             }));
+        }
+
+        public string[] RecentFiles()
+        {
+            return MRUManager.GetInstance().GetCompanyFiles().Select(file => file.CompanyFileName).ToArray();
         }
 
         /// <summary>The text of the message box that shows, or empty.</summary>
