@@ -415,12 +415,12 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         public CompanyFileInformation UploadOfflineCompanyFile(string companyFileUri)
         {
             var document = ReadOfflineCompanyFile(companyFileUri);
-            if (document == null || (string.IsNullOrWhiteSpace(document.SerialNumber) && ChangeSerialNumberOf(companyFileUri) != ChangeSerialNumberReturnStatus.SerialNumberWasChanged))
+            if (document != null && string.IsNullOrWhiteSpace(document.SerialNumber))
             {
-                return null;
+                document = ChangeSerialNumberOf(companyFileUri) == ChangeSerialNumberReturnStatus.SerialNumberWasChanged ? ReadOfflineCompanyFile(companyFileUri) : null;
             }
 
-            return LogIntoCloud() ? Upload(ReadOfflineCompanyFile(companyFileUri)) : null;
+            return document != null && LogIntoCloud() ? Upload(document) : null;
         }
 
         /// <summary>Asks for the serial number of the open offline file and writes it into the file.</summary>
