@@ -78,7 +78,12 @@ namespace VALNEVIK.Huxley.UI.Components
         /// <summary>An offline file is opened from its path; its name is worked out when it opens.</summary>
         private void Browse()
         {
-            using (var dialog = new OpenFileDialog { Title = "Open an offline company file", Filter = "Company files (*.json)|*.json|All files (*.*)|*.*" })
+            using (var dialog = new OpenFileDialog
+                   {
+                       Title = "Open an offline company file",
+                       InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),
+                       Filter = "Company files (*.json)|*.json|All files (*.*)|*.*"
+                   })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {

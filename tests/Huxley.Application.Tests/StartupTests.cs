@@ -11,46 +11,18 @@ using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests
 {
+    [Collection(nameof(ProgramRun))]
     public class StartupTests
     {
         /// <summary>The program in the test's output folder (the test runner loads shadow copies).</summary>
-        private static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
+        internal static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
 
         [Fact]
         public void TheProgramStartsToItsWelcomeWindowOverTheMainWindow()
         {
-            // The program runs in a domain of its own, as its entry assembly, so its exception
-            // handlers and settings stay out of the other tests. The domain is not unloaded:
-            // on Mono, unloading it unsettles the domains that the logging tests make after it.
-            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
-            {
-                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                ConfigurationFile = Executable + ".config"
-            });
-            Exception failure = null;
-            var program = new Thread(() =>
-            {
-                try
-                {
-                    domain.ExecuteAssembly(Executable, new string[0]);
-                }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-            });
-            program.SetApartmentState(ApartmentState.STA);
-            program.Start();
-
-            var probe = (WindowProbe)domain.CreateInstanceAndUnwrap(typeof(WindowProbe).Assembly.FullName, typeof(WindowProbe).FullName);
-            var stopwatch = Stopwatch.StartNew();
-            string[] mainWindow;
-            while ((mainWindow = probe.MainWindowUnderWelcome()) == null)
-            {
-                Assert.Null(failure);
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The Welcome window did not open.");
-                Thread.Sleep(200);
-            }
+            var run = new ProgramRun(Executable + ".config");
+            var probe = run.Probe<WindowProbe>();
+            var mainWindow = run.WaitFor(probe.MainWindowUnderWelcome, "The Welcome window did not open.");
 
             Assert.Equal("VALNEVIK AccountRight", mainWindow[0]);
             Assert.Equal(
@@ -59,8 +31,7 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             // Exit on the Welcome window ends the program.
             probe.ClickWelcomeExit();
-            Assert.True(program.Join(TimeSpan.FromSeconds(60)), "The program did not end after Exit.");
-            Assert.Null(failure);
+            run.AssertEnds();
         }
 
         [Fact]
@@ -112,6 +83,75 @@ namespace VALNEVIK.Huxley.Application.Tests
     }
 
     /// <summary>
+    /// The tests that run the program run one at a time and alone: Mono's Windows Forms start GTK in
+    /// each domain, which two threads must not do at once.
+    /// </summary>
+    [CollectionDefinition(nameof(ProgramRun), DisableParallelization = true)]
+    public class ProgramRunCollection
+    {
+    }
+
+    /// <summary>
+    /// The program run in a domain of its own, as its entry assembly, so that its exception handlers
+    /// and settings stay out of the other tests. The domain is not unloaded: on Mono, unloading it
+    /// unsettles the domains that the logging tests make after it.
+    /// </summary>
+    internal sealed class ProgramRun
+    {
+        private readonly AppDomain _domain;
+        private readonly Thread _program;
+        private Exception _failure;
+
+        public ProgramRun(string configurationFile, params string[] args)
+        {
+            _domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = configurationFile
+            });
+            _program = new Thread(() =>
+            {
+                try
+                {
+                    _domain.ExecuteAssembly(StartupTests.Executable, args);
+                }
+                catch (Exception ex)
+                {
+                    _failure = ex;
+                }
+            });
+            _program.SetApartmentState(ApartmentState.STA);
+            _program.Start();
+        }
+
+        public T Probe<T>() where T : WindowProbe
+        {
+            return (T)_domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
+        }
+
+        /// <summary>Asks until the answer is not null, for at most a minute.</summary>
+        public T WaitFor<T>(Func<T> ask, string failure) where T : class
+        {
+            var stopwatch = Stopwatch.StartNew();
+            T answer;
+            while ((answer = ask()) == null)
+            {
+                Assert.Null(_failure);
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), failure);
+                Thread.Sleep(200);
+            }
+
+            return answer;
+        }
+
+        public void AssertEnds()
+        {
+            Assert.True(_program.Join(TimeSpan.FromSeconds(60)), "The program did not end.");
+            Assert.Null(_failure);
+        }
+    }
+
+    /// <summary>
     /// Looks at the program's windows from inside its domain, on the program's own thread.
     /// </summary>
     public class WindowProbe : MarshalByRefObject
@@ -138,7 +178,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             welcome.Invoke(new Action(() => welcome.Controls.Find("exitButton", false).OfType<Button>().Single().PerformClick()));
         }
 
-        private static Form Find(string typeName)
+        protected static Form Find(string typeName)
         {
             return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName);
         }
