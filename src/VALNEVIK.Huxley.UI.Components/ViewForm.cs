@@ -1,8 +1,12 @@
+using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using VALNEVIK.Huxley.UI.API.Base;
+using VALNEVIK.Huxley.UI.Utilities;
 
 namespace VALNEVIK.Huxley.UI.Components
 {
@@ -16,8 +20,8 @@ namespace VALNEVIK.Huxley.UI.Components
         {
             UIViewType = viewType;
             EntityInfo = entityInfo;
-            Name = viewType.ToString();
-            Text = Regex.Replace(viewType.ToString(), "(?<=[a-z])(?=[A-Z])", " ");
+            Name = ScreenName(viewType);
+            Text = Regex.Replace(Name, "(?<=[a-z])(?=[A-Z])", " ");
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(480, 320);
 
@@ -45,8 +49,8 @@ namespace VALNEVIK.Huxley.UI.Components
         /// <summary>What the view hands back when it was opened as a dialog; null when nothing.</summary>
         public object Result { get; protected set; }
 
-        /// <summary>The generic view has nothing to print.</summary>
-        public virtual bool ShowPrintButton => false;
+        /// <summary>The generic view prints what it shows.</summary>
+        public virtual bool ShowPrintButton => GetType() == typeof(ViewForm);
 
         public bool IsForceClosed { get; private set; }
 
@@ -59,9 +63,24 @@ namespace VALNEVIK.Huxley.UI.Components
         {
         }
 
-        /// <summary>Not reached for the generic view, whose print button is never shown.</summary>
+        /// <summary>
+        /// Prints the title and the entity information to the default printer; the user is told
+        /// when there is none.
+        /// </summary>
         public virtual void ClickPrintButton()
         {
+            using (var document = new PrintDocument { DocumentName = Text })
+            {
+                document.PrintPage += (sender, e) => e.Graphics.DrawString(Text + "\r\n\r\n" + DescribeEntityInfo(EntityInfo), Font, Brushes.Black, e.MarginBounds);
+                try
+                {
+                    document.Print();
+                }
+                catch (InvalidPrinterException ex)
+                {
+                    MessageBoxAlert.Show(MessageBoxAlertType.Error, ex.Message, Text, this);
+                }
+            }
         }
 
         /// <summary>Makes the view a dialog of a fixed client size that keeps out of the taskbar.</summary>
@@ -85,12 +104,22 @@ namespace VALNEVIK.Huxley.UI.Components
             Close();
         }
 
+        /// <summary>
+        /// The name declared first for the value: for a view type the screen's own, of the names
+        /// that it stands under.
+        /// </summary>
+        private static string ScreenName(Enum value)
+        {
+            return value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(field => Equals(field.GetValue(null), value))?.Name ?? value.ToString();
+        }
+
         private static string DescribeEntityInfo(EntityInfo entityInfo)
         {
             var parameters = entityInfo.Parameters ?? new object[0];
             return "Entity type: " + (entityInfo.EntityType?.Name ?? "(none)") + "\r\n"
                 + "Entity id: " + (entityInfo.EntityId ?? "(none)") + "\r\n"
-                + "Edit mode: " + entityInfo.EditMode + "\r\n"
+                + "Edit mode: " + ScreenName(entityInfo.EditMode) + "\r\n"
                 + "Parameters: " + (parameters.Length == 0 ? "(none)" : string.Join(", ", parameters.Select(p => p?.ToString() ?? "null")));
         }
     }

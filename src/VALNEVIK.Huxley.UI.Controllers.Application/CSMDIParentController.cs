@@ -15,7 +15,6 @@ using VALNEVIK.Huxley.UI.Framework.Presenter;
 using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
 using VALNEVIK.Huxley.UI.Model.Facades.Application;
 using VALNEVIK.Huxley.UI.Model.Facades.Common;
-using VALNEVIK.Huxley.UI.Model.Feature;
 using VALNEVIK.Huxley.UI.Resources;
 using VALNEVIK.Huxley.UI.Utilities;
 using VALNEVIK.Huxley.Utilities;
@@ -109,28 +108,29 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         }
 
         /// <summary>
-        /// True when a user is signed in to the cloud. Without single sign-on, a user who is not is
-        /// signed in through the sign-in stand-in as the user its setting names.
+        /// Signs the user in to the cloud through the identity provider client when no one is
+        /// signed in. True when a user is signed in.
         /// </summary>
         public bool LogIntoCloud(object owner = null)
         {
-            if (string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername) && !SsoServices.IsSsoFlowEnabled())
+            using (var context = GetNewMdiParentContext())
             {
-                var session = new Cloud.IdentityProvider().SignIn();
-                _application.CloudContext.LoggedInMyUsername = session.UserName;
-                _application.CloudContext.MyUserId = session.MyUserId;
+                return OnLogIntoCloud(GetIdamAuthenticator(context).LogIn());
             }
-
-            var signedIn = !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
-            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
-            _viewModel.Refresh();
-            return signedIn;
         }
 
-        /// <summary>Checks the sign-in on the calling thread, so the main window's bindings refresh there.</summary>
-        public Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
+        /// <summary>
+        /// As LogIntoCloud, without waiting for the sign-in (with single sign-on, the user signs in
+        /// in the browser). Completes at once when a user is already signed in; the main window's
+        /// bindings refresh on the calling thread.
+        /// </summary>
+        public async Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
         {
-            return cancellationToken.IsCancellationRequested ? Task.FromCanceled<bool>(cancellationToken) : Task.FromResult(LogIntoCloud());
+            cancellationToken.ThrowIfCancellationRequested();
+            using (var context = GetNewMdiParentContext())
+            {
+                return OnLogIntoCloud(await GetIdamAuthenticator(context).LogInAsync(cancellationToken));
+            }
         }
 
         public void LogOutFromCloud(bool displayWhatsNew = true)
@@ -138,6 +138,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             _application.CloudContext.CloudSignOut();
             _telemetryTracker?.SetIdentityToken(string.Empty);
             _viewModel.Refresh();
+            Logger.Information("Cloud: signed out.");
         }
 
         /// <summary>
@@ -259,10 +260,10 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return _presenter.HasFormsOpen();
         }
 
-        /// <summary>A change of product level needs the licence server, which refuses.</summary>
+        /// <summary>The Change Product window is offered while a company file is open.</summary>
         public bool IsChangeProductLevelAllowed()
         {
-            return false;
+            return CompanyFile != null;
         }
 
         /// <summary>No tutorial company files ship with this client.</summary>
@@ -408,9 +409,29 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return (CloudClientConfigurationSection.Configuration.CollaborationServicesUrl + "/apps", CompanyFile?.GetDataFileGuid());
         }
 
-        /// <summary>Saved with the user's preferences in the company file when one is open.</summary>
+        /// <summary>Saved with the user's preferences in the document of the open company file.</summary>
         public void SetShowFieldHelpUserPreference(bool showFieldHelp)
         {
+            var companyFileUri = CompanyFile?.Id;
+            if (companyFileUri == null)
+            {
+                return;
+            }
+
+            var store = new Cloud.CompanyFileStore();
+            var document = CompanyFileConstants.IsCloudFile(companyFileUri)
+                ? store.Get(GetOnlineCompanyFileId(companyFileUri))
+                : Newtonsoft.Json.JsonConvert.DeserializeObject<Cloud.CompanyFileDocument>(File.ReadAllText(companyFileUri));
+            document.Preferences["ShowFieldHelp"] = showFieldHelp.ToString();
+            if (CompanyFileConstants.IsCloudFile(companyFileUri))
+            {
+                store.Save(document);
+            }
+            else
+            {
+                File.WriteAllText(companyFileUri, Newtonsoft.Json.JsonConvert.SerializeObject(document, Newtonsoft.Json.Formatting.Indented));
+            }
+
             Logger.Information("Show field help set to {0}.", showFieldHelp);
         }
 
@@ -482,6 +503,13 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             }
 
             return activated;
+        }
+
+        private bool OnLogIntoCloud(bool signedIn)
+        {
+            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
+            _viewModel.Refresh();
+            return signedIn;
         }
 
         private static Guid GetOnlineCompanyFileId(string companyFileUri)

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Cloud;
@@ -11,13 +13,24 @@ using Xunit;
 namespace VALNEVIK.Huxley.Application.Tests
 {
     /// <summary>
+    /// The tests run one at a time and alone: Mono's Windows Forms start GTK in each domain, which
+    /// two threads must not do at once.
+    /// </summary>
+    [CollectionDefinition(nameof(CompanyFileTests), DisableParallelization = true)]
+    public class CompanyFileTestsCollection
+    {
+    }
+
+    /// <summary>
     /// Company files of a cloud folder of each test's own, opened from the program's start.
     /// </summary>
-    [Collection(nameof(ProgramRun))]
+    [Collection(nameof(CompanyFileTests))]
     public class CompanyFileTests : IDisposable
     {
         private static readonly Version ProgramVersion = typeof(CSMDIParent).Assembly.GetName().Version;
-        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyCloud" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyCompanyFiles" + Guid.NewGuid().ToString("N"))).FullName;
+        private Thread _program;
+        private Exception _failure;
 
         public void Dispose()
         {
@@ -27,39 +40,39 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void TheWelcomeLoopOpensTheAutoLaunchedFilesLoginWithoutTheDialogAndRefusesAWrongPassword()
         {
-            var run = new ProgramRun(MakeCloud(ProgramVersion.ToString(2), out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
-            var probe = run.Probe<CompanyFileProbe>();
-            run.WaitFor(() => probe.IsOpen("UserLoginForm") ? string.Empty : null, "The login did not open.");
+            var probe = Start(MakeCloud(ProgramVersion.ToString(2), out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
+            SignIn(probe);
+            WaitFor(() => probe.IsOpen("UserLoginForm") ? string.Empty : null, "The login did not open.");
             Assert.False(probe.IsOpen("WelcomeForm"));
 
             probe.Type("UserLoginForm", "userName", "Clerk");
             probe.Type("UserLoginForm", "password", "wrong");
             probe.Click("UserLoginForm", "okButton");
-            Assert.Equal("The user ID or password is incorrect.", run.WaitFor(() => probe.TextOf("UserLoginForm", "error"), "No error shown."));
+            Assert.Equal("The user ID or password is incorrect.", WaitFor(() => probe.TextOf("UserLoginForm", "error"), "No error shown."));
             Assert.False(probe.HasOpenCompanyFile());
 
             // Cancelled, the login leaves no file open, so the loop shows the Welcome window.
             probe.Click("UserLoginForm", "cancelButton");
-            run.WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
             probe.Click("WelcomeForm", "exitButton");
-            run.AssertEnds();
+            AssertEnds();
         }
 
         [Fact]
         public void AFileOpenedFromTheLibraryBrowserLogsInWithMenusForItsProductRegionAndUser()
         {
-            var run = new ProgramRun(MakeCloud(ProgramVersion.ToString(2), out _));
-            var probe = run.Probe<CompanyFileProbe>();
-            run.WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            var probe = Start(MakeCloud(ProgramVersion.ToString(2), out _));
+            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
             probe.Click("WelcomeForm", "openButton");
-            run.WaitFor(() => probe.IsOpen("LibraryBrowserForm") ? string.Empty : null, "The library browser did not open.");
+            WaitFor(() => probe.IsOpen("LibraryBrowserForm") ? string.Empty : null, "The library browser did not open.");
             Assert.Equal("Kea Traders", probe.OpenFirstLibraryFile());
+            SignIn(probe);
 
-            run.WaitFor(() => probe.IsOpen("UserLoginForm") ? string.Empty : null, "The login did not open.");
+            WaitFor(() => probe.IsOpen("UserLoginForm") ? string.Empty : null, "The login did not open.");
             probe.Type("UserLoginForm", "userName", "clerk");
             probe.Type("UserLoginForm", "password", "Clerk");
             probe.Click("UserLoginForm", "okButton");
-            var mainWindow = run.WaitFor(probe.MainWindowWithFile, "The file did not open.");
+            var mainWindow = WaitFor(probe.MainWindowWithFile, "The file did not open.");
 
             // An NZ file of the narrowest product hides the command centres it lacks; the user
             // without the banking right sees Banking disabled.
@@ -68,23 +81,56 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             probe.Click(nameof(CSMDIParent), null);
             probe.ClickMessageButton("Yes");
-            run.AssertEnds();
+            AssertEnds();
         }
 
         [Fact]
         public void AFileOfANewerVersionIsNotOpenedAndTheUserIsToldToUpdate()
         {
             var newer = new Version(ProgramVersion.Major + 1, 0).ToString(2);
-            var run = new ProgramRun(MakeCloud(newer, out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
-            var probe = run.Probe<CompanyFileProbe>();
+            var probe = Start(MakeCloud(newer, out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
 
-            var message = run.WaitFor(probe.MessageText, "No message shown.");
+            var message = WaitFor(probe.MessageText, "No message shown.");
             Assert.Contains("newer version than " + ProgramVersion.ToString(2), message);
             probe.ClickMessageButton("Close");
-            run.WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
             Assert.False(probe.HasOpenCompanyFile());
             probe.Click("WelcomeForm", "exitButton");
-            run.AssertEnds();
+            AssertEnds();
+        }
+
+        /// <summary>An online file is opened signed in to the cloud, as the account offered.</summary>
+        private void SignIn(CompanyFileProbe probe)
+        {
+            WaitFor(() => probe.IsOpen("CloudSignInDialog") ? string.Empty : null, "The cloud sign-in did not open.");
+            probe.Click("CloudSignInDialog", "signInButton");
+        }
+
+        private CompanyFileProbe Start(string configurationFile, params string[] args)
+        {
+            var domain = StartupTests.StartProgram(configurationFile, ex => _failure = ex, out _program, args);
+            return (CompanyFileProbe)domain.CreateInstanceAndUnwrap(typeof(CompanyFileProbe).Assembly.FullName, typeof(CompanyFileProbe).FullName);
+        }
+
+        /// <summary>Asks until the answer is not null, for at most a minute.</summary>
+        private T WaitFor<T>(Func<T> ask, string failure) where T : class
+        {
+            var stopwatch = Stopwatch.StartNew();
+            T answer;
+            while ((answer = ask()) == null)
+            {
+                Assert.Null(_failure);
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), failure);
+                Thread.Sleep(200);
+            }
+
+            return answer;
+        }
+
+        private void AssertEnds()
+        {
+            Assert.True(_program.Join(TimeSpan.FromSeconds(60)), "The program did not end.");
+            Assert.Null(_failure);
         }
 
         /// <summary>
@@ -207,7 +253,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             var message = Find("MessageBoxAlert");
             for (var wait = 0; message == null && wait < 300; wait++)
             {
-                System.Threading.Thread.Sleep(200);
+                Thread.Sleep(200);
                 message = Find("MessageBoxAlert");
             }
 

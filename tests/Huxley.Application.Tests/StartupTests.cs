@@ -11,7 +11,6 @@ using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests
 {
-    [Collection(nameof(ProgramRun))]
     public class StartupTests
     {
         /// <summary>The program in the test's output folder (the test runner loads shadow copies).</summary>
@@ -20,9 +19,18 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void TheProgramStartsToItsWelcomeWindowOverTheMainWindow()
         {
-            var run = new ProgramRun(Executable + ".config");
-            var probe = run.Probe<WindowProbe>();
-            var mainWindow = run.WaitFor(probe.MainWindowUnderWelcome, "The Welcome window did not open.");
+            Exception failure = null;
+            var domain = StartProgram(Executable + ".config", ex => failure = ex, out var program);
+
+            var probe = (WindowProbe)domain.CreateInstanceAndUnwrap(typeof(WindowProbe).Assembly.FullName, typeof(WindowProbe).FullName);
+            var stopwatch = Stopwatch.StartNew();
+            string[] mainWindow;
+            while ((mainWindow = probe.MainWindowUnderWelcome()) == null)
+            {
+                Assert.Null(failure);
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The Welcome window did not open.");
+                Thread.Sleep(200);
+            }
 
             Assert.Equal("VALNEVIK AccountRight", mainWindow[0]);
             Assert.Equal(
@@ -31,7 +39,8 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             // Exit on the Welcome window ends the program.
             probe.ClickWelcomeExit();
-            run.AssertEnds();
+            Assert.True(program.Join(TimeSpan.FromSeconds(60)), "The program did not end after Exit.");
+            Assert.Null(failure);
         }
 
         [Fact]
@@ -76,78 +85,37 @@ namespace VALNEVIK.Huxley.Application.Tests
             }
         }
 
-        private static int CountOf(string text, string part)
+        /// <summary>
+        /// Runs the program in a domain of its own, as its entry assembly, so its exception
+        /// handlers and settings stay out of the other tests. The domain is not unloaded: on Mono,
+        /// unloading it unsettles the domains that the logging tests make after it.
+        /// </summary>
+        internal static AppDomain StartProgram(string configurationFile, Action<Exception> failed, out Thread program, params string[] args)
         {
-            return (text.Length - text.Replace(part, string.Empty).Length) / part.Length;
-        }
-    }
-
-    /// <summary>
-    /// The tests that run the program run one at a time and alone: Mono's Windows Forms start GTK in
-    /// each domain, which two threads must not do at once.
-    /// </summary>
-    [CollectionDefinition(nameof(ProgramRun), DisableParallelization = true)]
-    public class ProgramRunCollection
-    {
-    }
-
-    /// <summary>
-    /// The program run in a domain of its own, as its entry assembly, so that its exception handlers
-    /// and settings stay out of the other tests. The domain is not unloaded: on Mono, unloading it
-    /// unsettles the domains that the logging tests make after it.
-    /// </summary>
-    internal sealed class ProgramRun
-    {
-        private readonly AppDomain _domain;
-        private readonly Thread _program;
-        private Exception _failure;
-
-        public ProgramRun(string configurationFile, params string[] args)
-        {
-            _domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
+            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
             {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ConfigurationFile = configurationFile
             });
-            _program = new Thread(() =>
+            program = new Thread(() =>
             {
                 try
                 {
-                    _domain.ExecuteAssembly(StartupTests.Executable, args);
+                    domain.ExecuteAssembly(Executable, args);
                 }
                 catch (Exception ex)
                 {
-                    _failure = ex;
+                    failed(ex);
                 }
             });
-            _program.SetApartmentState(ApartmentState.STA);
-            _program.Start();
+            program.SetApartmentState(ApartmentState.STA);
+            program.Start();
+            return domain;
         }
 
-        public T Probe<T>() where T : WindowProbe
+        private static int CountOf(string text, string part)
         {
-            return (T)_domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
-        }
-
-        /// <summary>Asks until the answer is not null, for at most a minute.</summary>
-        public T WaitFor<T>(Func<T> ask, string failure) where T : class
-        {
-            var stopwatch = Stopwatch.StartNew();
-            T answer;
-            while ((answer = ask()) == null)
-            {
-                Assert.Null(_failure);
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), failure);
-                Thread.Sleep(200);
-            }
-
-            return answer;
-        }
-
-        public void AssertEnds()
-        {
-            Assert.True(_program.Join(TimeSpan.FromSeconds(60)), "The program did not end.");
-            Assert.Null(_failure);
+            return (text.Length - text.Replace(part, string.Empty).Length) / part.Length;
         }
     }
 
