@@ -20,6 +20,7 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// start as a user does it, on files in a cloud folder and a folder of the test's own. Each
     /// job ends where the program asks the user to log in to the file.
     /// </summary>
+    [Collection(nameof(CompanyFileTests))]
     public class CompanyFileLifecycleTests : IDisposable
     {
         private static readonly string ClientVersion = typeof(VALNEVIK.Huxley.Context.Application).Assembly.GetName().Version.ToString(2);

@@ -90,7 +90,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         /// handlers and settings stay out of the other tests. The domain is not unloaded: on Mono,
         /// unloading it unsettles the domains that the logging tests make after it.
         /// </summary>
-        internal static AppDomain StartProgram(string configurationFile, Action<Exception> failed, out Thread program)
+        internal static AppDomain StartProgram(string configurationFile, Action<Exception> failed, out Thread program, params string[] args)
         {
             var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
             {
@@ -101,7 +101,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             {
                 try
                 {
-                    domain.ExecuteAssembly(Executable, new string[0]);
+                    domain.ExecuteAssembly(Executable, args);
                 }
                 catch (Exception ex)
                 {
