@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Cloud;
 using VALNEVIK.Huxley.API.Configuration;
-using VALNEVIK.Huxley.UI.API.Base;
+using VALNEVIK.Huxley.UI.Components;
 using VALNEVIK.Huxley.UI.Controllers.Application;
 using VALNEVIK.Huxley.UI.Utilities;
 using Xunit;
@@ -45,14 +45,14 @@ namespace VALNEVIK.Huxley.Application.Tests
         public void Welcome_Create_returns_on_Cancel_then_writes_the_new_file_into_the_library_and_opens_its_login()
         {
             Choose("createButton");
-            WaitFor(nameof(UIViewType.NewCompanyFileWizard));
-            _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "cancelButton");
+            WaitFor(nameof(NewCompanyFileWizardForm));
+            _probe.Click(nameof(NewCompanyFileWizardForm), "cancelButton");
             Choose("createButton");
-            WaitFor(nameof(UIViewType.NewCompanyFileWizard));
-            _probe.SetText(nameof(UIViewType.NewCompanyFileWizard), "companyName", "Clearwater Ltd");
-            _probe.Select(nameof(UIViewType.NewCompanyFileWizard), "region", 1);
-            _probe.SetText(nameof(UIViewType.NewCompanyFileWizard), "password", "tide");
-            _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "actionButton");
+            WaitFor(nameof(NewCompanyFileWizardForm));
+            _probe.Type(nameof(NewCompanyFileWizardForm), "companyName", "Clearwater Ltd");
+            _probe.Select(nameof(NewCompanyFileWizardForm), "region", 1);
+            _probe.Type(nameof(NewCompanyFileWizardForm), "password", "tide");
+            _probe.Click(nameof(NewCompanyFileWizardForm), "actionButton");
 
             var login = Login();
             var document = Library.List().Single();
@@ -68,9 +68,9 @@ namespace VALNEVIK.Huxley.Application.Tests
             var legacyFile = Path.Combine(_folder, "Old Mill.myo");
             CompanyFileStore.WriteFile(legacyFile, new CompanyFileDocument { DisplayName = "Old Mill", Version = "0.9", IsOnline = false });
             Choose("migrateButton");
-            WaitFor(nameof(UIViewType.NewCompanyFileWizard_MigrateLegacyFile));
-            _probe.SetText(nameof(UIViewType.NewCompanyFileWizard_MigrateLegacyFile), "legacyFile", legacyFile);
-            _probe.Click(nameof(UIViewType.NewCompanyFileWizard_MigrateLegacyFile), "actionButton");
+            WaitFor(nameof(MigrateLegacyFileForm));
+            _probe.Type(nameof(MigrateLegacyFileForm), "legacyFile", legacyFile);
+            _probe.Click(nameof(MigrateLegacyFileForm), "actionButton");
 
             var migratedFile = Path.ChangeExtension(legacyFile, ".myox");
             Assert.Equal(new[] { migratedFile, "Old Mill" }, Login().Take(2));
@@ -84,13 +84,13 @@ namespace VALNEVIK.Huxley.Application.Tests
             var backupFile = Path.Combine(_folder, "Clearwater.zip");
             CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ClientVersion }, backupFile);
             Choose("restoreButton");
-            WaitFor(nameof(UIViewType.RestoreWizard));
-            _probe.SetText(nameof(UIViewType.RestoreWizard), "backupFile", backupFile);
-            _probe.SetText(nameof(UIViewType.RestoreWizard), "companyName", "Clearwater Copy");
-            _probe.Select(nameof(UIViewType.RestoreWizard), "storage", 1);
+            WaitFor(nameof(RestoreForm));
+            _probe.Type(nameof(RestoreForm), "backupFile", backupFile);
+            _probe.Type(nameof(RestoreForm), "companyName", "Clearwater Copy");
+            _probe.Select(nameof(RestoreForm), "storage", 1);
             var restoredFile = Path.Combine(_folder, "Clearwater Copy.myox");
-            _probe.SetText(nameof(UIViewType.RestoreWizard), "filePath", restoredFile);
-            _probe.Click(nameof(UIViewType.RestoreWizard), "actionButton");
+            _probe.Type(nameof(RestoreForm), "filePath", restoredFile);
+            _probe.Click(nameof(RestoreForm), "actionButton");
 
             Assert.Equal(new[] { restoredFile, "Clearwater Copy" }, Login().Take(2));
             Assert.False(CompanyFileStore.ReadFile(restoredFile).IsOnline);
@@ -102,15 +102,15 @@ namespace VALNEVIK.Huxley.Application.Tests
             var offlineFile = Path.Combine(_folder, "Harbour.myox");
             CompanyFileStore.WriteFile(offlineFile, new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Harbour", Version = ClientVersion, IsOnline = false });
             Choose("uploadButton");
-            WaitFor(nameof(UIViewType.OpenNetworkCompanyFile));
-            _probe.SetText(nameof(UIViewType.OpenNetworkCompanyFile), "companyFile", offlineFile);
-            _probe.Click(nameof(UIViewType.OpenNetworkCompanyFile), "actionButton");
-            WaitFor(nameof(UIViewType.ChangeSerialNumber));
-            _probe.SetText(nameof(UIViewType.ChangeSerialNumber), "serialNumber", "612345678901");
-            _probe.Click(nameof(UIViewType.ChangeSerialNumber), "actionButton");
+            WaitFor(nameof(OpenNetworkCompanyFileForm));
+            _probe.Type(nameof(OpenNetworkCompanyFileForm), "companyFile", offlineFile);
+            _probe.Click(nameof(OpenNetworkCompanyFileForm), "actionButton");
+            WaitFor(nameof(ChangeSerialNumberForm));
+            _probe.Type(nameof(ChangeSerialNumberForm), "serialNumber", "612345678901");
+            _probe.Click(nameof(ChangeSerialNumberForm), "actionButton");
             SignIn();
             WaitForMessage("now online");
-            _probe.Accept("MessageBoxAlert");
+            _probe.ClickMessageButton("Open my company file");
 
             var online = Library.List().Single();
             Assert.Equal(new[] { "CLOUD:" + online.Id, "Harbour" }, Login().Take(2));
@@ -123,13 +123,13 @@ namespace VALNEVIK.Huxley.Application.Tests
             var companyFile = CreateAndLogIn("Riverside", offline: true);
             _probe.ClickMenuItem("backupDropItem");
             Thread.Sleep(1000);
-            Assert.False(_probe.IsShown(nameof(UIViewType.BackUp)));
+            Assert.False(_probe.IsOpen(nameof(BackupForm)));
             _probe.ClickMenuItem("closeAllToolStripMenuItem");
             _probe.ClickMenuItem("backupDropItem");
-            WaitFor(nameof(UIViewType.BackUp));
+            WaitFor(nameof(BackupForm));
             var backupFile = Path.Combine(_folder, "Riverside.zip");
-            _probe.SetText(nameof(UIViewType.BackUp), "backupFile", backupFile);
-            _probe.Click(nameof(UIViewType.BackUp), "actionButton");
+            _probe.Type(nameof(BackupForm), "backupFile", backupFile);
+            _probe.Click(nameof(BackupForm), "actionButton");
             WaitForMessage("backed up");
 
             Assert.Equal(CompanyFileStore.ReadFile(companyFile).Id, CompanyFileStore.ReadBackup(backupFile).Id);
@@ -143,10 +143,10 @@ namespace VALNEVIK.Huxley.Application.Tests
             Library.Backup(CompanyFileConstants.GetOnlineCompanyFileId(companyFile).Value, backupFile);
             _probe.ClickMenuItem("closeAllToolStripMenuItem");
             _probe.ClickMenuItem("restoreDropItem");
-            WaitFor(nameof(UIViewType.OnlineRestore));
-            _probe.SetText(nameof(UIViewType.OnlineRestore), "backupFile", backupFile);
-            _probe.SetText(nameof(UIViewType.OnlineRestore), "companyName", "Clearwater Restored");
-            _probe.Click(nameof(UIViewType.OnlineRestore), "actionButton");
+            WaitFor(nameof(RestoreForm));
+            _probe.Type(nameof(RestoreForm), "backupFile", backupFile);
+            _probe.Type(nameof(RestoreForm), "companyName", "Clearwater Restored");
+            _probe.Click(nameof(RestoreForm), "actionButton");
             SignIn();
 
             var restored = Library.List().Single(document => document.DisplayName == "Clearwater Restored");
@@ -160,14 +160,14 @@ namespace VALNEVIK.Huxley.Application.Tests
         {
             var offlineFile = CreateAndLogIn("Harbour", offline: true);
             _probe.ClickMenuItem("uploadCompanyFileDropItem");
-            WaitFor(nameof(UIViewType.ChangeSerialNumber));
-            _probe.SetText(nameof(UIViewType.ChangeSerialNumber), "serialNumber", "612345678901");
-            _probe.Click(nameof(UIViewType.ChangeSerialNumber), "actionButton");
+            WaitFor(nameof(ChangeSerialNumberForm));
+            _probe.Type(nameof(ChangeSerialNumberForm), "serialNumber", "612345678901");
+            _probe.Click(nameof(ChangeSerialNumberForm), "actionButton");
             WaitForMessage("Move Harbour online?");
-            _probe.Accept("MessageBoxAlert");
+            _probe.ClickMessageButton("OK");
             SignIn();
             WaitForMessage("now online");
-            _probe.Accept("MessageBoxAlert");
+            _probe.ClickMessageButton("Open my company file");
 
             var online = Library.List().Single();
             Assert.Equal(new[] { "CLOUD:" + online.Id, "Harbour" }, Login().Take(2));
@@ -178,8 +178,8 @@ namespace VALNEVIK.Huxley.Application.Tests
         public void Exit_on_the_Welcome_window_that_a_cancelled_wizard_brings_back_ends_the_program()
         {
             Choose("createButton");
-            WaitFor(nameof(UIViewType.NewCompanyFileWizard));
-            _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "cancelButton");
+            WaitFor(nameof(NewCompanyFileWizardForm));
+            _probe.Click(nameof(NewCompanyFileWizardForm), "cancelButton");
             Choose("exitButton");
 
             Assert.True(_program.Join(TimeSpan.FromSeconds(30)), "The program did not end after Exit.");
@@ -200,8 +200,8 @@ namespace VALNEVIK.Huxley.Application.Tests
         /// <summary>Clicks a button of the Welcome window once it shows.</summary>
         private void Choose(string button)
         {
-            WaitFor(nameof(UIViewType.Welcome));
-            _probe.Click(nameof(UIViewType.Welcome), button);
+            WaitFor(nameof(WelcomeForm));
+            _probe.Click(nameof(WelcomeForm), button);
         }
 
         /// <summary>
@@ -211,25 +211,25 @@ namespace VALNEVIK.Huxley.Application.Tests
         private string CreateAndLogIn(string companyName, bool offline)
         {
             Choose("createButton");
-            WaitFor(nameof(UIViewType.NewCompanyFileWizard));
-            _probe.SetText(nameof(UIViewType.NewCompanyFileWizard), "companyName", companyName);
+            WaitFor(nameof(NewCompanyFileWizardForm));
+            _probe.Type(nameof(NewCompanyFileWizardForm), "companyName", companyName);
             var companyFile = Path.Combine(_folder, companyName + ".myox");
             if (offline)
             {
-                _probe.Select(nameof(UIViewType.NewCompanyFileWizard), "storage", 1);
-                _probe.SetText(nameof(UIViewType.NewCompanyFileWizard), "filePath", companyFile);
+                _probe.Select(nameof(NewCompanyFileWizardForm), "storage", 1);
+                _probe.Type(nameof(NewCompanyFileWizardForm), "filePath", companyFile);
             }
 
-            _probe.Click(nameof(UIViewType.NewCompanyFileWizard), "actionButton");
+            _probe.Click(nameof(NewCompanyFileWizardForm), "actionButton");
             companyFile = Login()[0];
-            _probe.Click(nameof(UIViewType.UserLoginForm), "okButton");
+            _probe.Click(nameof(UserLoginForm), "okButton");
             if (offline)
             {
                 WaitForMessage("read-only");
-                _probe.Accept("MessageBoxAlert");
+                _probe.ClickMessageButton("OK");
             }
 
-            WaitFor(nameof(UIViewType.CommandCentre));
+            Until(() => _probe.MainWindowWithFile() != null, "The company file did not open.");
             return companyFile;
         }
 
@@ -237,100 +237,65 @@ namespace VALNEVIK.Huxley.Application.Tests
         private void SignIn()
         {
             WaitFor("CloudSignInDialog");
-            _probe.Accept("CloudSignInDialog");
+            _probe.Click("CloudSignInDialog", "signInButton");
         }
 
         /// <summary>The parameters of the login view once it opens: the file and its name first.</summary>
         private string[] Login()
         {
-            WaitFor(nameof(UIViewType.UserLoginForm));
-            return _probe.Parameters(nameof(UIViewType.UserLoginForm));
+            WaitFor(nameof(UserLoginForm));
+            return _probe.Parameters(nameof(UserLoginForm));
         }
 
         private void WaitForMessage(string text)
         {
-            var stopwatch = Stopwatch.StartNew();
-            while (!_probe.MessageText().Contains(text))
-            {
-                Assert.Null(_failure);
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), "No message told: " + text);
-                Thread.Sleep(100);
-            }
+            Until(() => (_probe.MessageText() ?? string.Empty).Contains(text), "No message told: " + text);
         }
 
-        private void WaitFor(string view)
+        private void WaitFor(string typeName)
+        {
+            Until(() => _probe.IsOpen(typeName), typeName + " did not open.");
+        }
+
+        private void Until(Func<bool> done, string failure)
         {
             var stopwatch = Stopwatch.StartNew();
-            while (!_probe.IsShown(view))
+            while (!done())
             {
                 Assert.Null(_failure);
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), view + " did not open.");
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), failure);
                 Thread.Sleep(100);
             }
         }
     }
 
     /// <summary>
-    /// Works the program's dialogs from inside its domain, on the program's thread. A view is
-    /// named by its UIViewType, any other form by its type's name.
+    /// Works the company file dialogs and the main window's menus from inside the program's domain.
     /// </summary>
-    public class LifecycleProbe : MarshalByRefObject
+    public class LifecycleProbe : CompanyFileProbe
     {
-        public bool IsShown(string view)
+        public void Select(string typeName, string comboBox, int index)
         {
-            var form = Find(view);
-            return form != null && (bool)form.Invoke(new Func<bool>(() => form.Visible));
+            var form = Find(typeName);
+            form.Invoke(new Action(() => ((ComboBox)form.Controls[comboBox]).SelectedIndex = index));
         }
 
-        public void SetText(string view, string control, string text)
-        {
-            On(view, form => form.Controls.Find(control, true).Single().Text = text);
-        }
-
-        public void Select(string view, string comboBox, int index)
-        {
-            On(view, form => ((ComboBox)form.Controls.Find(comboBox, true).Single()).SelectedIndex = index);
-        }
-
-        /// <summary>Clicks without waiting, as the click may open a dialog of its own.</summary>
-        public void Click(string view, string button)
-        {
-            var form = Find(view);
-            form.BeginInvoke(new Action(() => ((Button)form.Controls.Find(button, true).Single()).PerformClick()));
-        }
-
-        public void Accept(string view)
-        {
-            var form = Find(view);
-            form.BeginInvoke(new Action(() => ((Button)form.AcceptButton).PerformClick()));
-        }
-
-        public string[] Parameters(string view)
-        {
-            return ((VALNEVIK.Huxley.UI.Components.ViewForm)Find(view)).EntityInfo.Parameters.Select(p => p?.ToString()).ToArray();
-        }
-
-        /// <summary>Clicks an item of the main window's menus or status bar, without waiting.</summary>
+        /// <summary>Clicks an item of the main window's menus, without waiting.</summary>
         public void ClickMenuItem(string name)
         {
             var main = Find(nameof(CSMDIParent));
-            main.BeginInvoke(new Action(() =>
-            {
-                var strips = main.Controls.OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>());
-                Items(strips).Single(item => item.Name == name).PerformClick();
-            }));
+            main.BeginInvoke(new Action(() => Items(main.MainMenuStrip.Items.Cast<ToolStripItem>()).Single(item => item.Name == name).PerformClick()));
+        }
+
+        /// <summary>The parameters that the view was opened with.</summary>
+        public string[] Parameters(string typeName)
+        {
+            return ((ViewForm)Find(typeName)).EntityInfo.Parameters.Select(p => p?.ToString()).ToArray();
         }
 
         public string[] RecentFiles()
         {
             return MRUManager.GetInstance().GetCompanyFiles().Select(file => file.CompanyFileName).ToArray();
-        }
-
-        /// <summary>The text of the message box that shows, or empty.</summary>
-        public string MessageText()
-        {
-            var box = Find("MessageBoxAlert");
-            return box == null ? string.Empty : (string)box.Invoke(new Func<string>(() => string.Join(" ", Controls(box).OfType<Label>().Select(label => label.Text))));
         }
 
         /// <summary>
@@ -342,13 +307,10 @@ namespace VALNEVIK.Huxley.Application.Tests
             var top = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal) ?? Find(nameof(CSMDIParent));
             top?.BeginInvoke(new Action(() =>
             {
-                if (top is IViewForm view && view.UIViewType == UIViewType.Welcome)
+                var button = top is WelcomeForm ? top.Controls["exitButton"] : top is MessageBoxAlert ? (Control)top.AcceptButton : null;
+                if (button is Button exitOrOk)
                 {
-                    ((Button)top.Controls.Find("exitButton", true).Single()).PerformClick();
-                }
-                else if (top.AcceptButton != null && top.GetType().Name == "MessageBoxAlert")
-                {
-                    ((Button)top.AcceptButton).PerformClick();
+                    exitOrOk.PerformClick();
                 }
                 else
                 {
@@ -360,24 +322,6 @@ namespace VALNEVIK.Huxley.Application.Tests
         private static IEnumerable<ToolStripItem> Items(IEnumerable<ToolStripItem> items)
         {
             return items.SelectMany(item => new[] { item }.Concat(item is ToolStripDropDownItem dropDown ? Items(dropDown.DropDownItems.Cast<ToolStripItem>()) : new ToolStripItem[0]));
-        }
-
-        private static IEnumerable<Control> Controls(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
-        }
-
-        private static void On(string view, Action<Form> action)
-        {
-            var form = Find(view);
-            form.Invoke(new Action(() => action(form)));
-        }
-
-        private static Form Find(string view)
-        {
-            var isViewType = Enum.TryParse(view, out UIViewType viewType);
-            return System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f =>
-                isViewType ? f is IViewForm viewForm && viewForm.UIViewType == viewType : f.GetType().Name == view);
         }
     }
 }
