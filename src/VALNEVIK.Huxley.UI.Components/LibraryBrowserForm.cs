@@ -49,6 +49,12 @@ namespace VALNEVIK.Huxley.UI.Components
             open.Enabled = _files.SelectedItems.Count > 0;
             _files.SelectedIndexChanged += (sender, e) => open.Enabled = _files.SelectedItems.Count > 0;
             AddButton("browseButton", "&Browse...", 12, (sender, e) => Browse());
+            // Opened to pick a file to open (File › Open), the browser can also start a new one.
+            if ((entityInfo.Parameters ?? new object[0]).Contains(LibraryBrowserActionParameter.LocalAndOnline))
+            {
+                AddButton("newButton", "&New...", 140, (sender, e) => Choose(new UILibraryBrowserResultOnline { Action = UILibraryBrowserResultOnlineAction.CreateNew }));
+            }
+
             var cancel = AddButton("cancelButton", "Cancel", 430, null);
             cancel.DialogResult = DialogResult.Cancel;
             AcceptButton = open;
@@ -78,7 +84,12 @@ namespace VALNEVIK.Huxley.UI.Components
         /// <summary>An offline file is opened from its path; its name is worked out when it opens.</summary>
         private void Browse()
         {
-            using (var dialog = new OpenFileDialog { Title = "Open an offline company file", Filter = "Company files (*.json)|*.json|All files (*.*)|*.*" })
+            using (var dialog = new OpenFileDialog
+                   {
+                       Title = "Open an offline company file",
+                       InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),
+                       Filter = CompanyFiles.Filter
+                   })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using VALNEVIK.AR.Common.Configuration;
 using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Services.CompanyFile;
@@ -15,7 +16,6 @@ using VALNEVIK.Huxley.UI.Framework.Presenter;
 using VALNEVIK.Huxley.UI.Framework.Utilities.Telemetry;
 using VALNEVIK.Huxley.UI.Model.Facades.Application;
 using VALNEVIK.Huxley.UI.Model.Facades.Common;
-using VALNEVIK.Huxley.UI.Model.Feature;
 using VALNEVIK.Huxley.UI.Resources;
 using VALNEVIK.Huxley.UI.Utilities;
 using VALNEVIK.Huxley.Utilities;
@@ -109,28 +109,29 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         }
 
         /// <summary>
-        /// True when a user is signed in to the cloud. Without single sign-on, a user who is not is
-        /// signed in through the sign-in stand-in as the user its setting names.
+        /// Signs the user in to the cloud through the identity provider client when no one is
+        /// signed in. True when a user is signed in.
         /// </summary>
         public bool LogIntoCloud(object owner = null)
         {
-            if (string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername) && !SsoServices.IsSsoFlowEnabled())
+            using (var context = GetNewMdiParentContext())
             {
-                var session = new Cloud.IdentityProvider().SignIn();
-                _application.CloudContext.LoggedInMyUsername = session.UserName;
-                _application.CloudContext.MyUserId = session.MyUserId;
+                return OnLogIntoCloud(GetIdamAuthenticator(context).LogIn());
             }
-
-            var signedIn = !string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername);
-            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
-            _viewModel.Refresh();
-            return signedIn;
         }
 
-        /// <summary>Checks the sign-in on the calling thread, so the main window's bindings refresh there.</summary>
-        public Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
+        /// <summary>
+        /// As LogIntoCloud, without waiting for the sign-in (with single sign-on, the user signs in
+        /// in the browser). Completes at once when a user is already signed in; the main window's
+        /// bindings refresh on the calling thread.
+        /// </summary>
+        public async Task<bool> LogIntoCloudAsync(CancellationToken cancellationToken = default)
         {
-            return cancellationToken.IsCancellationRequested ? Task.FromCanceled<bool>(cancellationToken) : Task.FromResult(LogIntoCloud());
+            cancellationToken.ThrowIfCancellationRequested();
+            using (var context = GetNewMdiParentContext())
+            {
+                return OnLogIntoCloud(await GetIdamAuthenticator(context).LogInAsync(cancellationToken));
+            }
         }
 
         public void LogOutFromCloud(bool displayWhatsNew = true)
@@ -138,6 +139,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             _application.CloudContext.CloudSignOut();
             _telemetryTracker?.SetIdentityToken(string.Empty);
             _viewModel.Refresh();
+            Logger.Information("Cloud: signed out.");
         }
 
         /// <summary>
@@ -259,10 +261,10 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return _presenter.HasFormsOpen();
         }
 
-        /// <summary>A change of product level needs the licence server, which refuses.</summary>
+        /// <summary>The Change Product window is offered while a company file is open.</summary>
         public bool IsChangeProductLevelAllowed()
         {
-            return false;
+            return CompanyFile != null;
         }
 
         /// <summary>No tutorial company files ship with this client.</summary>
@@ -381,25 +383,50 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         }
 
         /// <summary>
-        /// Going online needs the file activated, and the licence server refuses, so the upload
-        /// stops; null with IsUploadFileFailed set.
+        /// Moves the open offline file online, after the user agrees and signs in to the cloud,
+        /// whose library the file goes into. Null when the user declined or did not sign in,
+        /// when the file needs a serial number first (ChangeSerialNumber set) or when the upload
+        /// failed (IsUploadFileFailed set).
         /// </summary>
         public CompanyFileInformation InitiateCompanyFileUpload()
         {
-            IsUploadFileFailed = !Activate();
-            return null;
+            ChangeSerialNumber = false;
+            var document = ReadOfflineCompanyFile(CompanyFile?.Id);
+            if (document == null)
+            {
+                return null;
+            }
+
+            if (string.IsNullOrWhiteSpace(document.SerialNumber))
+            {
+                ChangeSerialNumber = true;
+                return null;
+            }
+
+            var answer = _messageBoxAlert.Show(MessageBoxAlertType.Question, "Move " + document.DisplayName + " online? The file is copied into the company file library, and from then on you work in the online file.", "Go Online", MessageBoxAlertButtons.OKCancel);
+            return answer == DialogResult.OK && LogIntoCloud() ? Upload(document) : null;
         }
 
+        /// <summary>
+        /// Moves the offline file at companyFileUri online, asking for its serial number when it
+        /// has none, once the user is signed in to the cloud. Null when the user gave no serial
+        /// number or did not sign in, or when the upload failed (IsUploadFileFailed set).
+        /// </summary>
         public CompanyFileInformation UploadOfflineCompanyFile(string companyFileUri)
         {
-            IsUploadFileFailed = !Activate();
-            return null;
+            var document = ReadOfflineCompanyFile(companyFileUri);
+            if (document != null && string.IsNullOrWhiteSpace(document.SerialNumber))
+            {
+                document = ChangeSerialNumberOf(companyFileUri) == ChangeSerialNumberReturnStatus.SerialNumberWasChanged ? ReadOfflineCompanyFile(companyFileUri) : null;
+            }
+
+            return document != null && LogIntoCloud() ? Upload(document) : null;
         }
 
-        /// <summary>The serial number is part of the licence, which the licence server keeps.</summary>
+        /// <summary>Asks for the serial number of the open offline file and writes it into the file.</summary>
         public ChangeSerialNumberReturnStatus ShowChangeSerialNumber()
         {
-            return Activate() ? ChangeSerialNumberReturnStatus.SerialNumberWasChanged : ChangeSerialNumberReturnStatus.Cancelled;
+            return ChangeSerialNumberOf(CompanyFile?.Id);
         }
 
         /// <summary>The Connected Apps page of the open file.</summary>
@@ -408,9 +435,29 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             return (CloudClientConfigurationSection.Configuration.CollaborationServicesUrl + "/apps", CompanyFile?.GetDataFileGuid());
         }
 
-        /// <summary>Saved with the user's preferences in the company file when one is open.</summary>
+        /// <summary>Saved with the user's preferences in the document of the open company file.</summary>
         public void SetShowFieldHelpUserPreference(bool showFieldHelp)
         {
+            var companyFileUri = CompanyFile?.Id;
+            if (companyFileUri == null)
+            {
+                return;
+            }
+
+            var store = new Cloud.CompanyFileStore();
+            var document = CompanyFileConstants.IsCloudFile(companyFileUri)
+                ? store.Get(GetOnlineCompanyFileId(companyFileUri))
+                : Newtonsoft.Json.JsonConvert.DeserializeObject<Cloud.CompanyFileDocument>(File.ReadAllText(companyFileUri));
+            document.Preferences["ShowFieldHelp"] = showFieldHelp.ToString();
+            if (CompanyFileConstants.IsCloudFile(companyFileUri))
+            {
+                store.Save(document);
+            }
+            else
+            {
+                File.WriteAllText(companyFileUri, Newtonsoft.Json.JsonConvert.SerializeObject(document, Newtonsoft.Json.Formatting.Indented));
+            }
+
             Logger.Information("Show field help set to {0}.", showFieldHelp);
         }
 
@@ -482,6 +529,72 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             }
 
             return activated;
+        }
+
+        private ChangeSerialNumberReturnStatus ChangeSerialNumberOf(string companyFileUri)
+        {
+            var document = ReadOfflineCompanyFile(companyFileUri);
+            var serialNumber = document == null ? null : _presenter.ShowUIViewDialog(UIViewType.ChangeSerialNumber, new EntityInfo(document.SerialNumber)) as string;
+            if (string.IsNullOrWhiteSpace(serialNumber))
+            {
+                return ChangeSerialNumberReturnStatus.Cancelled;
+            }
+
+            document.SerialNumber = serialNumber;
+            Cloud.CompanyFileStore.WriteFile(companyFileUri, document);
+            Logger.Information("Company File: serial number changed.");
+            return ChangeSerialNumberReturnStatus.SerialNumberWasChanged;
+        }
+
+        /// <summary>
+        /// The document of an offline company file; null, with IsUploadFileFailed set after telling
+        /// the user, when there is none or it can't be read.
+        /// </summary>
+        private Cloud.CompanyFileDocument ReadOfflineCompanyFile(string companyFileUri)
+        {
+            IsUploadFileFailed = false;
+            Cloud.CompanyFileDocument document = null;
+            try
+            {
+                document = companyFileUri == null || CompanyFileConstants.IsCloudFile(companyFileUri) ? null : Cloud.CompanyFileStore.ReadFile(companyFileUri);
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is Newtonsoft.Json.JsonException)
+            {
+                Logger.WarningException("Company File: offline company file could not be read.", ex);
+            }
+
+            if (document == null)
+            {
+                IsUploadFileFailed = true;
+                _messageBoxAlert.Show(MessageBoxAlertType.Error, Languages.Welcome_CompanyFile_NotFound, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
+            }
+
+            return document;
+        }
+
+        /// <summary>Copies the offline file's document into the library as a new online file.</summary>
+        private CompanyFileInformation Upload(Cloud.CompanyFileDocument document)
+        {
+            try
+            {
+                document.IsOnline = true;
+                var online = new Cloud.CompanyFileStore().Create(document);
+                Logger.Information("Company File: offline company file uploaded. CompanyFileId={0}", online.Id);
+                return new CompanyFileInformation { CompanyFileName = CompanyFileConstants.GetOnlineCompanyFileName(online.Id), CompanyFileDisplayName = online.DisplayName, LastOpened = DateTime.Now };
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                IsUploadFileFailed = true;
+                _messageBoxAlert.Show(MessageBoxAlertType.Error, ex.Message, Languages.Generic_UnableToPerformThisAction, MessageBoxAlertButtons.OK);
+                return null;
+            }
+        }
+
+        private bool OnLogIntoCloud(bool signedIn)
+        {
+            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
+            _viewModel.Refresh();
+            return signedIn;
         }
 
         private static Guid GetOnlineCompanyFileId(string companyFileUri)

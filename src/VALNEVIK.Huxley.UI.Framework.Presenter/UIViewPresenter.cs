@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using VALNEVIK.Huxley.UI.API.Base;
 using VALNEVIK.Huxley.UI.API.Enums;
 using VALNEVIK.Huxley.UI.Components;
+using VALNEVIK.Huxley.UI.Forms.CommandCentre;
 using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
 
 namespace VALNEVIK.Huxley.UI.Framework.Presenter
@@ -142,14 +143,31 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
             }
         }
 
+        /// <remarks>
+        /// A screen reads the open file through the user's login; when the file no longer holds
+        /// it, ForceCompanyLogout is raised instead, to log in to the file again.
+        /// </remarks>
         public void ShowUIView(UIViewType viewType, EntityInfo entityInfo)
         {
+            if (_activeCompanyFile != null && !_activeCompanyFile.IsLoginCurrent())
+            {
+                Logger.Information("Company File: the login is no longer current; logging out of the file.");
+                ForceCompanyLogout?.Invoke(this, new ForceCompanyLogoutEventHandlerArgs(_activeCompanyFile.Id));
+                return;
+            }
+
             var viewForm = CreateView(viewType, entityInfo);
             viewForm.Show();
         }
 
+        /// <remarks>Asked from another thread, the view opens on the main window's thread.</remarks>
         public object ShowUIViewDialog(UIViewType viewType, EntityInfo entityInfo)
         {
+            if (ParentForm != null && ParentForm.InvokeRequired)
+            {
+                return ParentForm.Invoke(new Func<object>(() => ShowUIViewDialog(viewType, entityInfo)));
+            }
+
             EndWorkingScreen();
             using (var viewForm = _viewFormLoader.CreateViewForm(viewType, entityInfo))
             {
@@ -196,6 +214,13 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
             if (ParentForm != null && ParentForm.IsMdiContainer)
             {
                 viewForm.MdiParent = ParentForm;
+            }
+
+            if (viewType == UIViewType.CommandCentre && entityInfo?.Parameters?.FirstOrDefault() is CommandCentre.Module module)
+            {
+                // The module of the command centre that the user is in is the one chosen.
+                SelectedCommandCentreModule = (int)module;
+                viewForm.Activated += (sender, e) => SelectedCommandCentreModule = (int)module;
             }
 
             Track(viewForm);

@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Cloud;
+using VALNEVIK.Huxley.API.Configuration;
+using VALNEVIK.Huxley.UI.Components;
+using VALNEVIK.Huxley.UI.Controllers.Application;
+using VALNEVIK.Huxley.UI.Utilities;
+using Xunit;
+
+namespace VALNEVIK.Huxley.Application.Tests
+{
+    /// <summary>
+    /// Creating, migrating, restoring and moving company files online, each from the program's
+    /// start as a user does it, on files in a cloud folder and a folder of the test's own. Each
+    /// job ends where the program asks the user to log in to the file.
+    /// </summary>
+    [Collection(nameof(CompanyFileTests))]
+    public class CompanyFileLifecycleTests : IDisposable
+    {
+        private static readonly string ClientVersion = typeof(VALNEVIK.Huxley.Context.Application).Assembly.GetName().Version.ToString(2);
+
+        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyFiles" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly Thread _program;
+        private readonly LifecycleProbe _probe;
+        private Exception _failure;
+
+        public CompanyFileLifecycleTests()
+        {
+            var config = XDocument.Load(StartupTests.Executable + ".config");
+            config.Root.Element("appSettings").Elements("add").Single(setting => (string)setting.Attribute("key") == "CloudFolder").SetAttributeValue("value", _folder);
+            config.Save(Path.Combine(_folder, "Huxley.Application.exe.config"));
+            var domain = StartupTests.StartProgram(Path.Combine(_folder, "Huxley.Application.exe.config"), ex => _failure = ex, out _program);
+            _probe = (LifecycleProbe)domain.CreateInstanceAndUnwrap(typeof(LifecycleProbe).Assembly.FullName, typeof(LifecycleProbe).FullName);
+        }
+
+        private CompanyFileStore Library => new CompanyFileStore(Path.Combine(_folder, "CompanyFiles"));
+
+        [Fact]
+        public void Welcome_Create_returns_on_Cancel_then_writes_the_new_file_into_the_library_and_opens_its_login()
+        {
+            Choose("createButton");
+            WaitFor(nameof(NewCompanyFileWizardForm));
+            _probe.Click(nameof(NewCompanyFileWizardForm), "cancelButton");
+            Choose("createButton");
+            WaitFor(nameof(NewCompanyFileWizardForm));
+            _probe.Type(nameof(NewCompanyFileWizardForm), "companyName", "Clearwater Ltd");
+            _probe.Select(nameof(NewCompanyFileWizardForm), "region", 1);
+            _probe.Type(nameof(NewCompanyFileWizardForm), "password", "tide");
+            _probe.Click(nameof(NewCompanyFileWizardForm), "actionButton");
+
+            var login = Login();
+            var document = Library.List().Single();
+            Assert.Equal(new[] { "CLOUD:" + document.Id, "Clearwater Ltd" }, login.Take(2));
+            Assert.Equal(ComplianceRegion.NZ, (ComplianceRegion)Enum.Parse(typeof(ComplianceRegion), document.ComplianceRegion));
+            Assert.Equal(("Administrator", "tide"), (document.Users.Single().UserName, document.Users.Single().Password));
+            Assert.Equal(ClientVersion, document.Version);
+        }
+
+        [Fact]
+        public void Welcome_Migrate_upgrades_a_legacy_file_beside_it_and_opens_its_login()
+        {
+            var legacyFile = Path.Combine(_folder, "Old Mill.myo");
+            CompanyFileStore.WriteFile(legacyFile, new CompanyFileDocument { DisplayName = "Old Mill", Version = "0.9", IsOnline = false });
+            Choose("migrateButton");
+            WaitFor(nameof(MigrateLegacyFileForm));
+            _probe.Type(nameof(MigrateLegacyFileForm), "legacyFile", legacyFile);
+            _probe.Click(nameof(MigrateLegacyFileForm), "actionButton");
+
+            var migratedFile = Path.ChangeExtension(legacyFile, ".myox");
+            Assert.Equal(new[] { migratedFile, "Old Mill" }, Login().Take(2));
+            Assert.Equal(ClientVersion, CompanyFileStore.ReadFile(migratedFile).Version);
+            Assert.Equal("0.9", CompanyFileStore.ReadFile(legacyFile).Version);
+        }
+
+        [Fact]
+        public void Welcome_Restore_restores_a_backup_into_an_offline_file_and_opens_its_login()
+        {
+            var backupFile = Path.Combine(_folder, "Clearwater.zip");
+            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ClientVersion }, backupFile);
+            Choose("restoreButton");
+            WaitFor(nameof(RestoreForm));
+            _probe.Type(nameof(RestoreForm), "backupFile", backupFile);
+            _probe.Type(nameof(RestoreForm), "companyName", "Clearwater Copy");
+            _probe.Select(nameof(RestoreForm), "storage", 1);
+            var restoredFile = Path.Combine(_folder, "Clearwater Copy.myox");
+            _probe.Type(nameof(RestoreForm), "filePath", restoredFile);
+            _probe.Click(nameof(RestoreForm), "actionButton");
+
+            Assert.Equal(new[] { restoredFile, "Clearwater Copy" }, Login().Take(2));
+            Assert.False(CompanyFileStore.ReadFile(restoredFile).IsOnline);
+        }
+
+        [Fact]
+        public void Welcome_Upload_asks_for_the_serial_number_moves_the_offline_file_online_and_opens_its_login()
+        {
+            var offlineFile = Path.Combine(_folder, "Harbour.myox");
+            CompanyFileStore.WriteFile(offlineFile, new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Harbour", Version = ClientVersion, IsOnline = false });
+            Choose("uploadButton");
+            WaitFor(nameof(OpenNetworkCompanyFileForm));
+            _probe.Type(nameof(OpenNetworkCompanyFileForm), "companyFile", offlineFile);
+            _probe.Click(nameof(OpenNetworkCompanyFileForm), "actionButton");
+            WaitFor(nameof(ChangeSerialNumberForm));
+            _probe.Type(nameof(ChangeSerialNumberForm), "serialNumber", "612345678901");
+            _probe.Click(nameof(ChangeSerialNumberForm), "actionButton");
+            SignIn();
+            WaitForMessage("now online");
+            _probe.ClickMessageButton("Open my company file");
+
+            var online = Library.List().Single();
+            Assert.Equal(new[] { "CLOUD:" + online.Id, "Harbour" }, Login().Take(2));
+            Assert.Equal((true, "612345678901"), (online.IsOnline, online.SerialNumber));
+        }
+
+        [Fact]
+        public void File_BackUp_is_refused_while_views_are_open_then_writes_a_backup_of_the_open_file()
+        {
+            var companyFile = CreateAndLogIn("Riverside", offline: true);
+            _probe.ClickMenuItem("backupDropItem");
+            Thread.Sleep(1000);
+            Assert.False(_probe.IsOpen(nameof(BackupForm)));
+            _probe.ClickMenuItem("closeAllToolStripMenuItem");
+            _probe.ClickMenuItem("backupDropItem");
+            WaitFor(nameof(BackupForm));
+            var backupFile = Path.Combine(_folder, "Riverside.zip");
+            _probe.Type(nameof(BackupForm), "backupFile", backupFile);
+            _probe.Click(nameof(BackupForm), "actionButton");
+            WaitForMessage("backed up");
+
+            Assert.Equal(CompanyFileStore.ReadFile(companyFile).Id, CompanyFileStore.ReadBackup(backupFile).Id);
+        }
+
+        [Fact]
+        public void File_Restore_restores_a_backup_into_a_new_online_file_moves_its_recent_entry_signs_in_and_opens_its_login()
+        {
+            var companyFile = CreateAndLogIn("Clearwater", offline: false);
+            var backupFile = Path.Combine(_folder, "Clearwater.zip");
+            Library.Backup(CompanyFileConstants.GetOnlineCompanyFileId(companyFile).Value, backupFile);
+            _probe.ClickMenuItem("closeAllToolStripMenuItem");
+            _probe.ClickMenuItem("restoreDropItem");
+            WaitFor(nameof(RestoreForm));
+            _probe.Type(nameof(RestoreForm), "backupFile", backupFile);
+            _probe.Type(nameof(RestoreForm), "companyName", "Clearwater Restored");
+            _probe.Click(nameof(RestoreForm), "actionButton");
+            SignIn();
+
+            var restored = Library.List().Single(document => document.DisplayName == "Clearwater Restored");
+            Assert.Equal(new[] { "CLOUD:" + restored.Id, "Clearwater Restored" }, Login().Take(2));
+            Assert.Contains("CLOUD:" + restored.Id, _probe.RecentFiles());
+            Assert.DoesNotContain(companyFile, _probe.RecentFiles());
+        }
+
+        [Fact]
+        public void File_GoOnline_asks_for_the_serial_number_then_moves_the_open_offline_file_online_and_opens_its_login()
+        {
+            var offlineFile = CreateAndLogIn("Harbour", offline: true);
+            _probe.ClickMenuItem("uploadCompanyFileDropItem");
+            WaitFor(nameof(ChangeSerialNumberForm));
+            _probe.Type(nameof(ChangeSerialNumberForm), "serialNumber", "612345678901");
+            _probe.Click(nameof(ChangeSerialNumberForm), "actionButton");
+            WaitForMessage("Move Harbour online?");
+            _probe.ClickMessageButton("OK");
+            SignIn();
+            WaitForMessage("now online");
+            _probe.ClickMessageButton("Open my company file");
+
+            var online = Library.List().Single();
+            Assert.Equal(new[] { "CLOUD:" + online.Id, "Harbour" }, Login().Take(2));
+            Assert.Equal(("612345678901", "612345678901"), (CompanyFileStore.ReadFile(offlineFile).SerialNumber, online.SerialNumber));
+        }
+
+        [Fact]
+        public void Exit_on_the_Welcome_window_that_a_cancelled_wizard_brings_back_ends_the_program()
+        {
+            Choose("createButton");
+            WaitFor(nameof(NewCompanyFileWizardForm));
+            _probe.Click(nameof(NewCompanyFileWizardForm), "cancelButton");
+            Choose("exitButton");
+
+            Assert.True(_program.Join(TimeSpan.FromSeconds(30)), "The program did not end after Exit.");
+        }
+
+        public void Dispose()
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (_program.IsAlive && stopwatch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                _probe.CloseTopDialog();
+                Thread.Sleep(300);
+            }
+
+            Directory.Delete(_folder, true);
+        }
+
+        /// <summary>Clicks a button of the Welcome window once it shows.</summary>
+        private void Choose(string button)
+        {
+            WaitFor(nameof(WelcomeForm));
+            _probe.Click(nameof(WelcomeForm), button);
+        }
+
+        /// <summary>
+        /// Creates a company file in the new company file wizard and logs in to it without a
+        /// password; its file once the Command Centre shows.
+        /// </summary>
+        private string CreateAndLogIn(string companyName, bool offline)
+        {
+            Choose("createButton");
+            WaitFor(nameof(NewCompanyFileWizardForm));
+            _probe.Type(nameof(NewCompanyFileWizardForm), "companyName", companyName);
+            var companyFile = Path.Combine(_folder, companyName + ".myox");
+            if (offline)
+            {
+                _probe.Select(nameof(NewCompanyFileWizardForm), "storage", 1);
+                _probe.Type(nameof(NewCompanyFileWizardForm), "filePath", companyFile);
+            }
+
+            _probe.Click(nameof(NewCompanyFileWizardForm), "actionButton");
+            companyFile = Login()[0];
+            _probe.Click(nameof(UserLoginForm), "okButton");
+            if (offline)
+            {
+                WaitForMessage("read-only");
+                _probe.ClickMessageButton("OK");
+            }
+
+            Until(() => _probe.MainWindowWithFile() != null, "The company file did not open.");
+            return companyFile;
+        }
+
+        /// <summary>Signs in to the cloud as the account that the sign-in asks with.</summary>
+        private void SignIn()
+        {
+            WaitFor("CloudSignInDialog");
+            _probe.Click("CloudSignInDialog", "signInButton");
+        }
+
+        /// <summary>The parameters of the login view once it opens: the file and its name first.</summary>
+        private string[] Login()
+        {
+            WaitFor(nameof(UserLoginForm));
+            return _probe.Parameters(nameof(UserLoginForm));
+        }
+
+        private void WaitForMessage(string text)
+        {
+            Until(() => (_probe.MessageText() ?? string.Empty).Contains(text), "No message told: " + text);
+        }
+
+        private void WaitFor(string typeName)
+        {
+            Until(() => _probe.IsOpen(typeName), typeName + " did not open.");
+        }
+
+        private void Until(Func<bool> done, string failure)
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.Null(_failure);
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), failure);
+                Thread.Sleep(100);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Works the company file dialogs and the main window's menus from inside the program's domain.
+    /// </summary>
+    public class LifecycleProbe : CompanyFileProbe
+    {
+        public void Select(string typeName, string comboBox, int index)
+        {
+            var form = Find(typeName);
+            form.Invoke(new Action(() => ((ComboBox)form.Controls[comboBox]).SelectedIndex = index));
+        }
+
+        /// <summary>Clicks an item of the main window's menus, without waiting.</summary>
+        public void ClickMenuItem(string name)
+        {
+            var main = Find(nameof(CSMDIParent));
+            main.BeginInvoke(new Action(() => Items(main.MainMenuStrip.Items.Cast<ToolStripItem>()).Single(item => item.Name == name).PerformClick()));
+        }
+
+        /// <summary>The parameters that the view was opened with.</summary>
+        public string[] Parameters(string typeName)
+        {
+            return ((ViewForm)Find(typeName)).EntityInfo.Parameters.Select(p => p?.ToString()).ToArray();
+        }
+
+        public string[] RecentFiles()
+        {
+            return MRUManager.GetInstance().GetCompanyFiles().Select(file => file.CompanyFileName).ToArray();
+        }
+
+        /// <summary>
+        /// Exit on the Welcome window, OK on a message box, else closes the dialog on top, or the
+        /// main window when none shows.
+        /// </summary>
+        public void CloseTopDialog()
+        {
+            var top = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal) ?? Find(nameof(CSMDIParent));
+            top?.BeginInvoke(new Action(() =>
+            {
+                var button = top is WelcomeForm ? top.Controls["exitButton"] : top is MessageBoxAlert ? (Control)top.AcceptButton : null;
+                if (button is Button exitOrOk)
+                {
+                    exitOrOk.PerformClick();
+                }
+                else
+                {
+                    top.Close();
+                }
+            }));
+        }
+
+        private static IEnumerable<ToolStripItem> Items(IEnumerable<ToolStripItem> items)
+        {
+            return items.SelectMany(item => new[] { item }.Concat(item is ToolStripDropDownItem dropDown ? Items(dropDown.DropDownItems.Cast<ToolStripItem>()) : new ToolStripItem[0]));
+        }
+    }
+}
