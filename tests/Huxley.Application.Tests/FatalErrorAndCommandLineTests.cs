@@ -1,54 +1,36 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using NLog.Targets;
 using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests
 {
     /// <summary>
-    /// The program started with a command line, in a domain of its own as StartupTests starts it,
-    /// with the cloud stand-in's folder in a folder of the test.
+    /// The program started with a command line, as StartupTests starts it. (An online file named on
+    /// the command line is opened in CompanyFileTests.)
     /// </summary>
-    public class FatalErrorAndCommandLineTests : IDisposable
+    public class FatalErrorAndCommandLineTests
     {
-        private static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "HuxleyCommandLine" + Guid.NewGuid().ToString("N"));
         private Thread _program;
         private Exception _failure;
 
         [Theory]
-        [InlineData("Unable to perform this action|The command line is not in the right format. Give -f followed by the company file to open.", "Clearwater.myox")]
-        [InlineData("Can't open the company file|The command line option -x is not supported. Use -f or -db.", "-x", "Clearwater.myox")]
-        [InlineData("Offline company files can't be opened this way|", "-ImportAssist", "payments.txt")]
-        [InlineData("Offline company files can't be opened this way|", "-f", "valnevik-ar://server/Default/Clearwater.myox")]
+        [InlineData("Unable to perform this action: The command line is not in the right format.", "Clearwater.myox")]
+        [InlineData("Can't open the company file: The command line option -x is not supported.", "-x", "Clearwater.myox")]
+        [InlineData("Offline company files can't be opened this way: Offline company files can no longer", "-ImportAssist", "payments.txt")]
+        [InlineData("Offline company files can't be opened this way: Offline company files can no longer", "-f", "valnevik-ar://server/Default/Clearwater.myox")]
         public void ACommandLineThatNamesNoOnlineFileIsAnsweredWithAnAlertBeforeTheWelcomeWindow(string alert, params string[] args)
         {
             var probe = Start(args);
 
-            Assert.StartsWith(alert, string.Join("|", WaitFor(probe.Alert)));
-            probe.Click("MessageBoxAlert", "Close");
+            Assert.StartsWith(alert, WaitFor(probe.Alert));
+            probe.ClickMessageButton("Close");
             WaitFor(probe.MainWindowUnderWelcome);
             probe.ClickWelcomeExit();
-        }
-
-        [Fact]
-        public void AnOnlineFileOnTheCommandLineIsOpenedAtStart()
-        {
-            var file = new Cloud.CompanyFileStore(Path.Combine(_folder, "CompanyFiles")).Create(new Cloud.CompanyFileDocument
-            {
-                DisplayName = "Clearwater Pty Ltd", Version = "1.0", ComplianceRegion = "Australia", ProductCode = "Standard"
-            });
-            var probe = Start("-db", "valnevik-arl://cloud.valnevik.com/" + file.Id);
-
-            Assert.Equal("Sign on to Clearwater Pty Ltd", WaitFor(() => probe.Visible("UserLoginForm")));
-            probe.Click("UserLoginForm", "cancelButton");
-            WaitFor(probe.MainWindowUnderWelcome);
-            probe.ClickWelcomeExit();
+            AssertEnds();
         }
 
         [Fact]
@@ -59,87 +41,66 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             probe.ThrowOnTheMainThread("The sales register could not be read.");
 
-            Assert.Equal(new[] { "AccountRight must close", "Yes", "No" }, WaitFor(() => probe.Visible("MessageBoxForm", true)));
+            Assert.Equal("AccountRight must close: Yes, No", WaitFor(probe.CrashReport));
             Assert.Contains(probe.Log(), l => l.StartsWith("Fatal|GeneralCrashLog|App fatal exception: ") && l.Contains("Message: The sales register could not be read."));
-            probe.Click("MessageBoxForm", "No");
+            probe.ClickCrashReport("No");
             probe.ClickWelcomeExit();
+            AssertEnds();
         }
 
-        private ProgramProbe Start(params string[] args)
+        private FatalErrorProbe Start(params string[] args)
         {
-            Directory.CreateDirectory(_folder);
-            var config = Path.Combine(_folder, "Huxley.Application.exe.config");
-            var xml = XDocument.Load(Executable + ".config");
-            xml.Descendants("add").Single(a => (string)a.Attribute("key") == "CloudFolder").SetAttributeValue("value", _folder);
-            xml.Save(config);
-            // As in StartupTests, the domain stays loaded.
-            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            var probe = (ProgramProbe)domain.CreateInstanceAndUnwrap(typeof(ProgramProbe).Assembly.FullName, typeof(ProgramProbe).FullName);
-            _program = new Thread(() =>
-            {
-                try
-                {
-                    domain.ExecuteAssembly(Executable, args);
-                }
-                catch (Exception ex)
-                {
-                    _failure = ex;
-                }
-            }) { IsBackground = true };
-            _program.SetApartmentState(ApartmentState.STA);
-            _program.Start();
-            return probe;
+            var domain = StartupTests.StartProgram(StartupTests.Executable + ".config", ex => _failure = ex, out _program, args);
+            return (FatalErrorProbe)domain.CreateInstanceAndUnwrap(typeof(FatalErrorProbe).Assembly.FullName, typeof(FatalErrorProbe).FullName);
         }
 
-        private T WaitFor<T>(Func<T> find) where T : class
+        private T WaitFor<T>(Func<T> ask) where T : class
         {
             var stopwatch = Stopwatch.StartNew();
-            T found;
-            while ((found = find()) == null)
+            T answer;
+            while ((answer = ask()) == null)
             {
                 Assert.Null(_failure);
                 Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "Waited in vain.");
                 Thread.Sleep(200);
             }
 
-            return found;
+            return answer;
         }
 
-        public void Dispose()
+        private void AssertEnds()
         {
-            Assert.True(_program.Join(TimeSpan.FromSeconds(60)), "The program did not end after Exit.");
+            Assert.True(_program.Join(TimeSpan.FromSeconds(60)), "The program did not end.");
             Assert.Null(_failure);
-            Directory.Delete(_folder, true);
         }
 
-        /// <summary>
-        /// Looks at the program's windows from inside its domain; null while a window is not there.
-        /// </summary>
-        public class ProgramProbe : WindowProbe
+        public class FatalErrorProbe : CompanyFileProbe
         {
-            private readonly MemoryTarget _log = new MemoryTarget { Name = nameof(ProgramProbe), Layout = "${level}|${event-properties:item=log_type}|${message}" };
+            private readonly MemoryTarget _log = new MemoryTarget { Name = nameof(FatalErrorProbe), Layout = "${level}|${event-properties:item=log_type}|${message}" };
 
-            /// <summary>The caption and texts of a visible form of the type, or with buttons, its caption and buttons.</summary>
-            public string[] Visible(string typeName, bool buttons)
+            /// <summary>The open message box's caption and text; else null.</summary>
+            public string Alert()
             {
-                var form = Find(typeName);
-                return form == null ? null : (string[])form.Invoke(new Func<string[]>(() => new[] { form.Text }
-                    .Concat(Descendants(form).Where(c => !buttons || c is Button).Select(c => c.Text)).Where(t => t.Length > 0).ToArray()));
+                var alert = Find("MessageBoxAlert");
+                return alert == null ? null : (string)alert.Invoke(new Func<string>(() => alert.Text + ": " + MessageText()));
             }
 
-            public string Visible(string typeName) => Visible(typeName, false)?[0];
-
-            public string[] Alert() => Visible("MessageBoxAlert", false);
-
-            public void Click(string typeName, string button)
+            /// <summary>The caption and buttons of the system message box that reports a crash; else null.</summary>
+            public string CrashReport()
             {
-                var form = Find(typeName);
-                form.BeginInvoke(new Action(() => Descendants(form).OfType<Button>().Single(b => b.Name == button || b.Text == button).PerformClick()));
+                var report = Find("MessageBoxForm");
+                return report == null ? null : (string)report.Invoke(new Func<string>(() => report.Text + ": " + string.Join(", ", report.Controls.OfType<Button>().Select(b => b.Text))));
+            }
+
+            public void ClickCrashReport(string button)
+            {
+                var report = Find("MessageBoxForm");
+                report.BeginInvoke(new Action(() => report.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick()));
             }
 
             /// <summary>
-            /// Throws from a window's paint event, as from any event on the main thread (Mono keeps an
-            /// exception that a BeginInvoke callback throws for EndInvoke). The program's log is
+            /// Throws from a window's paint event, as from any event on the main thread (Mono keeps
+            /// an exception that a BeginInvoke callback throws for EndInvoke). The program's log is
             /// watched from here on.
             /// </summary>
             public void ThrowOnTheMainThread(string message)
@@ -152,7 +113,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                     var window = new Form { ShowInTaskbar = false };
                     window.Paint += (sender, e) =>
                     {
-                        if (!window.Disposing && window.Tag == null)
+                        if (window.Tag == null)
                         {
                             window.Tag = message;
                             window.BeginInvoke(new Action(window.Dispose));
@@ -164,16 +125,6 @@ namespace VALNEVIK.Huxley.Application.Tests
             }
 
             public string[] Log() => _log.Logs.ToArray();
-
-            private static Form Find(string typeName)
-            {
-                return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible);
-            }
-
-            private static Control[] Descendants(Control control)
-            {
-                return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c))).ToArray();
-            }
         }
     }
 }

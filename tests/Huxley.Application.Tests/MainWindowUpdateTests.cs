@@ -63,6 +63,8 @@ namespace VALNEVIK.Huxley.Application.Tests
             // for the file.
             Assert.False(_run.WaitForPopup(shown: false));
             Assert.True(File.Exists(Path.Combine(_run.InstallRoot, "app-99.0.1", "Huxley.Application.exe")));
+            // An online file is opened signed in to the cloud.
+            _run.Click("CloudSignInDialog", "signInButton");
             _run.Click("UserLoginForm", "okButton");
             _run.ActivateOnceAFileIsOpen();
 
