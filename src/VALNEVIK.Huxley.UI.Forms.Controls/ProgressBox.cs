@@ -22,6 +22,8 @@ namespace VALNEVIK.Huxley.UI.Forms.Controls
             FormBorderStyle = FormBorderStyle.FixedDialog;
             ControlBox = false;
             ShowInTaskbar = false;
+            // The working screen, which may still show, stays above other windows; so does the box.
+            TopMost = true;
             StartPosition = FormStartPosition.CenterParent;
             _titleLabel.Font = new Font(Font.FontFamily, Font.Size * 1.2f, FontStyle.Bold);
             Controls.AddRange(new Control[] { _titleLabel, _messageLabel, _progressBar });
