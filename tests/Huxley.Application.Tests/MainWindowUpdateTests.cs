@@ -36,6 +36,7 @@ namespace VALNEVIK.Huxley.Application.Tests
     {
         private const string UninstallKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\AccountRight";
         private readonly MainWindowRun _run;
+        private readonly bool _hadUninstallKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(UninstallKey) != null;
 
         public MainWindowUpdateTests()
         {
@@ -101,7 +102,12 @@ namespace VALNEVIK.Huxley.Application.Tests
                 Directory.Delete(folder, true);
             }
 
-            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(UninstallKey, false);
+            // An applied update writes the uninstaller entry.
+            if (!_hadUninstallKey)
+            {
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(UninstallKey, false);
+            }
+
             base.Dispose();
         }
 
