@@ -78,6 +78,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         {
             _run.Start(Feed("99.0.2"), null, holdVerifier: true);
 
+            Assert.True(_run.WaitUntilVerifying(), "The update never reached its apply.");
             _run.Click("WelcomeForm", "exitButton");
             Assert.Contains("Installing updates, we'll be done soon.", _run.WaitForTexts("ProgressBox"));
             Assert.False(_run.MainWindowVisible());
@@ -117,6 +118,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         public class MainWindowRun : MarshalByRefObject
         {
             private readonly ManualResetEventSlim _hold = new ManualResetEventSlim(true);
+            private readonly ManualResetEventSlim _verifying = new ManualResetEventSlim(false);
             private CSMDIParent _main;
             private Thread _thread;
 
@@ -129,7 +131,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                 _thread = new Thread(() =>
                 {
                     var configuration = new TestConfiguration { AutoUpdateUrl = feed };
-                    var service = new AutoUpdateService(configuration, new TelemetryTracker("1.0", false), new HelperFactory(_hold), new AutoUpdateUserSettings());
+                    var service = new AutoUpdateService(configuration, new TelemetryTracker("1.0", false), new HelperFactory(_hold, _verifying), new AutoUpdateUserSettings());
                     UIComponents.Initialise();
                     var application = new Context.Application(InProcServiceFactoryManager.Instance, new HuxleyConfigurationSettings());
                     var uiApplication = new UIApplication(application, new ServiceFactoryManagerProvider());
@@ -176,6 +178,8 @@ namespace VALNEVIK.Huxley.Application.Tests
                 WaitFor(() => OnMainThread(() => _main.MdiChildren.Length > 0 ? _main : null), "the file's windows");
                 OnMainThread(() => typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_main, new object[] { EventArgs.Empty }));
             }
+
+            public bool WaitUntilVerifying() => _verifying.Wait(TimeSpan.FromSeconds(60));
 
             public bool ReleaseVerifierAndWaitForTheEnd()
             {
@@ -225,8 +229,13 @@ namespace VALNEVIK.Huxley.Application.Tests
             private class HelperFactory : IAutoUpdateHelperFactory, IReleasePackageVerifier
             {
                 private readonly ManualResetEventSlim _hold;
+                private readonly ManualResetEventSlim _verifying;
 
-                public HelperFactory(ManualResetEventSlim hold) => _hold = hold;
+                public HelperFactory(ManualResetEventSlim hold, ManualResetEventSlim verifying)
+                {
+                    _hold = hold;
+                    _verifying = verifying;
+                }
 
                 public IAutoUpdateHelper Create(IAutoUpdateHelperConfig config)
                 {
@@ -237,6 +246,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                 {
                     return Task.Run(() =>
                     {
+                        _verifying.Set();
                         _hold.Wait();
                         return new VerificationResult { Success = File.Exists(path) };
                     });
