@@ -92,8 +92,8 @@ namespace VALNEVIK.Huxley.Application
         }
 
         /// <summary>
-        /// Closes every view of the open company file, after asking when a backup is still
-        /// running. False when the user kept them open or a view stayed open.
+        /// Closes every view of the open company file, after asking while views are open. False
+        /// when the user kept them open or a view stayed open.
         /// </summary>
         private bool CloseAllChildForms()
         {
@@ -113,23 +113,6 @@ namespace VALNEVIK.Huxley.Application
             }
 
             return MdiChildren.Length == 0 && !GetOpenForms(new[] { UIViewType.Welcome }).Any();
-        }
-
-        /// <summary>
-        /// F1 asks for the help of the active window. Windows raises HelpRequested for it on the
-        /// focused control and passes it up to this window when unhandled; Mono raises it on the
-        /// focused control only, so the key is taken here on its way there.
-        /// </summary>
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-        {
-            if (keyData == Keys.F1)
-            {
-                var help = new HelpEventArgs(MousePosition);
-                OnHelpRequested(help);
-                return help.Handled;
-            }
-
-            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         /// <summary>

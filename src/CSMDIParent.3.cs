@@ -247,6 +247,85 @@ namespace VALNEVIK.Huxley.Application
                             menuStrip.Cursor = value;
                             statusStrip.Cursor = value;
 
+                            if (this.baseStatusText != null)
+                            {
+                                // Setting any cursor also makes the base status text visible.
+                                this.baseStatusText.Visible = true;
+                                this.baseStatusText.Cursor = value;
+                            }
+
+                            if (this.tssStatusText != null)
+                            {
+                                this.tssStatusText.Cursor = value;
+                            }
+
+                            if (this.tssProgressGreyBarLable != null)
+                            {
+                                this.tssProgressGreyBarLable.Cursor = value;
+                            }
+
+                            if (this.tssProgressGreyBarUpdateLable != null)
+                            {
+                                this.tssProgressGreyBarUpdateLable.Cursor = value;
+                            }
+
+                            if (this.tsProgressBarPipe != null)
+                            {
+                                this.tsProgressBarPipe.Cursor = value;
+                            }
+
+                            if (this.tssAlerts != null)
+                            {
+                                this.tssAlerts.Cursor = value;
+                            }
+
+                            if (this.marqueeProgressBar != null)
+                            {
+                                this.marqueeProgressBar.Cursor = value;
+                            }
+
+                            if (this.tssWorking != null)
+                            {
+                                this.tssWorking.Cursor = value;
+                            }
+
+                            if (this.working != null)
+                            {
+                                this.working.Cursor = value;
+                            }
+
+                            if (this.tssProgress != null)
+                            {
+                                this.tssProgress.Cursor = value;
+                            }
+
+                            if (this.tssSoleUserModeIndicator != null)
+                            {
+                                this.tssSoleUserModeIndicator.Cursor = value;
+                            }
+
+                            if (this.tssSoleUserMode != null)
+                            {
+                                this.tssSoleUserMode.Cursor = value;
+                            }
+
+                            if (this.tssSoleUserModeSplit != null)
+                            {
+                                this.tssSoleUserModeSplit.Cursor = value;
+                            }
+
+                            if (this.tssLinks != null)
+                            {
+                                this.tssLinks.Cursor = value;
+                                this.linksStrip.Cursor = value;
+                            }
+
+                            if (this.tssCompanyFile != null)
+                            {
+                                this.tssCompanyFile.Cursor = value;
+                                this.companyFileStrip.Cursor = value;
+                            }
+
                             if (this.staToolStripSeparator1 != null)
                             {
                                 this.staToolStripSeparator1.Cursor = value;
@@ -255,6 +334,31 @@ namespace VALNEVIK.Huxley.Application
                             if (this.staToolStripSeparator2 != null)
                             {
                                 this.staToolStripSeparator2.Cursor = value;
+                            }
+
+                            if (this.staToolStripSeparator3 != null)
+                            {
+                                this.staToolStripSeparator3.Cursor = value;
+                            }
+
+                            if (this.staToolStripSeparator4 != null)
+                            {
+                                this.staToolStripSeparator4.Cursor = value;
+                            }
+
+                            if (this.tssLocation != null)
+                            {
+                                this.tssLocation.Cursor = value;
+                            }
+
+                            if (this.staToolStripSeparator5 != null)
+                            {
+                                this.staToolStripSeparator5.Cursor = value;
+                            }
+
+                            if (this.tssUser != null)
+                            {
+                                this.tssUser.Cursor = value;
                             }
                         });
             }

@@ -672,7 +672,7 @@ namespace VALNEVIK.Huxley.Application
         {
             // Confirmation is asked only when a BackUp window is open. With none open, closing is
             // always allowed.
-            if (!GetOpenForms(new UIViewType[0]).Any(f => f.UIViewType == UIViewType.BackUp))
+            if (!GetOpenForms(new[] { UIViewType.BackUp }).Any())
             {
                 return true;
             }

@@ -157,10 +157,9 @@ namespace VALNEVIK.Huxley.Application
         {
             try
             {
-	                 // Basically ask for help as the F1 key does, to get the activewindow to launch help. 
+	                 // Basically send an F1 keystroke to get the activewindow to launch help. 
                      // This way the logic of determining context Sensitive help is not duplicated.
-                     // (A sent {F1} keystroke arrives as the letter P under Mono.)
-                this.OnHelpRequested(new System.Windows.Forms.HelpEventArgs(System.Windows.Forms.Control.MousePosition));
+                System.Windows.Forms.SendKeys.Send("{F1}");
             }
             catch (Exception exception)
             {

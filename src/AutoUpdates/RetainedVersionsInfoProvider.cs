@@ -50,7 +50,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
             stopwatch.Start();
             IRegistry uninstallSubKey = _registry.GetRegistrySubKey(REGISTRY_ROOT_KEY);
             string[] productKeys = uninstallSubKey.GetSubKeys();
-            foreach (string productKeyName in productKeys ?? new string[0])
+            foreach (string productKeyName in productKeys)
             {
                 IRegistry registryKey = uninstallSubKey.GetRegistrySubKey(productKeyName);
                 string displayName = registryKey?.GetValue(VALUE_NAME_FILTER)?.ToString();

@@ -5,8 +5,7 @@ using VALNEVIK.Huxley.UI.API.Enums;
 namespace VALNEVIK.Huxley.UI.Controls.CSMDIParent
 {
     /// <summary>
-    /// The main window's status bar, bound to the type of the open company file. A rounded
-    /// background painter, when one is given, paints the background in place of the renderer.
+    /// The main window's status bar, bound to the type of the open company file.
     /// </summary>
     public class CusStatusStrip : StatusStrip
     {
@@ -18,13 +17,5 @@ namespace VALNEVIK.Huxley.UI.Controls.CSMDIParent
         public CompanyFileType CompanyFileType { get; set; }
 
         public Action<PaintEventArgs> RoundedBackgroundPainter { get; set; }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            if (RoundedBackgroundPainter != null)
-                RoundedBackgroundPainter(e);
-            else
-                base.OnPaintBackground(e);
-        }
     }
 }

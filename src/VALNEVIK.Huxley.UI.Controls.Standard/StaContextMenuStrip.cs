@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace VALNEVIK.Huxley.UI.Controls.Standard
 {
     /// <summary>
-    /// A drop-down menu of the main window. A rounded background painter, when one is given, paints
-    /// the background in place of the renderer.
+    /// A drop-down menu of the main window.
     /// </summary>
     public class StaContextMenuStrip : ContextMenuStrip, ISupportInitialize
     {
@@ -16,14 +15,6 @@ namespace VALNEVIK.Huxley.UI.Controls.Standard
         }
 
         public Action<PaintEventArgs> RoundedBackgroundPainter { get; set; }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            if (RoundedBackgroundPainter != null)
-                RoundedBackgroundPainter(e);
-            else
-                base.OnPaintBackground(e);
-        }
 
         void ISupportInitialize.BeginInit()
         {

@@ -5,20 +5,11 @@ using System.Windows.Forms;
 namespace VALNEVIK.Huxley.UI.Controls.Standard
 {
     /// <summary>
-    /// The main window's menu bar. A rounded background painter, when one is given, paints the
-    /// background in place of the renderer.
+    /// The main window's menu bar.
     /// </summary>
     public class StaMenuStrip : MenuStrip, ISupportInitialize
     {
         public Action<PaintEventArgs> RoundedBackgroundPainter { get; set; }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            if (RoundedBackgroundPainter != null)
-                RoundedBackgroundPainter(e);
-            else
-                base.OnPaintBackground(e);
-        }
 
         void ISupportInitialize.BeginInit()
         {

@@ -76,6 +76,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             probe.ClickMenuItem("tsiSignOutFromCloud");
             WaitFor(() => probe.IsOpen("MessageBoxAlert"), "Signing out did not warn about the open online file.");
             probe.ClickButton("MessageBoxAlert", "Log out");
+            probe.ClickButton("MessageBoxAlert", "Yes");
 
             WaitFor(() => probe.IsOpen("WelcomeForm"), "Signing out did not return to Welcome.");
             Assert.False(probe.HasOpenCompanyFile());
@@ -88,6 +89,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             var probe = OpenOnlineFile(lockAfterSeconds: 4);
             WaitFor(() => probe.IsOpen("LockScreenForm"), "The lock screen did not open.");
             probe.Click("LockScreenForm", "logoutButton");
+            probe.ClickButton("MessageBoxAlert", "Yes");
 
             WaitFor(() => !probe.IsOpen("LockScreenForm") && probe.IsOpen("WelcomeForm"), "Logout did not return to Welcome.");
             Assert.False(probe.HasOpenCompanyFile());
@@ -239,10 +241,20 @@ namespace VALNEVIK.Huxley.Application.Tests
             return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem menu ? MenuItems(menu.DropDownItems) : new ToolStripItem[0]));
         }
 
-        /// <summary>Clicks the button with the text, wherever it is on the form.</summary>
+        /// <summary>Clicks the button with the text, wherever it is on the form, once a form of the type shows it.</summary>
         public void ClickButton(string formTypeName, string text)
         {
-            OnForm(formTypeName, form => Descendants(form).OfType<Button>().Single(b => b.Text == text).PerformClick());
+            for (var wait = 0; wait < 300; wait++)
+            {
+                var form = Form(formTypeName);
+                if (form != null && (bool)form.Invoke(new Func<bool>(() => Descendants(form).OfType<Button>().Any(b => b.Text == text))))
+                {
+                    OnForm(formTypeName, shown => Descendants(shown).OfType<Button>().Single(b => b.Text == text).PerformClick());
+                    return;
+                }
+
+                Thread.Sleep(200);
+            }
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)

@@ -81,6 +81,8 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             probe.Click(nameof(CSMDIParent), null);
             probe.ClickMessageButton("Yes");
+            WaitFor(() => probe.MessageText()?.Contains("All open windows will be closed") == true ? string.Empty : null, "Closing the file did not ask to close its windows.");
+            probe.ClickMessageButton("Yes");
             AssertEnds();
         }
 

@@ -26,20 +26,12 @@ namespace VALNEVIK.Huxley.Application.Tests
     {
         private const string UnreachableDsn = "http://public@127.0.0.1:9/1";
 
-        [Fact]
-        public void LogLineWithEmailPasswordAndUserPathComesOutMasked()
-        {
-            var masked = SentryScrubber.ScrubLogMessage(
-                @"Login failed for john.smith@example.com password=hunter2 opening C:\Users\jsmith\Documents\Acme.myox");
-
-            Assert.Equal("Login failed for j..h@example.com password=[Masked] opening [Masked].myox", masked);
-        }
-
         [Theory]
         [InlineData("LoginSessionId=3f2504e0-4f89-11d3-9a0c-0305e82c3301", "LoginSessionId=3f2504e0-4f89-11d3-9a0c-0305e82c3301")]
         [InlineData("Authorization: Bearer abcdef1234567890xyz", "Authorization: Bearer [Masked]")]
         [InlineData("{\"name\":\"a pwd=x\"}", "{\"name\":\"a pwd=[Masked]\"}")]
         [InlineData(@"C:\Users\Public\Desktop and C:\Users\jsmith\Desktop", @"C:\Users\Public\Desktop and C:\Users\[Masked]\Desktop")]
+        [InlineData(@"opening C:\Users\jsmith\Documents\Acme.myox", "opening [Masked].myox")]
         [InlineData("InvalidTokenException: expired", "InvalidTokenException: expired")]
         [InlineData("phone=call-me email=john.smith@example.com", "phone=[Masked] email=j..h@example.com")]
         [InlineData("Version=1.2.3.4 from 10.1.2.3", "Version=1.2.3.4 from [Masked]")]

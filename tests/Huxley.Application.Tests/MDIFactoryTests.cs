@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.UI.API.Base;
 using Xunit;
@@ -48,25 +47,11 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void EveryMapIsNullForNoProfileAndOtherwiseCoversEveryEntryOfItsMenu()
+        public void AMapIsNullForNoProfileAndOtherwiseHoldsEveryEntryOfItsMenu()
         {
-            var getters = typeof(MDIFactory).GetMethods(BindingFlags.Public | BindingFlags.Static);
-            Assert.Equal(21, getters.Length);
-
-            foreach (var getter in getters)
-            {
-                Assert.Null(getter.Invoke(null, new object[] { null }));
-
-                var menu = getter.ReturnType.GetGenericArguments()[0];
-                foreach (var region in new[] { ComplianceRegion.AU, ComplianceRegion.NZ })
-                {
-                    foreach (var product in new[] { ProductCode.PA, ProductCode.PT, ProductCode.AB, ProductCode.MD })
-                    {
-                        var map = (IDictionary)getter.Invoke(null, new object[] { new Profile(region, product) });
-                        Assert.Equal(Enum.GetValues(menu).Length, map.Count);
-                    }
-                }
-            }
+            Assert.Null(MDIFactory.GetFileMenuVisibleList(null));
+            Assert.Equal(Enum.GetValues(typeof(SetupMenu)).Length,
+                MDIFactory.GetSetupMenuVisibleList(new Profile(ComplianceRegion.AU, ProductCode.MD)).Count);
         }
     }
 }

@@ -40,6 +40,8 @@ namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
 
             CurrentUser = new Registry(Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_registryRoot + @"\HKCU"));
             LocalMachine = new Registry(Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_registryRoot + @"\HKLM"));
+            // Windows always holds the uninstall key, with or without entries.
+            LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Dispose();
             Configuration = new TestConfiguration { ApplicationPath = Path.Combine(Root, "install", "app-1.0.0") };
             Directory.CreateDirectory(Configuration.ApplicationPath);
         }
