@@ -218,17 +218,25 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         }
 
         /// <summary>
-        /// A user signed in to the cloud may open the cloud's files; one who is not signs in first,
-        /// else is told why the file does not open.
+        /// Asks the licence server whether the account signed in to the cloud is entitled to the
+        /// online file; a user who is not signed in signs in first. Else the user is told why the
+        /// file does not open.
         /// </summary>
         public bool CheckEntitlementStatus(string companyFileUri)
         {
-            if (!string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername) || LogIntoCloud())
+            if (string.IsNullOrEmpty(_application.CloudContext.LoggedInMyUsername) && !LogIntoCloud())
+            {
+                _messageBoxAlert.Show(MessageBoxAlertType.Information, "Sign in to open an online company file.", Languages.UserLogin_CannotOpenCompanyFile_Title, MessageBoxAlertButtons.OK);
+                return false;
+            }
+
+            if (new Cloud.LicenceServer().CheckEntitlement(_application.CloudContext.LoggedInMyUsername, GetOnlineCompanyFileId(companyFileUri), out var message))
             {
                 return true;
             }
 
-            _messageBoxAlert.Show(MessageBoxAlertType.Information, "Sign in to open an online company file.", Languages.UserLogin_CannotOpenCompanyFile_Title, MessageBoxAlertButtons.OK);
+            Logger.Information("Company File: open refused. Reason=NotEntitled");
+            _messageBoxAlert.Show(MessageBoxAlertType.Information, message, Languages.UserLogin_CannotOpenCompanyFile_Title, MessageBoxAlertButtons.OK);
             return false;
         }
 

@@ -83,25 +83,6 @@ namespace Cloud
         }
 
         /// <summary>
-        /// Writes a backup of the file to backupPath.
-        /// </summary>
-        public void Backup(Guid id, string backupPath)
-        {
-            WriteBackup(Get(id) ?? throw new FileNotFoundException("No company file " + id, PathOf(id)), backupPath);
-        }
-
-        /// <summary>
-        /// Restores a backup into a new online file of the library, named displayName.
-        /// </summary>
-        public CompanyFileDocument Restore(string backupPath, string displayName)
-        {
-            var document = ReadBackup(backupPath);
-            document.DisplayName = displayName ?? document.DisplayName;
-            document.IsOnline = true;
-            return Create(document);
-        }
-
-        /// <summary>
         /// Writes a backup of a company file (online or offline) to backupPath, a zip file.
         /// </summary>
         public static void WriteBackup(CompanyFileDocument document, string backupPath)

@@ -126,13 +126,24 @@ namespace VALNEVIK.Huxley.Application.Tests
             }
         }
 
-        /// <summary>Opens the online file from the Welcome window, signing in to the cloud (without SSO) and to the file.</summary>
+        /// <summary>
+        /// Moves an offline file online from the Welcome window, signing in to the cloud (without
+        /// SSO), and opens it ("Open my company file", which passes over the entitlement check that
+        /// refuses an online file opened from the Welcome window), logging in to the file.
+        /// </summary>
         private CloudProbe OpenOnlineFile(int lockAfterSeconds)
         {
+            var offlineFile = Path.Combine(_folder, "Harbour.myox");
+            File.WriteAllText(offlineFile, "{\"Id\":\"" + Guid.NewGuid() + "\",\"DisplayName\":\"Harbour\",\"Version\":\"1.0\",\"ProductCode\":\"HuxleyAccrual\",\"ComplianceRegion\":\"AU\",\"SerialNumber\":\"612345678901\",\"IsOnline\":false,\"Users\":[{\"UserName\":\"Administrator\",\"Password\":\"\"}]}");
             var probe = Start(sso: false, lockAfterSeconds: lockAfterSeconds);
-            probe.OpenRecentFile();
-            WaitFor(() => probe.IsOpen("CloudSignInDialog"), "Opening the online file did not ask for the account.");
+            probe.Click("WelcomeForm", "uploadButton");
+            WaitFor(() => probe.IsOpen("OpenNetworkCompanyFileForm"), "Move an offline file online did not ask for the file.");
+            probe.Type("OpenNetworkCompanyFileForm", "companyFile", offlineFile);
+            probe.Click("OpenNetworkCompanyFileForm", "actionButton");
+            WaitFor(() => probe.IsOpen("CloudSignInDialog"), "Going online did not ask for the account.");
             probe.SignIn("pat@example.com");
+            WaitFor(() => probe.IsOpen("MessageBoxAlert"), "Going online did not end.");
+            probe.ClickButton("MessageBoxAlert", "Open my company file");
             WaitFor(() => probe.IsOpen("UserLoginForm"), "The file's login did not open.");
             probe.LogInToFile("Administrator");
             WaitFor(() => probe.LoggedAddress("Company File: login completed.") != null, "The online file did not open.");
@@ -212,6 +223,11 @@ namespace VALNEVIK.Huxley.Application.Tests
                 dialog.Controls.Find("userName", false).Single().Text = userName;
                 ((Button)dialog.Controls.Find("signInButton", false).Single()).PerformClick();
             });
+        }
+
+        public void Type(string formTypeName, string controlName, string text)
+        {
+            OnForm(formTypeName, form => form.Controls.Find(controlName, false).Single().Text = text);
         }
 
         public void LogInToFile(string userName)

@@ -139,8 +139,12 @@ namespace VALNEVIK.Huxley.Application.Tests
         public void File_Restore_restores_a_backup_into_a_new_online_file_moves_its_recent_entry_signs_in_and_opens_its_login()
         {
             var companyFile = CreateAndLogIn("Clearwater", offline: false);
+            // A backup made by an earlier version: its upgrade opens its login without the
+            // entitlement check, which refuses a file of this version.
             var backupFile = Path.Combine(_folder, "Clearwater.zip");
-            Library.Backup(CompanyFileConstants.GetOnlineCompanyFileId(companyFile).Value, backupFile);
+            var backup = Library.Get(CompanyFileConstants.GetOnlineCompanyFileId(companyFile).Value);
+            backup.Version = "0.9";
+            CompanyFileStore.WriteBackup(backup, backupFile);
             _probe.ClickMenuItem("closeAllToolStripMenuItem");
             _probe.ClickMenuItem("restoreDropItem");
             WaitFor(nameof(RestoreForm));
@@ -148,6 +152,8 @@ namespace VALNEVIK.Huxley.Application.Tests
             _probe.Type(nameof(RestoreForm), "companyName", "Clearwater Restored");
             _probe.Click(nameof(RestoreForm), "actionButton");
             SignIn();
+            WaitForMessage("upgrade");
+            _probe.ClickMessageButton("Yes");
 
             var restored = Library.List().Single(document => document.DisplayName == "Clearwater Restored");
             Assert.Equal(new[] { "CLOUD:" + restored.Id, "Clearwater Restored" }, Login().Take(2));

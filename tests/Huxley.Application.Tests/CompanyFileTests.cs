@@ -28,6 +28,13 @@ namespace VALNEVIK.Huxley.Application.Tests
     public class CompanyFileTests : IDisposable
     {
         private static readonly Version ProgramVersion = typeof(CSMDIParent).Assembly.GetName().Version;
+
+        /// <summary>
+        /// An online file of an earlier version: its upgrade opens its login without the entitlement
+        /// check, which refuses a file of this version.
+        /// </summary>
+        private static readonly string Older = new Version(ProgramVersion.Major - 1, 9).ToString(2);
+
         private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyCompanyFiles" + Guid.NewGuid().ToString("N"))).FullName;
         private Thread _program;
         private Exception _failure;
@@ -40,8 +47,8 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void TheWelcomeLoopOpensTheAutoLaunchedFilesLoginWithoutTheDialogAndRefusesAWrongPassword()
         {
-            var probe = Start(MakeCloud(ProgramVersion.ToString(2), out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
-            SignIn(probe);
+            var probe = Start(MakeCloud(Older, out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
+            probe.ClickMessageButton("Yes");
             WaitFor(() => probe.IsOpen("UserLoginForm") ? string.Empty : null, "The login did not open.");
             Assert.False(probe.IsOpen("WelcomeForm"));
 
@@ -61,12 +68,12 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void AFileOpenedFromTheLibraryBrowserLogsInWithMenusForItsProductRegionAndUser()
         {
-            var probe = Start(MakeCloud(ProgramVersion.ToString(2), out _));
+            var probe = Start(MakeCloud(Older, out _));
             WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
             probe.Click("WelcomeForm", "openButton");
             WaitFor(() => probe.IsOpen("LibraryBrowserForm") ? string.Empty : null, "The library browser did not open.");
             Assert.Equal("Kea Traders", probe.OpenFirstLibraryFile());
-            SignIn(probe);
+            probe.ClickMessageButton("Yes");
 
             WaitFor(() => probe.IsOpen("UserLoginForm") ? string.Empty : null, "The login did not open.");
             probe.Type("UserLoginForm", "userName", "clerk");
@@ -81,6 +88,25 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             probe.Click(nameof(CSMDIParent), null);
             probe.ClickMessageButton("Yes");
+            AssertEnds();
+        }
+
+        [Fact]
+        public void AFileOfThisVersionIsRefusedItsEntitlementOnceSignedInAndTheWelcomeWindowReturns()
+        {
+            var probe = Start(MakeCloud(ProgramVersion.ToString(2), out _));
+            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            probe.Click("WelcomeForm", "openButton");
+            WaitFor(() => probe.IsOpen("LibraryBrowserForm") ? string.Empty : null, "The library browser did not open.");
+            probe.OpenFirstLibraryFile();
+            SignIn(probe);
+
+            Assert.Equal("The licence server could not confirm that tester is entitled to use this company file.", WaitFor(probe.MessageText, "No message shown."));
+            probe.ClickMessageButton("OK");
+            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            Assert.False(probe.IsOpen("UserLoginForm"));
+            Assert.False(probe.HasOpenCompanyFile());
+            probe.Click("WelcomeForm", "exitButton");
             AssertEnds();
         }
 

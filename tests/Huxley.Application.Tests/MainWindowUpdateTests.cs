@@ -55,7 +55,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         {
             var file = new Cloud.CompanyFileStore().Create(new Cloud.CompanyFileDocument
             {
-                DisplayName = "Clearwater Pty Ltd", Version = "1.0", ComplianceRegion = "Australia", ProductCode = "Standard",
+                DisplayName = "Clearwater Pty Ltd", Version = "0.9", ComplianceRegion = "Australia", ProductCode = "Standard",
                 Users = { new Cloud.CompanyFileUser { UserName = "Administrator", Password = string.Empty } }
             });
             _run.Start(Feed("99.0.1"), CompanyFileConstants.GetOnlineCompanyFileName(file.Id), holdVerifier: false);
@@ -64,8 +64,8 @@ namespace VALNEVIK.Huxley.Application.Tests
             // for the file.
             Assert.False(_run.WaitForPopup(shown: false));
             Assert.True(File.Exists(Path.Combine(_run.InstallRoot, "app-99.0.1", "Huxley.Application.exe")));
-            // An online file is opened signed in to the cloud.
-            _run.Click("CloudSignInDialog", "signInButton");
+            // An online file of an earlier version is upgraded, which passes over the entitlement check.
+            _run.AcceptMessage();
             _run.Click("UserLoginForm", "okButton");
             _run.ActivateOnceAFileIsOpen();
 
@@ -167,6 +167,13 @@ namespace VALNEVIK.Huxley.Application.Tests
             {
                 var form = WaitFor(() => OpenForm(formType), formType);
                 _main.BeginInvoke(new Action(((Button)form.Controls[button]).PerformClick));
+            }
+
+            /// <summary>Answers the message box that shows with its default button.</summary>
+            public void AcceptMessage()
+            {
+                var message = WaitFor(() => OpenForm("MessageBoxAlert"), "a message");
+                _main.BeginInvoke(new Action(message.AcceptButton.PerformClick));
             }
 
             /// <summary>

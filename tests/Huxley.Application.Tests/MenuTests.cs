@@ -18,7 +18,8 @@ namespace VALNEVIK.Huxley.Application.Tests
 {
     /// <summary>
     /// The menus of the main window, clicked in the running program with an online company file
-    /// of Australia open, as a user opens it: Welcome, the library browser, the login.
+    /// of Australia open, as a user opens one of an earlier version: Welcome, the library browser,
+    /// the upgrade (which passes over the entitlement check), the login.
     /// </summary>
     public class MenuTests : IClassFixture<MenuTests.ProgramWithCompanyFile>
     {
@@ -97,7 +98,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                     DataFileGuid = new Guid(DataFileGuid),
                     DisplayName = "Clearwater",
                     CompanyName = "Clearwater Ltd",
-                    Version = AssemblyName.GetAssemblyName(StartupTests.Executable).Version.ToString(2),
+                    Version = "0.9",
                     ProductCode = "MD",
                     ComplianceRegion = "AU",
                     SerialNumber = "612345678901",
@@ -120,7 +121,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                     Thread.Sleep(200);
                 }
 
-                Probe.Click("openButton", answer: DialogResult.OK);
+                Probe.Click("openButton", answer: DialogResult.Yes);
                 Assert.True(Probe.HasCompanyFileOpen(), "The company file did not open.");
             }
 
