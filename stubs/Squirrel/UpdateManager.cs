@@ -3,9 +3,12 @@
 // and on a feed that is a local folder holding a RELEASES file and the .nupkg files it names.
 // A check compares the feed's newest full package with the install's RELEASES, a download copies
 // the package into <root>\packages and checks its size and SHA1, and an apply extracts the
-// package's lib\<framework>\ files into <root>\app-<version>.
+// package's lib\<framework>\ files into <root>\app-<version>, then, as Squirrel does, runs the
+// new version's exe with "--squirrel-updated <version>" and the replaced version's with
+// "--squirrel-obsolete <version>", each in turn, and waits for it.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
@@ -23,10 +26,13 @@ namespace Squirrel
     {
         private const string LockFailedMessage = "Couldn't acquire lock, is another instance running";
         private const string UninstallKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
+        // How long Squirrel waits for an exe to handle an installer event.
+        private const int EventTimeoutMilliseconds = 15000;
 
         private readonly string _updateSource;
         private readonly string _appDirectory;
         private readonly string _rootDirectory;
+        private readonly string _exeName;
         private FileStream _lock;
 
         /// <summary>
@@ -38,7 +44,9 @@ namespace Squirrel
         public UpdateManager(string urlOrPath)
         {
             _updateSource = urlOrPath;
-            _appDirectory = GetAppDirectory(Assembly.GetCallingAssembly());
+            var caller = Assembly.GetCallingAssembly();
+            _appDirectory = GetAppDirectory(caller);
+            _exeName = Path.GetFileName((Assembly.GetEntryAssembly() ?? caller).Location);
             _rootDirectory = Path.GetFullPath(Path.Combine(_appDirectory, ".."));
         }
 
@@ -119,6 +127,13 @@ namespace Squirrel
                     .Concat(new[] { release });
                 ReleaseEntry.WriteReleaseFile(localReleases, LocalReleasesFile);
 
+                RunInstallerEvent(appDirectory, "--squirrel-updated", release.Version);
+                var replaced = updateInfo.CurrentlyInstalledVersion?.Version ?? CurrentlyInstalledVersion();
+                if (replaced != null && replaced.CompareTo(release.Version) != 0)
+                {
+                    RunInstallerEvent(Path.Combine(_rootDirectory, "app-" + replaced), "--squirrel-obsolete", replaced);
+                }
+
                 progress?.Invoke(100);
                 return appDirectory;
             });
@@ -168,12 +183,7 @@ namespace Squirrel
             var exe = Path.Combine(latestAppDirectory, exeName);
 
             SquirrelLocator.Log(LogLevel.Info, "Restarting into " + exe);
-            var startInfo = Environment.OSVersion.Platform == PlatformID.Unix
-                ? new ProcessStartInfo("mono", "\"" + exe + "\"")
-                : new ProcessStartInfo(exe);
-            startInfo.UseShellExecute = false;
-            startInfo.WorkingDirectory = latestAppDirectory;
-            Process.Start(startInfo);
+            Process.Start(CreateStartInfo(exe, string.Empty));
             Environment.Exit(0);
         }
 
@@ -204,6 +214,54 @@ namespace Squirrel
                 stream?.Dispose();
                 throw new IOException(LockFailedMessage, ex);
             }
+        }
+
+        /// <summary>
+        /// Runs the app folder's exe for the event and waits for it to end; as with Squirrel, a
+        /// missing exe, a failure or a timeout is logged and the apply goes on.
+        /// </summary>
+        private void RunInstallerEvent(string appDirectory, string eventArgument, SemanticVersion version)
+        {
+            var exe = Path.Combine(appDirectory, _exeName);
+            if (!File.Exists(exe))
+            {
+                SquirrelLocator.Log(LogLevel.Warn, $"No {exe} to run {eventArgument}");
+                return;
+            }
+
+            SquirrelLocator.Log(LogLevel.Info, $"Running {exe} {eventArgument} {version}");
+            try
+            {
+                using (var process = Process.Start(CreateStartInfo(exe, $"{eventArgument} {version}")))
+                {
+                    if (!process.WaitForExit(EventTimeoutMilliseconds))
+                    {
+                        SquirrelLocator.Log(LogLevel.Error, $"{exe} {eventArgument} did not end in time");
+                        process.Kill();
+                    }
+                    else if (process.ExitCode != 0)
+                    {
+                        SquirrelLocator.Log(LogLevel.Error, $"{exe} {eventArgument} ended with {process.ExitCode}");
+                    }
+                }
+            }
+            catch (Exception ex) when (ex is Win32Exception || ex is InvalidOperationException)
+            {
+                SquirrelLocator.Log(LogLevel.Error, $"Could not run {exe} {eventArgument}: {ex}");
+            }
+        }
+
+        /// <summary>
+        /// Off Windows an exe is started through mono, in its own folder.
+        /// </summary>
+        private static ProcessStartInfo CreateStartInfo(string exe, string arguments)
+        {
+            var startInfo = Environment.OSVersion.Platform == PlatformID.Unix
+                ? new ProcessStartInfo("mono", ("\"" + exe + "\" " + arguments).TrimEnd())
+                : new ProcessStartInfo(exe, arguments);
+            startInfo.UseShellExecute = false;
+            startInfo.WorkingDirectory = Path.GetDirectoryName(exe);
+            return startInfo;
         }
 
         private string GetFeedDirectory()

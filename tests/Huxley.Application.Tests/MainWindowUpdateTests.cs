@@ -35,6 +35,7 @@ namespace VALNEVIK.Huxley.Application.Tests
     public class MainWindowUpdateTests : AutoUpdateTests, IDisposable
     {
         private const string UninstallKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\AccountRight";
+        private const string ClientKey = @"Software\VALNEVIK\AccountRight Client\";
         private readonly MainWindowRun _run;
         private readonly bool _hadUninstallKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(UninstallKey) != null;
 
@@ -50,20 +51,51 @@ namespace VALNEVIK.Huxley.Application.Tests
             _run = (MainWindowRun)domain.CreateInstanceAndUnwrap(typeof(MainWindowRun).Assembly.FullName, typeof(MainWindowRun).FullName);
         }
 
+        /// <summary>
+        /// The install runs 98.0.0, whose install event wrote its version key; the update runs the
+        /// program's own installer events in the new and the old version, as the framework does.
+        /// </summary>
         [Fact]
-        public void AnUpdateFoundOnTheFeedIsInstalledAndAnnouncedOnceACompanyFileIsOpen()
+        public void AnUpdateFoundOnTheFeedIsInstalledWithItsInstallerEventsAndAnnouncedOnceACompanyFileIsOpen()
         {
+            var program = AppDomain.CurrentDomain.BaseDirectory;
+            var installed = Path.Combine(_run.InstallRoot, "app-98.0.0");
+            Directory.CreateDirectory(installed);
+            foreach (var programFile in Directory.GetFiles(program))
+            {
+                File.Copy(programFile, Path.Combine(installed, Path.GetFileName(programFile)));
+            }
+
+            var packages = Path.Combine(_run.InstallRoot, "packages");
+            File.WriteAllText(Path.Combine(packages, "RELEASES"), WritePackage(packages, "98.0.0"));
+            using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(ClientKey + "98.0"))
+            {
+                key.SetValue(null, installed + "\\");
+                key.SetValue("PackageVersion", "98.0.0");
+            }
+
             var file = new Cloud.CompanyFileStore().Create(new Cloud.CompanyFileDocument
             {
                 DisplayName = "Clearwater Pty Ltd", Version = "1.0", ComplianceRegion = "Australia", ProductCode = "Standard",
                 Users = { new Cloud.CompanyFileUser { UserName = "Administrator", Password = string.Empty } }
             });
-            _run.Start(Feed("99.0.1"), CompanyFileConstants.GetOnlineCompanyFileName(file.Id), holdVerifier: false);
+            _run.Start(Feed("99.0.1", program), CompanyFileConstants.GetOnlineCompanyFileName(file.Id), holdVerifier: false);
 
             // The update is found, applied and announced while the login waits; the popup waits
             // for the file.
             Assert.False(_run.WaitForPopup(shown: false));
             Assert.True(File.Exists(Path.Combine(_run.InstallRoot, "app-99.0.1", "Huxley.Application.exe")));
+            // Each key is opened afresh, as Mono reads a key that this process has closed from disk.
+            using (var updated = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(ClientKey + "99.0"))
+            {
+                Assert.Equal(Path.Combine(_run.InstallRoot, "app-99.0.1") + "\\", updated?.GetValue(null));
+            }
+
+            using (var obsolete = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(ClientKey + "98.0"))
+            {
+                Assert.Null(obsolete);
+            }
+
             // An online file is opened signed in to the cloud.
             _run.Click("CloudSignInDialog", "signInButton");
             _run.Click("UserLoginForm", "okButton");
@@ -87,10 +119,10 @@ namespace VALNEVIK.Huxley.Application.Tests
             Assert.True(Directory.Exists(Path.Combine(_run.InstallRoot, "app-99.0.2")));
         }
 
-        private string Feed(string version)
+        private string Feed(string version, string programFolder = null)
         {
             var feed = Path.Combine(Root, "feed");
-            File.WriteAllText(Path.Combine(feed, "RELEASES"), WritePackage(feed, version));
+            File.WriteAllText(Path.Combine(feed, "RELEASES"), WritePackage(feed, version, programFolder));
             return feed;
         }
 
@@ -98,10 +130,15 @@ namespace VALNEVIK.Huxley.Application.Tests
         {
             var installRoot = _run.InstallRoot;
             _run.Exit();
-            foreach (var folder in new[] { "packages", "app-99.0.1", "app-99.0.2" }.Select(f => Path.Combine(installRoot, f)).Where(Directory.Exists))
+            foreach (var folder in new[] { "packages", "app-98.0.0", "app-99.0.1", "app-99.0.2" }.Select(f => Path.Combine(installRoot, f)).Where(Directory.Exists))
             {
                 Directory.Delete(folder, true);
             }
+
+            // The installer events write the versions' keys, and point the protocol handler at
+            // the new version, which the program's next start sets right.
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(ClientKey + "98.0", false);
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(ClientKey + "99.0", false);
 
             // An applied update writes the uninstaller entry.
             if (!_hadUninstallKey)

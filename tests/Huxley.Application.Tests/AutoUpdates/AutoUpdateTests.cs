@@ -58,10 +58,10 @@ namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
         }
 
         /// <summary>
-        /// Writes AccountRight-&lt;version&gt;-full.nupkg, holding Huxley.Application.exe, into the
-        /// folder and returns its RELEASES line.
+        /// Writes AccountRight-&lt;version&gt;-full.nupkg, holding Huxley.Application.exe (or, where
+        /// given, the program's files), into the folder and returns its RELEASES line.
         /// </summary>
-        protected string WritePackage(string folder, string version)
+        protected string WritePackage(string folder, string version, string programFolder = null)
         {
             var fileName = $"AccountRight-{version}-full.nupkg";
             var path = Path.Combine(folder, fileName);
@@ -69,7 +69,17 @@ namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
             using (var package = ZipFile.Open(path, ZipArchiveMode.Create))
             {
                 AddEntry(package, "AccountRight.nuspec", $"<?xml version=\"1.0\"?><package xmlns=\"http://schemas.microsoft.com/packaging/2013/05/nuspec.xsd\"><metadata><id>AccountRight</id><version>{version}</version><authors>VALNEVIK</authors><description>Client</description></metadata></package>");
-                AddEntry(package, "lib/net45/Huxley.Application.exe", "client " + version);
+                if (programFolder == null)
+                {
+                    AddEntry(package, "lib/net45/Huxley.Application.exe", "client " + version);
+                }
+                else
+                {
+                    foreach (var file in Directory.GetFiles(programFolder))
+                    {
+                        package.CreateEntryFromFile(file, "lib/net45/" + Path.GetFileName(file));
+                    }
+                }
             }
 
             using (var sha1 = SHA1.Create())

@@ -87,5 +87,23 @@ namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
             Assert.Equal("letter", File.ReadAllText(Path.Combine(machineWide, "Letters", "Welcome.dot")));
             Assert.Equal("1.0.0", File.ReadAllText(Path.Combine(machineWide, "LetterFiles.json.version")));
         }
+
+        /// <summary>
+        /// The rest of the file stays: without its dllmap entries the program can't start on Mono
+        /// once automatic updates are on again.
+        /// </summary>
+        [Fact]
+        public void AdminInstallTurnsAutomaticUpdatesOffAndLeavesTheRestOfTheConfigurationAsItWas()
+        {
+            var programConfig = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe.config"));
+            var updatesOn = programConfig.Replace("<add key=\"AutoUpdateEnabled\" value=\"false\" />", "<add key=\"AutoUpdateEnabled\" value=\"true\" />");
+            Assert.NotEqual(programConfig, updatesOn);
+            var exe = Path.Combine(Configuration.ApplicationPath, "Huxley.Application.exe");
+            File.WriteAllText(exe + ".config", updatesOn);
+
+            new DisableAutoUpdateSetupAction().DisableAutoUpdateForInstalledExe(exe);
+
+            Assert.Equal(programConfig, File.ReadAllText(exe + ".config"));
+        }
     }
 }

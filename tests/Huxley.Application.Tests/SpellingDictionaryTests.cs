@@ -1,0 +1,61 @@
+using System;
+using System.Globalization;
+using System.IO;
+using DevExpress.XtraSpellChecker;
+using VALNEVIK.Huxley.UI.Resources;
+using Xunit;
+
+namespace VALNEVIK.Huxley.Application.Tests
+{
+    /// <summary>
+    /// The shipped dictionaries, written and loaded as the main window's SetupSharedDictonaryStorage
+    /// does for each supported culture that Windows has installed (Mono lists none, so there the
+    /// program itself loads none).
+    /// </summary>
+    public class SpellingDictionaryTests : IDisposable
+    {
+        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "huxley-dictionaries-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        [Fact]
+        public void EachSupportedCultureShipsADictionaryAndAffixPairThatLoadsWithTheFormsOfItsRules()
+        {
+            var cultures = Dictionary.SupportedCultures.Split(',');
+            Assert.Equal(new[] { "en-AU", "en-NZ" }, cultures);
+
+            foreach (var culture in cultures)
+            {
+                var cultureName = culture.Replace('-', '_');
+                var dictionaryPath = Write(cultureName + ".dic", cultureName + "_dic");
+                var affixPath = Write(cultureName + ".aff", cultureName + "_aff");
+
+                using var fileStream = new FileStream(dictionaryPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                using var streamAffix = new FileStream(affixPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                var dictionary = new LoadedDictionary { Culture = new CultureInfo(culture) };
+                dictionary.LoadFromStream(fileStream, streamAffix, null);
+
+                // Words as listed, and forms that the suffix and prefix rules make of them.
+                foreach (var word in new[] { "cheque", "GST", "colours", "organised", "reconciling", "taxes", "unpaid" })
+                {
+                    Assert.True(dictionary.Has(word), $"{culture} lacks {word}");
+                }
+
+                Assert.False(dictionary.Has("organiseing"));
+            }
+        }
+
+        private string Write(string fileName, string resourceName)
+        {
+            var path = Path.Combine(_folder, fileName);
+            using var streamWriter = new StreamWriter(path, false);
+            streamWriter.Write(Dictionary.ResourceManager.GetString(resourceName));
+            return path;
+        }
+
+        public void Dispose() => Directory.Delete(_folder, true);
+
+        private class LoadedDictionary : SpellCheckerOpenOfficeDictionary
+        {
+            public bool Has(string word) => Words.Contains(word);
+        }
+    }
+}
