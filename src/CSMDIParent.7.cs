@@ -402,6 +402,8 @@ namespace VALNEVIK.Huxley.Application
             // The uri and display name may be filled in by a prompt. An empty uri after the prompt
             // means the user cancelled.
             PromptForCompanyFileIfNotSet(ref companyFileUri, ref companyFileDisplayName, selectedLibrary, upgradingCompanyFileUri);
+            // A backup is restored first, so the checks below read the restored file.
+            GetRestorePathIfBackupFile(ref companyFileUri, ref companyFileDisplayName);
             if (string.IsNullOrEmpty(companyFileUri))
             {
                 return;

@@ -19,6 +19,7 @@ namespace VALNEVIK.Huxley.UI.Components
         internal const string Filter = "Company files (*.myox)|*.myox|All files (*.*)|*.*";
         internal const string LegacyFilter = "Legacy company files (*.myo)|*.myo|All files (*.*)|*.*";
         internal const string BackupFilter = "Backup files (*.zip)|*.zip|All files (*.*)|*.*";
+        internal const string OpenFilter = "Company files and backups (*.myox, *.zip, *.zipx)|*.myox;*.zip;*.zipx|All files (*.*)|*.*";
 
         /// <summary>The version that files are written at: the client's major.minor.</summary>
         internal static string ClientVersion => typeof(VALNEVIK.Huxley.Context.Application).Assembly.GetName().Version.ToString(2);

@@ -384,9 +384,10 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
 
         /// <summary>
         /// Moves the open offline file online, after the user agrees and signs in to the cloud,
-        /// whose library the file goes into. Null when the user declined or did not sign in,
-        /// when the file needs a serial number first (ChangeSerialNumber set) or when the upload
-        /// failed (IsUploadFileFailed set).
+        /// whose library the file goes into; the file is closed first. Null when the user
+        /// declined or did not sign in, when a view refused to close, when the file needs a
+        /// serial number first (ChangeSerialNumber set) or when the upload failed
+        /// (IsUploadFileFailed set).
         /// </summary>
         public CompanyFileInformation InitiateCompanyFileUpload()
         {
@@ -404,7 +405,20 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             }
 
             var answer = _messageBoxAlert.Show(MessageBoxAlertType.Question, "Move " + document.DisplayName + " online? The file is copied into the company file library, and from then on you work in the online file.", "Go Online", MessageBoxAlertButtons.OKCancel);
-            return answer == DialogResult.OK && LogIntoCloud() ? Upload(document) : null;
+            if (answer != DialogResult.OK || !LogIntoCloud())
+            {
+                return null;
+            }
+
+            // The offline file closes before it goes online, so only the online file opens after
+            // it; a close that a view refuses ends the upload.
+            if (!CloseCompanyFile(closingCompanyFileForNewOpenFile: true))
+            {
+                Logger.Information("Company File: upload cancelled. Reason=CompanyFileCloseCancelled");
+                return null;
+            }
+
+            return Upload(document);
         }
 
         /// <summary>

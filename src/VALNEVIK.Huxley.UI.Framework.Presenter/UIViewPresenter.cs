@@ -7,6 +7,7 @@ using VALNEVIK.Huxley.UI.API.Base;
 using VALNEVIK.Huxley.UI.API.Enums;
 using VALNEVIK.Huxley.UI.Components;
 using VALNEVIK.Huxley.UI.Forms.CommandCentre;
+using VALNEVIK.Huxley.UI.Utilities;
 using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
 
 namespace VALNEVIK.Huxley.UI.Framework.Presenter
@@ -35,6 +36,9 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
         public UIViewPresenter(BaseViewFormLoader viewFormLoader)
         {
             _viewFormLoader = viewFormLoader ?? throw new ArgumentNullException(nameof(viewFormLoader));
+            // A message box waits for the user, so the working screen, which stays above other
+            // windows, ends before it shows.
+            MessageBoxAlert.Showing += (sender, e) => EndWorkingScreen();
         }
 
         public event EventHandler ActiveCompanyFileChanged;

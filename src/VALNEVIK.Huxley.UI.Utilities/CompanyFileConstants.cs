@@ -4,9 +4,10 @@ namespace VALNEVIK.Huxley.UI.Utilities
 {
     /// <summary>
     /// The forms a company file reference takes. An online (cloud) file is "CLOUD:&lt;file id&gt;";
-    /// a file opened through a library server is "&lt;server&gt;*&lt;file&gt;" or
-    /// "&lt;server&gt;/Default/&lt;file&gt;", the star standing for the server's default library; any
-    /// other reference is a path to a file opened directly (local access mode).
+    /// a file opened through a library server is "&lt;server&gt;*&lt;file&gt;", the star standing
+    /// for the server's default library (the command line's "/Default/" is turned into it); any
+    /// other reference is a path to a file opened directly (local access mode), also one that
+    /// passes through a folder named Default.
     /// </summary>
     public static class CompanyFileConstants
     {
@@ -38,7 +39,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
         public static bool IsNetworkModeFile(string companyFileUri)
         {
             return !string.IsNullOrEmpty(companyFileUri) && !IsCloudFile(companyFileUri)
-                && (companyFileUri.Contains("*") || companyFileUri.Contains("/Default/"));
+                && companyFileUri.Contains("*");
         }
 
         public static bool IsLocalAccessModeFile(string companyFileUri)

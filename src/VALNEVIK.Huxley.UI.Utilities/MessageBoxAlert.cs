@@ -40,6 +40,9 @@ namespace VALNEVIK.Huxley.UI.Utilities
             Padding = new Padding(0, 0, 12, 12);
         }
 
+        /// <summary>Raised before a box shows; the working screen ends on it, so it hides no box.</summary>
+        public static event EventHandler Showing;
+
         public static DialogResult Show(MessageBoxAlertType type, string message, string caption = null,
                                         MessageBoxAlertButtons buttons = MessageBoxAlertButtons.OK,
                                         string yesButtonText = null, string okButtonText = null, string noButtonText = null,
@@ -114,6 +117,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
                                               Action helpAction, string auxiliaryLinkText, bool defaultToCancel, bool topMost,
                                               bool hideCloseBox, MessageBoxOptions? options)
         {
+            Showing?.Invoke(null, EventArgs.Empty);
             using (var alert = new MessageBoxAlert())
             {
                 alert.Text = caption ?? string.Empty;

@@ -32,7 +32,14 @@ namespace VALNEVIK.Huxley.Utilities
         /// </summary>
         public bool LogIn()
         {
-            return _context.LoggedIntoCloud || SignedIn(_client.LogIn(_context.Presenter?.ParentForm));
+            if (_context.LoggedIntoCloud)
+            {
+                return true;
+            }
+
+            // The working screen stays above other windows; it ends before the sign-in asks.
+            _context.Presenter?.EndWorkingScreen();
+            return SignedIn(_client.LogIn(_context.Presenter?.ParentForm));
         }
 
         /// <summary>As LogIn, without waiting for the sign-in.</summary>

@@ -118,6 +118,49 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
+        public void Welcome_Open_offers_going_online_and_restores_a_browsed_backup_into_a_folder_named_Default_then_opens_its_login()
+        {
+            var backupFile = Path.Combine(_folder, "Clearwater.zip");
+            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ClientVersion }, backupFile);
+            Choose("openButton");
+            WaitFor(nameof(LibraryBrowserForm));
+            _probe.Click(nameof(LibraryBrowserForm), "uploadButton");
+            WaitFor(nameof(OpenNetworkCompanyFileForm));
+            _probe.Click(nameof(OpenNetworkCompanyFileForm), "cancelButton");
+            Choose("openButton");
+            WaitFor(nameof(LibraryBrowserForm));
+            _probe.Click(nameof(LibraryBrowserForm), "browseButton");
+            Assert.True(_probe.PickFile(backupFile), "Browse does not offer the backup.");
+
+            // The backup is restored before the version check, here into a folder named Default,
+            // which is no server library.
+            WaitFor(nameof(RestoreForm));
+            _probe.Select(nameof(RestoreForm), "storage", 1);
+            var restoredFile = Path.Combine(Directory.CreateDirectory(Path.Combine(_folder, "Default")).FullName, "Clearwater.myox");
+            _probe.Type(nameof(RestoreForm), "filePath", restoredFile);
+            _probe.Click(nameof(RestoreForm), "actionButton");
+
+            Assert.Equal(new[] { restoredFile, "Clearwater" }, Login().Take(2));
+        }
+
+        [Fact]
+        public void File_Open_Restore_restores_a_picked_backup_into_the_library_and_opens_its_login()
+        {
+            CreateAndLogIn("Riverside", offline: false);
+            var backupFile = Path.Combine(_folder, "Old Mill.zip");
+            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Old Mill", Version = "0.9" }, backupFile);
+            _probe.ClickMenuItem("openDropItem");
+            WaitFor(nameof(LibraryBrowserForm));
+            _probe.Click(nameof(LibraryBrowserForm), "restoreButton");
+            Assert.True(_probe.PickFile(backupFile), "Restore does not offer the backup.");
+            WaitForMessage("upgrade it");
+            _probe.ClickMessageButton("Yes");
+
+            var restored = Library.List().Single(document => document.DisplayName == "Old Mill");
+            Assert.Equal(new[] { "CLOUD:" + restored.Id, "Old Mill" }, Login().Take(2));
+        }
+
+        [Fact]
         public void File_BackUp_is_refused_while_views_are_open_then_writes_a_backup_of_the_open_file()
         {
             var companyFile = CreateAndLogIn("Riverside", offline: true);
@@ -167,6 +210,9 @@ namespace VALNEVIK.Huxley.Application.Tests
             _probe.ClickMessageButton("OK");
             SignIn();
             WaitForMessage("now online");
+            // The offline file closed before it went online, so only the online file's windows follow.
+            Assert.False(_probe.HasOpenCompanyFile());
+            Assert.Empty(_probe.Windows());
             _probe.ClickMessageButton("Open my company file");
 
             var online = Library.List().Single();
@@ -291,6 +337,64 @@ namespace VALNEVIK.Huxley.Application.Tests
         public string[] Parameters(string typeName)
         {
             return ((ViewForm)Find(typeName)).EntityInfo.Parameters.Select(p => p?.ToString()).ToArray();
+        }
+
+        /// <summary>The windows that the Window menu lists.</summary>
+        public string[] Windows()
+        {
+            var main = Find(nameof(CSMDIParent));
+            return (string[])main.Invoke(new Func<string[]>(() => main.MdiChildren.Where(child => child.Visible).Select(child => child.Text).ToArray()));
+        }
+
+        /// <summary>
+        /// In the file dialog, once it shows, opens the file's folder and picks the file from those
+        /// that the dialog lists; false when it lists no such file.
+        /// </summary>
+        public bool PickFile(string path)
+        {
+            Form dialog;
+            for (var wait = 0; (dialog = Find("DialogForm")) == null && wait < 150; wait++)
+            {
+                Thread.Sleep(200);
+            }
+
+            var fileName = (ComboBox)dialog.Invoke(new Func<Control>(() => Descendants(dialog).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown)));
+            var open = (Button)dialog.Invoke(new Func<Control>(() => Descendants(dialog).OfType<Button>().Single(b => b.Text.Replace("&", string.Empty) == "Open")));
+            dialog.Invoke(new Action(() =>
+            {
+                fileName.Text = Path.GetDirectoryName(path);
+                open.PerformClick();
+            }));
+            // The dialog lists the folder's files as a thread of its own reads them.
+            var picked = false;
+            for (var wait = 0; !picked && wait < 25; wait++)
+            {
+                Thread.Sleep(200);
+                picked = (bool)dialog.Invoke(new Func<bool>(() =>
+                {
+                    try
+                    {
+                        var file = Descendants(dialog).OfType<ListView>().Single().Items.Cast<ListViewItem>().FirstOrDefault(item => item.Text == Path.GetFileName(path));
+                        if (file != null)
+                        {
+                            file.Selected = true;
+                        }
+
+                        return file != null;
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        return false;
+                    }
+                }));
+            }
+
+            if (picked)
+            {
+                dialog.BeginInvoke(new Action(open.PerformClick));
+            }
+
+            return picked;
         }
 
         public string[] RecentFiles()

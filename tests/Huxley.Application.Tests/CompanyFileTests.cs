@@ -92,6 +92,7 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             var message = WaitFor(probe.MessageText, "No message shown.");
             Assert.Contains("newer version than " + ProgramVersion.ToString(2), message);
+            WaitFor(() => probe.IsOpen("WorkingScreenForm") ? null : string.Empty, "The working screen stays over the message.");
             probe.ClickMessageButton("Close");
             WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
             Assert.False(probe.HasOpenCompanyFile());
@@ -99,10 +100,14 @@ namespace VALNEVIK.Huxley.Application.Tests
             AssertEnds();
         }
 
-        /// <summary>An online file is opened signed in to the cloud, as the account offered.</summary>
+        /// <summary>
+        /// An online file is opened signed in to the cloud, as the account offered; no working
+        /// screen stays over the sign-in.
+        /// </summary>
         private void SignIn(CompanyFileProbe probe)
         {
             WaitFor(() => probe.IsOpen("CloudSignInDialog") ? string.Empty : null, "The cloud sign-in did not open.");
+            WaitFor(() => probe.IsOpen("WorkingScreenForm") ? null : string.Empty, "The working screen stays over the sign-in.");
             probe.Click("CloudSignInDialog", "signInButton");
         }
 
@@ -260,7 +265,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             message.BeginInvoke(new Action(() => Descendants(message).OfType<Button>().Single(b => b.Text == text).PerformClick()));
         }
 
-        private static IEnumerable<Control> Descendants(Control control)
+        protected static IEnumerable<Control> Descendants(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }

@@ -22,11 +22,13 @@ namespace VALNEVIK.Huxley.Application.Tests
         [InlineData("Can't open the company file: The command line option -x is not supported.", "-x", "Clearwater.myox")]
         [InlineData("Offline company files can't be opened this way: Offline company files can no longer", "-ImportAssist", "payments.txt")]
         [InlineData("Offline company files can't be opened this way: Offline company files can no longer", "-f", "valnevik-ar://server/Default/Clearwater.myox")]
-        public void ACommandLineThatNamesNoOnlineFileIsAnsweredWithAnAlertBeforeTheWelcomeWindow(string alert, params string[] args)
+        public void ACommandLineThatNamesNoOnlineFileIsAnsweredWithAnAlertAboveTheWorkingScreenBeforeTheWelcomeWindow(string alert, params string[] args)
         {
             var probe = Start(args);
 
             Assert.StartsWith(alert, WaitFor(probe.Alert));
+            // The working screen, which stays above other windows, has ended under the alert.
+            WaitFor(() => probe.IsOpen("WorkingScreenForm") ? null : probe.Alert());
             probe.ClickMessageButton("Close");
             WaitFor(probe.MainWindowUnderWelcome);
             probe.ClickWelcomeExit();
