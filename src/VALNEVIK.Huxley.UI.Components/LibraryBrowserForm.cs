@@ -125,12 +125,15 @@ namespace VALNEVIK.Huxley.UI.Components
                     return;
                 }
 
-                var restored = CompanyFiles.TryRead(path => new Cloud.CompanyFileStore().Restore(path, null), dialog.FileName, out var reason);
-                if (restored == null)
+                var document = CompanyFiles.TryRead(Cloud.CompanyFileStore.ReadBackup, dialog.FileName, out var reason);
+                if (document == null)
                 {
                     MessageBoxAlert.Show(MessageBoxAlertType.Warning, "The backup could not be restored: " + reason, Text, this);
                     return;
                 }
+
+                document.IsOnline = true;
+                var restored = new Cloud.CompanyFileStore().Create(document);
 
                 Choose(new UILibraryBrowserResultOnline
                 {

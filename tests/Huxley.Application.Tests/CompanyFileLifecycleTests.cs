@@ -150,6 +150,8 @@ namespace VALNEVIK.Huxley.Application.Tests
             var backupFile = Path.Combine(_folder, "Old Mill.zip");
             CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Old Mill", Version = "0.9" }, backupFile);
             _probe.ClickMenuItem("openDropItem");
+            WaitForMessage("All open windows will be closed");
+            _probe.ClickMessageButton("Yes");
             WaitFor(nameof(LibraryBrowserForm));
             _probe.Click(nameof(LibraryBrowserForm), "restoreButton");
             Assert.True(_probe.PickFile(backupFile), "Restore does not offer the backup.");
@@ -215,6 +217,8 @@ namespace VALNEVIK.Huxley.Application.Tests
             WaitForMessage("Move Harbour online?");
             _probe.ClickMessageButton("OK");
             SignIn();
+            WaitForMessage("All open windows will be closed");
+            _probe.ClickMessageButton("Yes");
             WaitForMessage("now online");
             // The offline file closed before it went online, so only the online file's windows follow.
             Assert.False(_probe.HasOpenCompanyFile());
