@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
+using VALNEVIK.Huxley.UI.Utilities;
 
 namespace VALNEVIK.Huxley.UI.Framework.Exception
 {
@@ -19,6 +20,7 @@ namespace VALNEVIK.Huxley.UI.Framework.Exception
             var text = "AccountRight has encountered an error and needs to close." + Environment.NewLine + Environment.NewLine
                 + generalException.Message + Environment.NewLine + Environment.NewLine
                 + "Incident: " + generalException.IncidentId;
+            MessageBoxAlert.OnShowing();
             if (!hasDefaultEmailAddress || disableEmailing)
             {
                 MessageBox.Show(text, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);

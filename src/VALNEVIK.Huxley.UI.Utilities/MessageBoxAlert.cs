@@ -43,6 +43,9 @@ namespace VALNEVIK.Huxley.UI.Utilities
         /// <summary>Raised before a box shows; the working screen ends on it, so it hides no box.</summary>
         public static event EventHandler Showing;
 
+        /// <summary>Raises Showing for a box that is shown otherwise, such as the crash report.</summary>
+        internal static void OnShowing() => Showing?.Invoke(null, EventArgs.Empty);
+
         public static DialogResult Show(MessageBoxAlertType type, string message, string caption = null,
                                         MessageBoxAlertButtons buttons = MessageBoxAlertButtons.OK,
                                         string yesButtonText = null, string okButtonText = null, string noButtonText = null,
@@ -117,7 +120,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
                                               Action helpAction, string auxiliaryLinkText, bool defaultToCancel, bool topMost,
                                               bool hideCloseBox, MessageBoxOptions? options)
         {
-            Showing?.Invoke(null, EventArgs.Empty);
+            OnShowing();
             using (var alert = new MessageBoxAlert())
             {
                 alert.Text = caption ?? string.Empty;

@@ -43,7 +43,8 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             probe.ThrowOnTheMainThread("The sales register could not be read.");
 
-            Assert.Equal("AccountRight must close: Yes, No", WaitFor(probe.CrashReport));
+            // The crash came while the working screen showed; it has ended under the report.
+            Assert.Equal("AccountRight must close: Yes, No", WaitFor(() => probe.IsOpen("WorkingScreenForm") ? null : probe.CrashReport()));
             Assert.Contains(probe.Log(), l => l.StartsWith("Fatal|GeneralCrashLog|App fatal exception: ") && l.Contains("Message: The sales register could not be read."));
             probe.ClickCrashReport("No");
             probe.ClickWelcomeExit();
@@ -102,8 +103,8 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             /// <summary>
             /// Throws from a window's paint event, as from any event on the main thread (Mono keeps
-            /// an exception that a BeginInvoke callback throws for EndInvoke). The program's log is
-            /// watched from here on.
+            /// an exception that a BeginInvoke callback throws for EndInvoke), while the working
+            /// screen shows. The program's log is watched from here on.
             /// </summary>
             public void ThrowOnTheMainThread(string message)
             {
@@ -112,6 +113,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                 var main = Find(nameof(CSMDIParent));
                 main.BeginInvoke(new Action(() =>
                 {
+                    ((CSMDIParent)main).UIViewPresenter.StartWorkingScreen();
                     var window = new Form { ShowInTaskbar = false };
                     window.Paint += (sender, e) =>
                     {
