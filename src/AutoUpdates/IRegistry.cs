@@ -7,7 +7,6 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
     /// </summary>
     public interface IRegistry : IDisposable
     {
-        string Name { get; }
         IRegistry CreateSubKey(string key);
         void DeleteSubKey(string key);
         Microsoft.Win32.RegistryKey GetRegistryKey();

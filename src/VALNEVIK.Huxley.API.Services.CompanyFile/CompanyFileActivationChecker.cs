@@ -11,20 +11,16 @@ namespace VALNEVIK.Huxley.API.Services.CompanyFile
     public class CompanyFileActivationChecker
     {
         private readonly ICompanyLicence _licence;
-        private readonly IUIViewPresenter _viewPresenter;
         private readonly IMessageBoxAlert _messageBoxAlert;
         private readonly string _companyFileDisplayName;
         private readonly Cloud.LicenceServer _licenceServer;
-        private readonly ICompanyPreferences _companyPreferences;
 
         public CompanyFileActivationChecker(ICompanyLicence licence, IUIViewPresenter viewPresenter, IMessageBoxAlert messageBoxAlert, string companyFileDisplayName, Cloud.LicenceServer licenceServer, ICompanyPreferences companyPreferences)
         {
             _licence = licence;
-            _viewPresenter = viewPresenter;
             _messageBoxAlert = messageBoxAlert;
             _companyFileDisplayName = companyFileDisplayName;
             _licenceServer = licenceServer;
-            _companyPreferences = companyPreferences;
         }
 
         /// <summary>

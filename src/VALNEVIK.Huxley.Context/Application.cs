@@ -10,14 +10,7 @@ namespace VALNEVIK.Huxley.Context
     {
         public Application(IServiceFactoryManager serviceFactoryManager, HuxleyConfigurationSettings configurationSettings)
         {
-            ServiceFactoryManager = serviceFactoryManager;
-            ConfigurationSettings = configurationSettings;
         }
-
-        /// <summary>Makes the services of the company files that the client opens.</summary>
-        public IServiceFactoryManager ServiceFactoryManager { get; }
-
-        public HuxleyConfigurationSettings ConfigurationSettings { get; }
 
         /// <summary>
         /// The client's full version. It names the registry key that keeps the post-install flags,

@@ -3,10 +3,8 @@ namespace VALNEVIK.Huxley.UI.API.AutoUpdates
     public interface IAutoUpdatedVersionProvider
     {
         /// <summary>
-        /// The version that was running before the last applied update, and the applied one;
-        /// both null until an update is applied.
+        /// The version that the last applied update installed; null until an update is applied.
         /// </summary>
-        HuxleyVersion CurrentVersion { get; }
         HuxleyVersion UpdatedVersion { get; }
     }
 }

@@ -14,7 +14,6 @@ namespace VALNEVIK.Huxley.UI.Components
     internal static class CompanyFiles
     {
         internal const string Extension = ".myox";
-        internal const string LegacyExtension = ".myo";
         internal const string BackupExtension = ".zip";
         internal const string Filter = "Company files (*.myox)|*.myox|All files (*.*)|*.*";
         internal const string LegacyFilter = "Legacy company files (*.myo)|*.myo|All files (*.*)|*.*";
@@ -22,7 +21,7 @@ namespace VALNEVIK.Huxley.UI.Components
         internal const string OpenFilter = "Company files and backups (*.myox, *.zip, *.zipx)|*.myox;*.zip;*.zipx|All files (*.*)|*.*";
 
         /// <summary>The version that files are written at: the client's major.minor.</summary>
-        internal static string ClientVersion => typeof(VALNEVIK.Huxley.Context.Application).Assembly.GetName().Version.ToString(2);
+        internal static string ClientVersion => global::VALNEVIK.Huxley.Application.Program.ApplicationVersion.ToString(2);
 
         /// <summary>The document of an online or offline company file; null when the library holds no such file.</summary>
         internal static CompanyFileDocument Read(string companyFileUri)

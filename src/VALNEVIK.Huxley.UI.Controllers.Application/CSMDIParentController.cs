@@ -37,9 +37,6 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         private readonly CSMDIParentViewModel _viewModel;
         private readonly CompanyFileActivationCheckerFactory _activationCheckerFactory;
         private readonly UIApplication _application;
-        private readonly IReportFactoryWrapper _reportFactoryWrapper;
-        private readonly ITelemetryTracker _telemetryTracker;
-        private readonly IAutoUpdateService _autoUpdateService;
 
         public CSMDIParentController(
             UIViewPresenter presenter,
@@ -56,9 +53,6 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             _viewModel = viewModel ?? throw new ArgumentNullException(nameof(viewModel));
             _activationCheckerFactory = activationCheckerFactory;
             _application = application ?? throw new ArgumentNullException(nameof(application));
-            _reportFactoryWrapper = reportFactoryWrapper;
-            _telemetryTracker = telemetryTracker;
-            _autoUpdateService = autoUpdateService;
         }
 
         /// <summary>
@@ -102,7 +96,6 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
                 return false;
             }
 
-            _reportFactoryWrapper?.CloseWindows();
             _presenter.SetActiveCompanyFile(null);
             Logger.Information("Company File: company file closed.");
             return true;
@@ -137,7 +130,6 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         public void LogOutFromCloud(bool displayWhatsNew = true)
         {
             _application.CloudContext.CloudSignOut();
-            _telemetryTracker?.SetIdentityToken(string.Empty);
             _viewModel.Refresh();
             Logger.Information("Cloud: signed out.");
         }
@@ -337,7 +329,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
         {
             try
             {
-                var document = Newtonsoft.Json.JsonConvert.DeserializeObject<Cloud.CompanyFileDocument>(File.ReadAllText(companyFileUri));
+                var document = Cloud.CompanyFileStore.ReadFile(companyFileUri);
                 return CompanyFileVersion.Parse(document.Version, document.ProductCode, document.ComplianceRegion);
             }
             catch (Exception ex) when (ex is IOException || ex is Newtonsoft.Json.JsonException || ex is NullReferenceException)
@@ -469,7 +461,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             var store = new Cloud.CompanyFileStore();
             var document = CompanyFileConstants.IsCloudFile(companyFileUri)
                 ? store.Get(GetOnlineCompanyFileId(companyFileUri))
-                : Newtonsoft.Json.JsonConvert.DeserializeObject<Cloud.CompanyFileDocument>(File.ReadAllText(companyFileUri));
+                : Cloud.CompanyFileStore.ReadFile(companyFileUri);
             document.Preferences["ShowFieldHelp"] = showFieldHelp.ToString();
             if (CompanyFileConstants.IsCloudFile(companyFileUri))
             {
@@ -477,7 +469,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
             }
             else
             {
-                File.WriteAllText(companyFileUri, Newtonsoft.Json.JsonConvert.SerializeObject(document, Newtonsoft.Json.Formatting.Indented));
+                Cloud.CompanyFileStore.WriteFile(companyFileUri, document);
             }
 
             Logger.Information("Show field help set to {0}.", showFieldHelp);
@@ -602,7 +594,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
                 document.IsOnline = true;
                 var online = new Cloud.CompanyFileStore().Create(document);
                 Logger.Information("Company File: offline company file uploaded. CompanyFileId={0}", online.Id);
-                return new CompanyFileInformation { CompanyFileName = CompanyFileConstants.GetOnlineCompanyFileName(online.Id), CompanyFileDisplayName = online.DisplayName, LastOpened = DateTime.Now };
+                return new CompanyFileInformation { CompanyFileName = CompanyFileConstants.GetOnlineCompanyFileName(online.Id), CompanyFileDisplayName = online.DisplayName };
             }
             catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
@@ -614,7 +606,6 @@ namespace VALNEVIK.Huxley.UI.Controllers.Application
 
         private bool OnLogIntoCloud(bool signedIn)
         {
-            _telemetryTracker?.SetIdentityToken(_application.CloudContext.MyUserId?.ToString() ?? string.Empty);
             _viewModel.Refresh();
             return signedIn;
         }

@@ -4,19 +4,13 @@ using VALNEVIK.Huxley.Utilities;
 namespace VALNEVIK.Huxley.UI.Controllers.Helpers
 {
     /// <summary>
-    /// The in-product help panel: it is set up for each company file that is opened, with the
-    /// cloud sign-in that its pages are fetched with.
+    /// The in-product help panel, set up for each company file that is opened. This client has no
+    /// panel, so there is nothing to set up.
     /// </summary>
     public static class FlareHelper
     {
-        public static IUIViewPresenter Presenter { get; private set; }
-
-        public static IdamAuthenticator Authenticator { get; private set; }
-
         public static void InitializeFlareUtility(IUIViewPresenter presenter, IUIContext context, IdamAuthenticator authenticator, object helpSource)
         {
-            Presenter = presenter;
-            Authenticator = authenticator;
         }
     }
 }

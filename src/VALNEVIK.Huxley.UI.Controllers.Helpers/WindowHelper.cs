@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using VALNEVIK.Huxley.Utilities;
 
 namespace VALNEVIK.Huxley.UI.Controllers.Helpers
 {
@@ -9,16 +10,11 @@ namespace VALNEVIK.Huxley.UI.Controllers.Helpers
     /// </summary>
     public static class WindowHelper
     {
-        private const int SwRestore = 9;
-
         [DllImport("user32.dll")]
         private static extern bool SetForegroundWindow(IntPtr windowHandle);
 
         [DllImport("user32.dll")]
         private static extern bool IsIconic(IntPtr windowHandle);
-
-        [DllImport("user32.dll")]
-        private static extern bool ShowWindow(IntPtr windowHandle, int command);
 
         /// <returns>False when the window could not be brought forward.</returns>
         public static bool BringWindowToForeground(IntPtr windowHandle)
@@ -32,7 +28,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Helpers
             {
                 if (IsIconic(windowHandle))
                 {
-                    ShowWindow(windowHandle, SwRestore);
+                    Win32APIs.ShowWindow(windowHandle, 9);
                 }
 
                 return SetForegroundWindow(windowHandle);

@@ -8,11 +8,9 @@ namespace VALNEVIK.Huxley.UI.Controllers.Timesheet
     /// </summary>
     public static class TimesheetLoadUtility
     {
-        public static IUIViewPresenter Presenter { get; private set; }
-
+        /// <summary>Timesheets open as any other view, so nothing is kept here.</summary>
         public static void InitializeTimesheetLoadUtility(IUIViewPresenter presenter, IUIContext context)
         {
-            Presenter = presenter;
         }
 
         /// <summary>Timesheets need payroll set up; the user is told when it is not.</summary>

@@ -1,7 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+using VALNEVIK.Huxley.Utilities.Win32;
 
 namespace VALNEVIK.Huxley.UI.Controls.Custom
 {
@@ -89,7 +89,7 @@ namespace VALNEVIK.Huxley.UI.Controls.Custom
 
             label.LinkClicked += (sender, e) =>
             {
-                Process.Start((string)e.Link.LinkData);
+                Win32Wrapper.LaunchWebBrowser((string)e.Link.LinkData);
                 onLinkClicked?.Invoke();
             };
             return label;

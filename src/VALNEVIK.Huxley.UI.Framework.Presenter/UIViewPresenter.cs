@@ -28,7 +28,6 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
         private readonly List<ViewForm> _openViews = new List<ViewForm>();
         private readonly object _workingScreenLock = new object();
         private volatile WorkingScreenForm _workingScreenForm;
-        private WorkingScreen _workingScreen;
         private string _workingScreenMessage = "Starting...";
         private IUIApplication _application;
         private IUICompanyFile _activeCompanyFile;
@@ -53,9 +52,6 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
 
         public int SelectedCommandCentreModule { get; set; }
 
-        /// <summary>Set while the open company file is being logged out of by force.</summary>
-        public bool IsForcedCompanyLogout { get; private set; }
-
         public void SetApplication(IUIApplication application)
         {
             _application = application;
@@ -69,7 +65,6 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
         {
             var previous = _activeCompanyFile;
             _activeCompanyFile = companyFile;
-            IsForcedCompanyLogout = false;
             if (previous != null && previous != companyFile)
             {
                 previous.Cleanup();
@@ -78,15 +73,14 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
             ActiveCompanyFileChanged?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>A forced logout closes the file as any other close does; nothing more is kept.</summary>
         public void SetForcedCompanyLogout()
         {
-            IsForcedCompanyLogout = true;
         }
 
-        /// <summary>Chooses the working screen; None closes the one showing.</summary>
+        /// <summary>None closes the working screen that shows; the screen is otherwise always the same.</summary>
         public void SetWorkingScreen(WorkingScreen workingScreen)
         {
-            _workingScreen = workingScreen;
             if (workingScreen == WorkingScreen.None)
             {
                 EndWorkingScreen();

@@ -1,20 +1,16 @@
-using System.Collections.Concurrent;
-
 namespace VALNEVIK.Huxley.UI.Model.Auth
 {
     /// <summary>
-    /// The company file credentials of this session, keyed by company file.
+    /// The company file credentials of this session. This client keeps none: a file's login is
+    /// checked against its document each time.
     /// </summary>
     public class AuthenticationCache
     {
-        private readonly ConcurrentDictionary<string, string> _companyFileUsers = new ConcurrentDictionary<string, string>();
-
         public static AuthenticationCache Instance { get; } = new AuthenticationCache();
 
-        /// <summary>Forgets the credentials of every company file.</summary>
+        /// <summary>Forgets the credentials of every company file; there are none to forget.</summary>
         public void ClearCompanyFileCache()
         {
-            _companyFileUsers.Clear();
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Newtonsoft.Json;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.UI.API.Base;
 using VALNEVIK.Huxley.UI.Model.Facades.Company;
@@ -76,7 +75,7 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Application
             }
             else
             {
-                document = File.Exists(companyFileUri) ? JsonConvert.DeserializeObject<Cloud.CompanyFileDocument>(File.ReadAllText(companyFileUri)) : null;
+                document = File.Exists(companyFileUri) ? Cloud.CompanyFileStore.ReadFile(companyFileUri) : null;
             }
 
             return document == null ? null : new UICompanyFile(companyFileUri, document);
@@ -120,7 +119,7 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Application
             }
             else
             {
-                File.WriteAllText(Id, JsonConvert.SerializeObject(_document, Formatting.Indented));
+                Cloud.CompanyFileStore.WriteFile(Id, _document);
             }
         }
 

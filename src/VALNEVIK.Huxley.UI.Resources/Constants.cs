@@ -36,12 +36,6 @@ namespace VALNEVIK.Huxley.UI.Resources {
             }
         }
 
-        public static string HelpFile_BaseUrl {
-            get {
-                return ResourceManager.GetString("HelpFile_BaseUrl", resourceCulture);
-            }
-        }
-
         public static string HelpFile_LearnAboutAccountRightLive {
             get {
                 return ResourceManager.GetString("HelpFile_LearnAboutAccountRightLive", resourceCulture);

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using VALNEVIK.Huxley.UI.Resources;
-using VALNEVIK.Huxley.VersionIndependent.Utilities.Logging;
+using VALNEVIK.Huxley.Utilities.Win32;
 
 namespace VALNEVIK.Huxley.UI.Utilities
 {
@@ -25,8 +23,6 @@ namespace VALNEVIK.Huxley.UI.Utilities
     /// </summary>
     public class MessageBoxAlert : Form, IMessageBoxAlert
     {
-        private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
-
         private const int TextWidth = 420;
 
         public MessageBoxAlert()
@@ -53,7 +49,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
                                         bool defaultToCancel = false, bool topMost = false, string footer = null)
         {
             return ShowAlert(type, message, caption, buttons, new[] { yesButtonText, okButtonText, noButtonText }, footer, parent,
-                             hotLinks, null, detailText, null, Size.Empty, null, null, defaultToCancel, topMost, false, null);
+                             hotLinks, null, detailText, null, Size.Empty, null, null, defaultToCancel, topMost, false);
         }
 
         public static DialogResult Show(MessageBoxAlertType type, string message, MessageBoxAlertButtons buttons)
@@ -77,7 +73,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
         {
             return ShowAlert(type, message, caption, buttons, new[] { yesButtonText, okButtonText, noButtonText }, null, null,
                              null, optionsCheckBoxText, null, helpText, new Size(helpButtonWidth, helpButtonHeight), helpAction,
-                             auxiliaryLinkText, false, false, false, null);
+                             auxiliaryLinkText, false, false, false);
         }
 
         /// <summary>
@@ -88,13 +84,12 @@ namespace VALNEVIK.Huxley.UI.Utilities
                                         string helpText, int helpButtonHeight, int helpButtonWidth, string helpFile)
         {
             return Show(type, message, caption, buttons, yesButtonText, okButtonText, noButtonText, helpText, helpButtonHeight, helpButtonWidth,
-                        () => OpenLink(new Uri(new Uri(Constants.HelpFile_BaseUrl), helpFile).ToString()));
+                        () => HelpUtility.LaunchHelp(helpFile, null));
         }
 
         /// <summary>
         /// A box without a type icon; title is the message. hideCloseBox leaves the box without a
-        /// close box, so one of the buttons must be chosen; options RtlReading and RightAlign lay
-        /// it out right to left.
+        /// close box, so one of the buttons must be chosen.
         /// </summary>
         public static DialogResult Show(string title, string caption, MessageBoxAlertButtons mbaType = MessageBoxAlertButtons.OK,
                                         string yesButtonText = null, string okButtonText = null, string noButtonText = null,
@@ -105,7 +100,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
         {
             return ShowAlert(null, title, caption, mbaType, new[] { yesButtonText, okButtonText, noButtonText }, footer, parent,
                              hotLinks, optionsCheckBoxText, detailText, null, Size.Empty, null, auxiliaryLinkText,
-                             defaultToCancel, topMost, hideCloseBox, options);
+                             defaultToCancel, topMost, hideCloseBox);
         }
 
         DialogResult IMessageBoxAlert.Show(MessageBoxAlertType type, string message, string caption, MessageBoxAlertButtons buttons,
@@ -118,7 +113,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
                                               string[] buttonTexts, string footer, IWin32Window parent, IEnumerable<Action> hotLinks,
                                               string optionsCheckBoxText, string detailText, string helpText, Size helpButtonSize,
                                               Action helpAction, string auxiliaryLinkText, bool defaultToCancel, bool topMost,
-                                              bool hideCloseBox, MessageBoxOptions? options)
+                                              bool hideCloseBox)
         {
             OnShowing();
             using (var alert = new MessageBoxAlert())
@@ -127,11 +122,6 @@ namespace VALNEVIK.Huxley.UI.Utilities
                 alert.TopMost = topMost;
                 alert.StartPosition = parent == null ? FormStartPosition.CenterScreen : FormStartPosition.CenterParent;
                 alert.ControlBox = !hideCloseBox && buttons != MessageBoxAlertButtons.YesNo;
-                if (options.HasValue && (options.Value & (MessageBoxOptions.RtlReading | MessageBoxOptions.RightAlign)) != 0)
-                {
-                    alert.RightToLeft = RightToLeft.Yes;
-                }
-
                 var content = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Margin = new Padding(0) };
                 content.Controls.Add(CreateMessage(message, hotLinks?.ToList() ?? new List<Action>()));
                 foreach (var note in new[] { optionsCheckBoxText, detailText }.Where(n => !string.IsNullOrEmpty(n)))
@@ -142,7 +132,7 @@ namespace VALNEVIK.Huxley.UI.Utilities
                 if (!string.IsNullOrEmpty(auxiliaryLinkText))
                 {
                     var link = new LinkLabel { Text = auxiliaryLinkText, AutoSize = true, MaximumSize = new Size(TextWidth, 0), Margin = new Padding(0, 10, 0, 0) };
-                    link.LinkClicked += (s, e) => OpenLink(auxiliaryLinkText);
+                    link.LinkClicked += (s, e) => Win32Wrapper.LaunchWebBrowser(auxiliaryLinkText);
                     content.Controls.Add(link);
                 }
 
@@ -266,18 +256,6 @@ namespace VALNEVIK.Huxley.UI.Utilities
                     return SystemIcons.Error;
                 default:
                     return SystemIcons.Information;
-            }
-        }
-
-        private static void OpenLink(string address)
-        {
-            try
-            {
-                Process.Start(address);
-            }
-            catch (Exception ex)
-            {
-                Logger.WarningException("Could not open " + address, ex);
             }
         }
     }

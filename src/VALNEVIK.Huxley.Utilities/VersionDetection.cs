@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using Microsoft.Win32;
+using VALNEVIK.Huxley.Utilities.WinRegistry;
 
 namespace VALNEVIK.Huxley.Utilities
 {
@@ -16,14 +16,12 @@ namespace VALNEVIK.Huxley.Utilities
         public string FindHuxleyClientInstallLocationByVersion(Version version, int complianceRegion)
         {
             var majorMinor = version.ToString(2);
-            foreach (var (root, keyName) in new[] { (Registry.CurrentUser, @"Software\VALNEVIK\AccountRight Client\" + majorMinor), (Registry.LocalMachine, @"Software\VALNEVIK\AccountRight\" + majorMinor) })
+            var installers = new WinRegistryHelper();
+            foreach (var location in new[] { installers.GetClientInstallerClientValue(null, null, majorMinor), installers.GetFullInstallerClientValue(null, null, majorMinor) })
             {
-                using (var key = root.OpenSubKey(keyName))
+                if (location != null && File.Exists(Path.Combine(location, "Huxley.Application.exe")))
                 {
-                    if (key?.GetValue(null) is string location && File.Exists(Path.Combine(location, "Huxley.Application.exe")))
-                    {
-                        return Path.Combine(location, "Huxley.Application.exe");
-                    }
+                    return Path.Combine(location, "Huxley.Application.exe");
                 }
             }
 

@@ -8,9 +8,5 @@ namespace Cloud
         public string UserName { get; set; }
 
         public Guid MyUserId { get; set; }
-
-        public string AccessToken { get; set; }
-
-        public string RefreshToken { get; set; }
     }
 }

@@ -70,18 +70,6 @@ namespace Cloud
             return document;
         }
 
-        public bool Delete(Guid id)
-        {
-            var path = PathOf(id);
-            if (!File.Exists(path))
-            {
-                return false;
-            }
-
-            File.Delete(path);
-            return true;
-        }
-
         /// <summary>
         /// Writes a backup of a company file (online or offline) to backupPath, a zip file.
         /// </summary>

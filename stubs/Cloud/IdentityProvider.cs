@@ -43,9 +43,7 @@ namespace Cloud
             return new CloudSession
             {
                 UserName = userName,
-                MyUserId = UserIdOf(userName),
-                AccessToken = NewToken(),
-                RefreshToken = NewToken()
+                MyUserId = UserIdOf(userName)
             };
         }
 

@@ -3,7 +3,7 @@
  * is off Windows: user32 ShutdownBlockReasonCreate/ShutdownBlockReasonDestroy (the message shown
  * while an update installs and the session ends) and shell32 SetCurrentProcessExplicitAppUserModelID
  * (the taskbar identity). There is no session shutdown to hold off and no taskbar here, so the
- * library keeps the windows that hold a reason and the identity that was set, and answers as
+ * library keeps the windows that hold a reason, checks the identity it is given, and answers as
  * Windows does. src/App.config maps user32.dll and shell32.dll to this library with <dllmap>.
  */
 #include <stddef.h>
@@ -15,7 +15,6 @@ typedef uint16_t WCHAR; /* Mono passes LPWStr as UTF-16. */
 #define MAX_ID 128
 
 static intptr_t windows_with_reason[MAX_WINDOWS];
-static WCHAR app_user_model_id[MAX_ID];
 
 /* BOOL: non-zero once the window holds a reason. */
 int ShutdownBlockReasonCreate(intptr_t hwnd, const WCHAR *reason)
@@ -63,7 +62,5 @@ int32_t SetCurrentProcessExplicitAppUserModelID(const WCHAR *app_id)
             return (int32_t)0x80070057;
     }
 
-    for (size_t i = 0; i <= length; i++)
-        app_user_model_id[i] = app_id[i];
     return 0;
 }

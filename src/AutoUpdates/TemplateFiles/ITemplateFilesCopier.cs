@@ -10,7 +10,6 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates.TemplateFiles
         /// templates folder, tracking their hashes in hashFileName.
         /// </summary>
         void CopyFiles(string srcSubFolder, string filter, string hashFileName);
-        void CopyFiles(string srcSubFolder, string filter, string hashFileName, AppContextType appContextType);
         void CopyFiles(string srcSubFolder, string filter, string hashFileName, AppContextType appContextType, Version syncVersion);
     }
 }
