@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using Cloud;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.UI.Components;
@@ -20,29 +19,22 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// start as a user does it, on files in a cloud folder and a folder of the test's own. Each
     /// job ends where the program asks the user to log in to the file.
     /// </summary>
-    [Collection(nameof(CompanyFileTests))]
-    public class CompanyFileLifecycleTests : IDisposable
+    public class CompanyFileLifecycleTests : ProgramTests, IDisposable
     {
         private static readonly string ClientVersion = typeof(VALNEVIK.Huxley.Context.Application).Assembly.GetName().Version.ToString(2);
 
         private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyFiles" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly Thread _program;
         private readonly LifecycleProbe _probe;
-        private Exception _failure;
 
         public CompanyFileLifecycleTests()
         {
-            var config = XDocument.Load(StartupTests.Executable + ".config");
-            config.Root.Element("appSettings").Elements("add").Single(setting => (string)setting.Attribute("key") == "CloudFolder").SetAttributeValue("value", _folder);
-            config.Save(Path.Combine(_folder, "Huxley.Application.exe.config"));
-            var domain = StartupTests.StartProgram(Path.Combine(_folder, "Huxley.Application.exe.config"), ex => _failure = ex, out _program);
-            _probe = (LifecycleProbe)domain.CreateInstanceAndUnwrap(typeof(LifecycleProbe).Assembly.FullName, typeof(LifecycleProbe).FullName);
+            _probe = Start<LifecycleProbe>(StartupTests.WriteCloudConfiguration(_folder));
         }
 
         private CompanyFileStore Library => new CompanyFileStore(Path.Combine(_folder, "CompanyFiles"));
 
         [Fact]
-        public void Welcome_Create_returns_on_Cancel_then_writes_the_new_file_into_the_library_and_opens_its_login()
+        public void WelcomeCreateReturnsOnCancelThenWritesTheNewFileIntoTheLibraryAndOpensItsLogin()
         {
             Choose("createButton");
             WaitFor(nameof(NewCompanyFileWizardForm));
@@ -63,7 +55,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void Welcome_Migrate_upgrades_a_legacy_file_beside_it_and_opens_its_login()
+        public void WelcomeMigrateUpgradesALegacyFileBesideItAndOpensItsLogin()
         {
             var legacyFile = Path.Combine(_folder, "Old Mill.myo");
             CompanyFileStore.WriteFile(legacyFile, new CompanyFileDocument { DisplayName = "Old Mill", Version = "0.9", IsOnline = false });
@@ -79,7 +71,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void Welcome_Restore_restores_a_backup_into_an_offline_file_and_opens_its_login()
+        public void WelcomeRestoreRestoresABackupIntoAnOfflineFileAndOpensItsLogin()
         {
             var backupFile = Path.Combine(_folder, "Clearwater.zip");
             CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ClientVersion }, backupFile);
@@ -97,7 +89,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void Welcome_Upload_asks_for_the_serial_number_moves_the_offline_file_online_and_opens_its_login()
+        public void WelcomeUploadAsksForTheSerialNumberMovesTheOfflineFileOnlineAndOpensItsLogin()
         {
             var offlineFile = Path.Combine(_folder, "Harbour.myox");
             CompanyFileStore.WriteFile(offlineFile, new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Harbour", Version = ClientVersion, IsOnline = false });
@@ -108,7 +100,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             WaitFor(nameof(ChangeSerialNumberForm));
             _probe.Type(nameof(ChangeSerialNumberForm), "serialNumber", "612345678901");
             _probe.Click(nameof(ChangeSerialNumberForm), "actionButton");
-            SignIn();
+            SignIn(_probe);
             WaitForMessage("now online");
             _probe.ClickMessageButton("Open my company file");
 
@@ -118,7 +110,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void Welcome_Open_offers_going_online_and_restores_a_browsed_backup_into_a_folder_named_Default_then_opens_its_login()
+        public void WelcomeOpenOffersGoingOnlineAndRestoresABrowsedBackupIntoAFolderNamedDefaultThenOpensItsLogin()
         {
             var backupFile = Path.Combine(_folder, "Clearwater.zip");
             CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ClientVersion }, backupFile);
@@ -144,7 +136,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void File_Open_Restore_restores_a_picked_backup_into_the_library_and_opens_its_login()
+        public void FileOpenRestoreRestoresAPickedBackupIntoTheLibraryAndOpensItsLogin()
         {
             CreateAndLogIn("Riverside", offline: false);
             var backupFile = Path.Combine(_folder, "Old Mill.zip");
@@ -163,7 +155,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void File_BackUp_is_refused_while_views_are_open_then_writes_a_backup_of_the_open_file()
+        public void FileBackUpIsRefusedWhileViewsAreOpenThenWritesABackupOfTheOpenFile()
         {
             var companyFile = CreateAndLogIn("Riverside", offline: true);
             _probe.ClickMenuItem("backupDropItem");
@@ -181,7 +173,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void File_Restore_restores_a_backup_into_a_new_online_file_moves_its_recent_entry_signs_in_and_opens_its_login()
+        public void FileRestoreRestoresABackupIntoANewOnlineFileMovesItsRecentEntrySignsInAndOpensItsLogin()
         {
             var companyFile = CreateAndLogIn("Clearwater", offline: false);
             // A backup made by an earlier version: its upgrade opens its login without the
@@ -196,7 +188,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             _probe.Type(nameof(RestoreForm), "backupFile", backupFile);
             _probe.Type(nameof(RestoreForm), "companyName", "Clearwater Restored");
             _probe.Click(nameof(RestoreForm), "actionButton");
-            SignIn();
+            SignIn(_probe);
             WaitForMessage("upgrade");
             _probe.ClickMessageButton("Yes");
 
@@ -207,7 +199,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
-        public void File_GoOnline_asks_for_the_serial_number_then_moves_the_open_offline_file_online_and_opens_its_login()
+        public void FileGoOnlineAsksForTheSerialNumberThenMovesTheOpenOfflineFileOnlineAndOpensItsLogin()
         {
             var offlineFile = CreateAndLogIn("Harbour", offline: true);
             _probe.ClickMenuItem("uploadCompanyFileDropItem");
@@ -216,7 +208,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             _probe.Click(nameof(ChangeSerialNumberForm), "actionButton");
             WaitForMessage("Move Harbour online?");
             _probe.ClickMessageButton("OK");
-            SignIn();
+            SignIn(_probe);
             WaitForMessage("All open windows will be closed");
             _probe.ClickMessageButton("Yes");
             WaitForMessage("now online");
@@ -230,21 +222,10 @@ namespace VALNEVIK.Huxley.Application.Tests
             Assert.Equal(("612345678901", "612345678901"), (CompanyFileStore.ReadFile(offlineFile).SerialNumber, online.SerialNumber));
         }
 
-        [Fact]
-        public void Exit_on_the_Welcome_window_that_a_cancelled_wizard_brings_back_ends_the_program()
-        {
-            Choose("createButton");
-            WaitFor(nameof(NewCompanyFileWizardForm));
-            _probe.Click(nameof(NewCompanyFileWizardForm), "cancelButton");
-            Choose("exitButton");
-
-            Assert.True(_program.Join(TimeSpan.FromSeconds(30)), "The program did not end after Exit.");
-        }
-
         public void Dispose()
         {
             var stopwatch = Stopwatch.StartNew();
-            while (_program.IsAlive && stopwatch.Elapsed < TimeSpan.FromSeconds(30))
+            while (ProgramThread.IsAlive && stopwatch.Elapsed < TimeSpan.FromSeconds(30))
             {
                 _probe.CloseTopDialog();
                 Thread.Sleep(300);
@@ -285,15 +266,8 @@ namespace VALNEVIK.Huxley.Application.Tests
                 _probe.ClickMessageButton("OK");
             }
 
-            Until(() => _probe.MainWindowWithFile() != null, "The company file did not open.");
+            WaitFor(() => _probe.MainWindowWithFile() != null, "The company file did not open.");
             return companyFile;
-        }
-
-        /// <summary>Signs in to the cloud as the account that the sign-in asks with.</summary>
-        private void SignIn()
-        {
-            WaitFor("CloudSignInDialog");
-            _probe.Click("CloudSignInDialog", "signInButton");
         }
 
         /// <summary>The parameters of the login view once it opens: the file and its name first.</summary>
@@ -305,23 +279,12 @@ namespace VALNEVIK.Huxley.Application.Tests
 
         private void WaitForMessage(string text)
         {
-            Until(() => (_probe.MessageText() ?? string.Empty).Contains(text), "No message told: " + text);
+            WaitFor(() => (_probe.MessageText() ?? string.Empty).Contains(text), "No message told: " + text);
         }
 
         private void WaitFor(string typeName)
         {
-            Until(() => _probe.IsOpen(typeName), typeName + " did not open.");
-        }
-
-        private void Until(Func<bool> done, string failure)
-        {
-            var stopwatch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.Null(_failure);
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(30), failure);
-                Thread.Sleep(100);
-            }
+            WaitFor(() => _probe.IsOpen(typeName), typeName + " did not open.");
         }
     }
 
@@ -418,7 +381,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         /// </summary>
         public void CloseTopDialog()
         {
-            var top = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal) ?? Find(nameof(CSMDIParent));
+            var top = OpenForms().LastOrDefault(f => f.Modal) ?? Find(nameof(CSMDIParent));
             top?.BeginInvoke(new Action(() =>
             {
                 var button = top is WelcomeForm ? top.Controls["exitButton"] : top is MessageBoxAlert ? (Control)top.AcceptButton : null;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using Cloud;
 using VALNEVIK.Huxley.API.Enums;
 using Xunit;
@@ -13,19 +11,9 @@ using Xunit;
 namespace VALNEVIK.Huxley.Application.Tests
 {
     /// <summary>
-    /// The tests run one at a time and alone: Mono's Windows Forms start GTK in each domain, which
-    /// two threads must not do at once.
-    /// </summary>
-    [CollectionDefinition(nameof(CompanyFileTests), DisableParallelization = true)]
-    public class CompanyFileTestsCollection
-    {
-    }
-
-    /// <summary>
     /// Company files of a cloud folder of each test's own, opened from the program's start.
     /// </summary>
-    [Collection(nameof(CompanyFileTests))]
-    public class CompanyFileTests : IDisposable
+    public class CompanyFileTests : ProgramTests, IDisposable
     {
         private static readonly Version ProgramVersion = typeof(CSMDIParent).Assembly.GetName().Version;
 
@@ -36,8 +24,6 @@ namespace VALNEVIK.Huxley.Application.Tests
         private static readonly string Older = new Version(ProgramVersion.Major - 1, 9).ToString(2);
 
         private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyCompanyFiles" + Guid.NewGuid().ToString("N"))).FullName;
-        private Thread _program;
-        private Exception _failure;
 
         public void Dispose()
         {
@@ -47,9 +33,9 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void TheWelcomeLoopOpensTheAutoLaunchedFilesLoginWithoutTheDialogAndRefusesAWrongPassword()
         {
-            var probe = Start(MakeCloud(Older, out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
+            var probe = Start<CompanyFileProbe>(MakeCloud(Older, out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
             probe.ClickMessageButton("Yes");
-            WaitFor(() => probe.IsOpen("UserLoginForm") ? string.Empty : null, "The login did not open.");
+            WaitFor(() => probe.IsOpen("UserLoginForm"), "The login did not open.");
             Assert.False(probe.IsOpen("WelcomeForm"));
 
             probe.Type("UserLoginForm", "userName", "Clerk");
@@ -60,7 +46,7 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             // Cancelled, the login leaves no file open, so the loop shows the Welcome window.
             probe.Click("UserLoginForm", "cancelButton");
-            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            WaitFor(() => probe.IsOpen("WelcomeForm"), "The Welcome window did not open.");
             probe.Click("WelcomeForm", "exitButton");
             AssertEnds();
         }
@@ -68,14 +54,14 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void AFileOpenedFromTheLibraryBrowserLogsInWithMenusForItsProductRegionAndUser()
         {
-            var probe = Start(MakeCloud(Older, out _));
-            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            var probe = Start<CompanyFileProbe>(MakeCloud(Older, out _));
+            WaitFor(() => probe.IsOpen("WelcomeForm"), "The Welcome window did not open.");
             probe.Click("WelcomeForm", "openButton");
-            WaitFor(() => probe.IsOpen("LibraryBrowserForm") ? string.Empty : null, "The library browser did not open.");
+            WaitFor(() => probe.IsOpen("LibraryBrowserForm"), "The library browser did not open.");
             Assert.Equal("Kea Traders", probe.OpenFirstLibraryFile());
             probe.ClickMessageButton("Yes");
 
-            WaitFor(() => probe.IsOpen("UserLoginForm") ? string.Empty : null, "The login did not open.");
+            WaitFor(() => probe.IsOpen("UserLoginForm"), "The login did not open.");
             probe.Type("UserLoginForm", "userName", "clerk");
             probe.Type("UserLoginForm", "password", "Clerk");
             probe.Click("UserLoginForm", "okButton");
@@ -88,7 +74,7 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             probe.Click(nameof(CSMDIParent), null);
             probe.ClickMessageButton("Yes");
-            WaitFor(() => probe.MessageText()?.Contains("All open windows will be closed") == true ? string.Empty : null, "Closing the file did not ask to close its windows.");
+            WaitFor(() => probe.MessageText()?.Contains("All open windows will be closed") == true, "Closing the file did not ask to close its windows.");
             probe.ClickMessageButton("Yes");
             AssertEnds();
         }
@@ -96,16 +82,16 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void AFileOfThisVersionIsRefusedItsEntitlementOnceSignedInAndTheWelcomeWindowReturns()
         {
-            var probe = Start(MakeCloud(ProgramVersion.ToString(2), out _));
-            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            var probe = Start<CompanyFileProbe>(MakeCloud(ProgramVersion.ToString(2), out _));
+            WaitFor(() => probe.IsOpen("WelcomeForm"), "The Welcome window did not open.");
             probe.Click("WelcomeForm", "openButton");
-            WaitFor(() => probe.IsOpen("LibraryBrowserForm") ? string.Empty : null, "The library browser did not open.");
+            WaitFor(() => probe.IsOpen("LibraryBrowserForm"), "The library browser did not open.");
             probe.OpenFirstLibraryFile();
             SignIn(probe);
 
             Assert.Equal("The licence server could not confirm that tester is entitled to use this company file.", WaitFor(probe.MessageText, "No message shown."));
             probe.ClickMessageButton("OK");
-            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            WaitFor(() => probe.IsOpen("WelcomeForm"), "The Welcome window did not open.");
             Assert.False(probe.IsOpen("UserLoginForm"));
             Assert.False(probe.HasOpenCompanyFile());
             probe.Click("WelcomeForm", "exitButton");
@@ -116,54 +102,16 @@ namespace VALNEVIK.Huxley.Application.Tests
         public void AFileOfANewerVersionIsNotOpenedAndTheUserIsToldToUpdate()
         {
             var newer = new Version(ProgramVersion.Major + 1, 0).ToString(2);
-            var probe = Start(MakeCloud(newer, out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
+            var probe = Start<CompanyFileProbe>(MakeCloud(newer, out var fileId), "-f", "valnevik-arl://cloud.valnevik.com/" + fileId);
 
             var message = WaitFor(probe.MessageText, "No message shown.");
             Assert.Contains("newer version than " + ProgramVersion.ToString(2), message);
-            WaitFor(() => probe.IsOpen("WorkingScreenForm") ? null : string.Empty, "The working screen stays over the message.");
+            WaitFor(() => !probe.IsOpen("WorkingScreenForm"), "The working screen stays over the message.");
             probe.ClickMessageButton("Close");
-            WaitFor(() => probe.IsOpen("WelcomeForm") ? string.Empty : null, "The Welcome window did not open.");
+            WaitFor(() => probe.IsOpen("WelcomeForm"), "The Welcome window did not open.");
             Assert.False(probe.HasOpenCompanyFile());
             probe.Click("WelcomeForm", "exitButton");
             AssertEnds();
-        }
-
-        /// <summary>
-        /// An online file is opened signed in to the cloud, as the account offered; no working
-        /// screen stays over the sign-in.
-        /// </summary>
-        private void SignIn(CompanyFileProbe probe)
-        {
-            WaitFor(() => probe.IsOpen("CloudSignInDialog") ? string.Empty : null, "The cloud sign-in did not open.");
-            WaitFor(() => probe.IsOpen("WorkingScreenForm") ? null : string.Empty, "The working screen stays over the sign-in.");
-            probe.Click("CloudSignInDialog", "signInButton");
-        }
-
-        private CompanyFileProbe Start(string configurationFile, params string[] args)
-        {
-            var domain = StartupTests.StartProgram(configurationFile, ex => _failure = ex, out _program, args);
-            return (CompanyFileProbe)domain.CreateInstanceAndUnwrap(typeof(CompanyFileProbe).Assembly.FullName, typeof(CompanyFileProbe).FullName);
-        }
-
-        /// <summary>Asks until the answer is not null, for at most a minute.</summary>
-        private T WaitFor<T>(Func<T> ask, string failure) where T : class
-        {
-            var stopwatch = Stopwatch.StartNew();
-            T answer;
-            while ((answer = ask()) == null)
-            {
-                Assert.Null(_failure);
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), failure);
-                Thread.Sleep(200);
-            }
-
-            return answer;
-        }
-
-        private void AssertEnds()
-        {
-            Assert.True(_program.Join(TimeSpan.FromSeconds(60)), "The program did not end.");
-            Assert.Null(_failure);
         }
 
         /// <summary>
@@ -181,13 +129,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             document.Users.Add(user);
             fileId = new CompanyFileStore(Path.Combine(_folder, "CompanyFiles")).Create(document).Id;
 
-            var settings = XDocument.Load(StartupTests.Executable + ".config");
-            var appSettings = settings.Root.Element("appSettings").Elements("add").ToList();
-            appSettings.Single(a => (string)a.Attribute("key") == "CloudFolder").SetAttributeValue("value", _folder);
-            appSettings.Single(a => (string)a.Attribute("key") == "CloudSignInUser").SetAttributeValue("value", "tester");
-            var settingsFile = Path.Combine(_folder, "Huxley.Application.exe.config");
-            settings.Save(settingsFile);
-            return settingsFile;
+            return StartupTests.WriteCloudConfiguration(_folder, "tester");
         }
     }
 
@@ -197,15 +139,10 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// </summary>
     public class CompanyFileProbe : WindowProbe
     {
+        /// <summary>Whether a form of the type shows.</summary>
         public bool IsOpen(string typeName)
         {
-            return Find(typeName) != null;
-        }
-
-        public bool HasOpenCompanyFile()
-        {
-            var main = (CSMDIParent)Find(nameof(CSMDIParent));
-            return (bool)main.Invoke(new Func<bool>(() => main.UIViewPresenter.ActiveCompanyFile != null));
+            return Find(typeName)?.Visible == true;
         }
 
         public void Type(string typeName, string controlName, string text)
@@ -281,16 +218,20 @@ namespace VALNEVIK.Huxley.Application.Tests
             return message == null ? null : (string)message.Invoke(new Func<string>(() => string.Join(" ", Descendants(message).OfType<Label>().Select(l => l.Text))));
         }
 
+        /// <summary>Clicks the message box's button with the text, once a message box shows it.</summary>
         public void ClickMessageButton(string text)
         {
-            var message = Find("MessageBoxAlert");
-            for (var wait = 0; message == null && wait < 300; wait++)
+            for (var wait = 0; wait < 300; wait++)
             {
-                Thread.Sleep(200);
-                message = Find("MessageBoxAlert");
-            }
+                var message = Find("MessageBoxAlert");
+                if (message != null && (bool)message.Invoke(new Func<bool>(() => Descendants(message).OfType<Button>().Any(b => b.Text == text))))
+                {
+                    message.BeginInvoke(new Action(() => Descendants(message).OfType<Button>().Single(b => b.Text == text).PerformClick()));
+                    return;
+                }
 
-            message.BeginInvoke(new Action(() => Descendants(message).OfType<Button>().Single(b => b.Text == text).PerformClick()));
+                Thread.Sleep(200);
+            }
         }
 
         protected static IEnumerable<Control> Descendants(Control control)

@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using NLog.Targets;
 using Xunit;
@@ -12,11 +10,8 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// The program started with a command line, as StartupTests starts it. (An online file named on
     /// the command line is opened in CompanyFileTests.)
     /// </summary>
-    public class FatalErrorAndCommandLineTests
+    public class FatalErrorAndCommandLineTests : ProgramTests
     {
-        private Thread _program;
-        private Exception _failure;
-
         [Theory]
         [InlineData("Unable to perform this action: The command line is not in the right format.", "Clearwater.myox")]
         [InlineData("Can't open the company file: The command line option -x is not supported.", "-x", "Clearwater.myox")]
@@ -24,7 +19,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         [InlineData("Offline company files can't be opened this way: Offline company files can no longer", "-f", "valnevik-ar://server/Default/Clearwater.myox")]
         public void ACommandLineThatNamesNoOnlineFileIsAnsweredWithAnAlertAboveTheWorkingScreenBeforeTheWelcomeWindow(string alert, params string[] args)
         {
-            var probe = Start(args);
+            var probe = Start<FatalErrorProbe>(StartupTests.Executable + ".config", args);
 
             Assert.StartsWith(alert, WaitFor(probe.Alert));
             // The working screen, which stays above other windows, has ended under the alert.
@@ -38,7 +33,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void AnExceptionOnTheMainThreadShowsTheCrashReportWithTheEmailChoiceAndIsLoggedAsAGeneralCrash()
         {
-            var probe = Start();
+            var probe = Start<FatalErrorProbe>(StartupTests.Executable + ".config");
             WaitFor(probe.MainWindowUnderWelcome);
 
             probe.ThrowOnTheMainThread("The sales register could not be read.");
@@ -49,32 +44,6 @@ namespace VALNEVIK.Huxley.Application.Tests
             probe.ClickCrashReport("No");
             probe.ClickWelcomeExit();
             AssertEnds();
-        }
-
-        private FatalErrorProbe Start(params string[] args)
-        {
-            var domain = StartupTests.StartProgram(StartupTests.Executable + ".config", ex => _failure = ex, out _program, args);
-            return (FatalErrorProbe)domain.CreateInstanceAndUnwrap(typeof(FatalErrorProbe).Assembly.FullName, typeof(FatalErrorProbe).FullName);
-        }
-
-        private T WaitFor<T>(Func<T> ask) where T : class
-        {
-            var stopwatch = Stopwatch.StartNew();
-            T answer;
-            while ((answer = ask()) == null)
-            {
-                Assert.Null(_failure);
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "Waited in vain.");
-                Thread.Sleep(200);
-            }
-
-            return answer;
-        }
-
-        private void AssertEnds()
-        {
-            Assert.True(_program.Join(TimeSpan.FromSeconds(60)), "The program did not end.");
-            Assert.Null(_failure);
         }
 
         public class FatalErrorProbe : CompanyFileProbe

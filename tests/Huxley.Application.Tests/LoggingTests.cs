@@ -12,16 +12,6 @@ using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests
 {
-    /// <summary>
-    /// Tests that start Sentry's static SDK or change NLog's configuration run one at a time.
-    /// </summary>
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class SentryCollection
-    {
-        public const string Name = "Sentry and NLog";
-    }
-
-    [Collection(SentryCollection.Name)]
     public class LoggingTests
     {
         private const string UnreachableDsn = "http://public@127.0.0.1:9/1";

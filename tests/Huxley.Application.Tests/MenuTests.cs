@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using NLog.Targets;
 using VALNEVIK.Huxley.API.Enums;
 using VALNEVIK.Huxley.Application;
@@ -105,13 +104,8 @@ namespace VALNEVIK.Huxley.Application.Tests
                     Users = { new Cloud.CompanyFileUser { UserName = "Administrator", Password = string.Empty, Entitlements = Enum.GetNames(typeof(SystemEntitlementId)).ToList() } }
                 });
 
-                var configuration = XDocument.Load(StartupTests.Executable + ".config");
-                configuration.Descendants("add").Single(a => (string)a.Attribute("key") == "CloudFolder").SetAttributeValue("value", _folder);
-                configuration.Descendants("add").Single(a => (string)a.Attribute("key") == "CloudSignInUser").SetAttributeValue("value", "tester");
-                configuration.Save(Path.Combine(_folder, "Huxley.Application.exe.config"));
-
                 Exception failure = null;
-                var domain = StartupTests.StartProgram(Path.Combine(_folder, "Huxley.Application.exe.config"), ex => failure = ex, out _program);
+                var domain = StartupTests.StartProgram(StartupTests.WriteCloudConfiguration(_folder, "tester"), ex => failure = ex, out _program);
                 Probe = (MenuProbe)domain.CreateInstanceAndUnwrap(typeof(MenuProbe).Assembly.FullName, typeof(MenuProbe).FullName);
                 var stopwatch = Stopwatch.StartNew();
                 while (Probe.MainWindowUnderWelcome() == null)
@@ -122,7 +116,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                 }
 
                 Probe.Click("openButton", answer: DialogResult.Yes);
-                Assert.True(Probe.HasCompanyFileOpen(), "The company file did not open.");
+                Assert.True(Probe.HasOpenCompanyFile(), "The company file did not open.");
             }
 
             public MenuProbe Probe { get; }
@@ -214,11 +208,6 @@ namespace VALNEVIK.Huxley.Application.Tests
             }));
             shown.AddRange(_browser.Logs.Select(line => line.Replace("Web browser: opening ", "browser ")));
             return shown.ToArray();
-        }
-
-        public bool HasCompanyFileOpen()
-        {
-            return (bool)Main.Invoke(new Func<bool>(() => Main.UIViewPresenter.ActiveCompanyFile != null));
         }
 
         /// <summary>Closes the company file as the program does, its views first.</summary>

@@ -6,12 +6,13 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using VALNEVIK.Huxley.Application;
 using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests
 {
-    public class StartupTests
+    public class StartupTests : ProgramTests
     {
         /// <summary>The program in the test's output folder (the test runner loads shadow copies).</summary>
         internal static readonly string Executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe");
@@ -19,18 +20,8 @@ namespace VALNEVIK.Huxley.Application.Tests
         [Fact]
         public void TheProgramStartsToItsWelcomeWindowOverTheMainWindow()
         {
-            Exception failure = null;
-            var domain = StartProgram(Executable + ".config", ex => failure = ex, out var program);
-
-            var probe = (WindowProbe)domain.CreateInstanceAndUnwrap(typeof(WindowProbe).Assembly.FullName, typeof(WindowProbe).FullName);
-            var stopwatch = Stopwatch.StartNew();
-            string[] mainWindow;
-            while ((mainWindow = probe.MainWindowUnderWelcome()) == null)
-            {
-                Assert.Null(failure);
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The Welcome window did not open.");
-                Thread.Sleep(200);
-            }
+            var probe = Start<WindowProbe>(Executable + ".config");
+            var mainWindow = WaitFor(probe.MainWindowUnderWelcome, "The Welcome window did not open.");
 
             Assert.Equal("VALNEVIK AccountRight", mainWindow[0]);
             Assert.Equal(
@@ -39,8 +30,7 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             // Exit on the Welcome window ends the program.
             probe.ClickWelcomeExit();
-            Assert.True(program.Join(TimeSpan.FromSeconds(60)), "The program did not end after Exit.");
-            Assert.Null(failure);
+            AssertEnds();
         }
 
         [Fact]
@@ -113,9 +103,85 @@ namespace VALNEVIK.Huxley.Application.Tests
             return domain;
         }
 
+        /// <summary>
+        /// Writes a copy of the program's configuration into the cloud folder that points the
+        /// program at that folder, offers the user named at the cloud sign-in, turns SSO on or off
+        /// and locks the program after the seconds given without input; returns its path.
+        /// </summary>
+        internal static string WriteCloudConfiguration(string cloudFolder, string cloudSignInUser = "", bool sso = false, int lockAfterSeconds = 1800)
+        {
+            var configuration = XDocument.Load(Executable + ".config");
+            void Set(string key, string value) => configuration.Descendants("add").Single(a => (string)a.Attribute("key") == key).SetAttributeValue("value", value);
+            Set("CloudFolder", cloudFolder);
+            Set("CloudSignInUser", cloudSignInUser);
+            Set("IsSsoEnabled", sso ? "true" : "false");
+            configuration.Root.Element("activityMonitor").SetAttributeValue("timeOutThresholdInSeconds", lockAfterSeconds);
+            var configurationFile = Path.Combine(cloudFolder, "Huxley.Application.exe.config");
+            configuration.Save(configurationFile);
+            return configurationFile;
+        }
+
         private static int CountOf(string text, string part)
         {
             return (text.Length - text.Replace(part, string.Empty).Length) / part.Length;
+        }
+    }
+
+    /// <summary>
+    /// Base of the tests that start the program as StartupTests.StartProgram does and drive it
+    /// through a probe in its domain: they wait on the program, failing as soon as it fails, and
+    /// see it end.
+    /// </summary>
+    public abstract class ProgramTests
+    {
+        private Exception _failure;
+
+        protected Thread ProgramThread { get; private set; }
+
+        /// <summary>Starts the program with the configuration and arguments; returns a probe of the type in its domain.</summary>
+        protected TProbe Start<TProbe>(string configurationFile, params string[] args) where TProbe : WindowProbe
+        {
+            var domain = StartupTests.StartProgram(configurationFile, ex => _failure = ex, out var program, args);
+            ProgramThread = program;
+            return (TProbe)domain.CreateInstanceAndUnwrap(typeof(TProbe).Assembly.FullName, typeof(TProbe).FullName);
+        }
+
+        /// <summary>Asks until the answer is not null, for at most a minute.</summary>
+        protected T WaitFor<T>(Func<T> ask, string failure = "Waited in vain.") where T : class
+        {
+            var stopwatch = Stopwatch.StartNew();
+            T answer;
+            while ((answer = ask()) == null)
+            {
+                Assert.Null(_failure);
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), failure);
+                Thread.Sleep(200);
+            }
+
+            return answer;
+        }
+
+        /// <summary>Waits until the condition holds, for at most a minute.</summary>
+        protected void WaitFor(Func<bool> condition, string failure)
+        {
+            WaitFor(() => condition() ? string.Empty : null, failure);
+        }
+
+        protected void AssertEnds()
+        {
+            Assert.True(ProgramThread.Join(TimeSpan.FromSeconds(60)), "The program did not end.");
+            Assert.Null(_failure);
+        }
+
+        /// <summary>
+        /// An online file is opened signed in to the cloud, as the account offered; no working
+        /// screen stays over the sign-in.
+        /// </summary>
+        protected void SignIn(CompanyFileProbe probe)
+        {
+            WaitFor(() => probe.IsOpen("CloudSignInDialog"), "The cloud sign-in did not open.");
+            WaitFor(() => !probe.IsOpen("WorkingScreenForm"), "The working screen stays over the sign-in.");
+            probe.Click("CloudSignInDialog", "signInButton");
         }
     }
 
@@ -146,9 +212,30 @@ namespace VALNEVIK.Huxley.Application.Tests
             welcome.Invoke(new Action(() => welcome.Controls.Find("exitButton", false).OfType<Button>().Single().PerformClick()));
         }
 
+        public bool HasOpenCompanyFile()
+        {
+            var main = (CSMDIParent)Find(nameof(CSMDIParent));
+            return (bool)main.Invoke(new Func<bool>(() => main.UIViewPresenter.ActiveCompanyFile != null));
+        }
+
         protected static Form Find(string typeName)
         {
-            return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName);
+            return OpenForms().FirstOrDefault(f => f.GetType().Name == typeName);
+        }
+
+        /// <summary>The open forms, read from this thread while the program's thread opens and closes them.</summary>
+        protected static Form[] OpenForms()
+        {
+            while (true)
+            {
+                try
+                {
+                    return System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
         }
     }
 }

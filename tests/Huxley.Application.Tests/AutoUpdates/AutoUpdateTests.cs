@@ -11,16 +11,10 @@ using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
 {
-    [CollectionDefinition(nameof(AutoUpdateTests), DisableParallelization = true)]
-    public class AutoUpdateTestsCollection
-    {
-    }
-
     /// <summary>
     /// Base of the auto-update tests: a folder of their own, with the user's application data
     /// folders moved into it, and registry roots under a key of their own; all removed afterwards.
     /// </summary>
-    [Collection(nameof(AutoUpdateTests))]
     public abstract class AutoUpdateTests : IDisposable
     {
         private static readonly string[] RedirectedFolders = { "XDG_CONFIG_HOME", "XDG_DATA_HOME" };
