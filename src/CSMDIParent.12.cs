@@ -15,18 +15,16 @@ namespace VALNEVIK.Huxley.Application
     {
         /// <summary>
         /// Shows the login of the company file and, once the user is in, sets the main window up
-        /// for the file and its user. With no file named, the user picks one in the library browser
-        /// first; a backup file is restored first. Nothing is opened when the user cancels either;
-        /// with no company file to go back to, the Welcome window follows.
+        /// for the file and its user. With no file named, the file is picked and checked as any
+        /// other open is. When the login is cancelled with no company file to go back to, the
+        /// Welcome window follows.
         /// </summary>
         private void OpenLogin(string companyFileUri, string companyFileDisplayName = null, bool noCompanyFileAvailable = false, bool showLogoutMessageIfFileOpenIsForbidden = false)
         {
             _logger.Information("Company File: login started.");
-            PromptForCompanyFileIfNotSet(ref companyFileUri, ref companyFileDisplayName);
-            GetRestorePathIfBackupFile(ref companyFileUri, ref companyFileDisplayName);
             if (string.IsNullOrWhiteSpace(companyFileUri))
             {
-                _logger.Information("Company File: login aborted. Reason=NoCompanyFileChosen");
+                OpenCompanyFileWithVersionCheck(string.Empty, null, false);
                 return;
             }
 

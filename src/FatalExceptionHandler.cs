@@ -213,6 +213,7 @@ namespace VALNEVIK.Huxley.Application
 
             try
             {
+                MessageBoxAlert.OnShowing();
                 MessageBox.Show("AccountRight has encountered an error and needs to exit." +
                                 "\n\nNote: You may need to re-enter the changes you were working on." +
                                 "\nIf you continue to experience this error, contact VALNEVIK Technical Support.",

@@ -198,10 +198,12 @@ namespace VALNEVIK.Huxley.UI.Framework.Presenter
             return _openViews.Any(view => !view.Modal);
         }
 
-        /// <summary>The views of this client close without asking to save, so no message is left to hide.</summary>
+        /// <summary>Closes the open views without asking again, once the user has agreed to close them.</summary>
         public void HideConfirmationMessageOnOpenWindows()
         {
-            Logger.Information("Closing {0} open views without confirmation.", _openViews.Count);
+            var views = _openViews.Where(view => !view.Modal).ToList();
+            Logger.Information("Closing {0} open views without confirmation.", views.Count);
+            views.ForEach(view => view.ForceClose());
         }
 
         /// <summary>A view for the main window; the working screen closes before it shows.</summary>

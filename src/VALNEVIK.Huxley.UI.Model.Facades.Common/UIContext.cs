@@ -67,7 +67,7 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Common
 
         public string GetLocalApplicationDataVersionPath()
         {
-            return Path.Combine(AppFolder.GetAppFolderPath(AppFolderType.Local, AppContextType.Global), _application.Version.ToString(2));
+            return Directory.CreateDirectory(Path.Combine(AppFolder.GetAppFolderPath(AppFolderType.Local, AppContextType.Global), _application.Version.ToString(2))).FullName;
         }
 
         /// <summary>The context only reads from the presenter and the application; it holds nothing to release.</summary>

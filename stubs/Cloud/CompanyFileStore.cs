@@ -98,9 +98,14 @@ namespace Cloud
         }
 
         /// <summary>
-        /// Reads an offline company file.
+        /// Reads an offline company file; IOException when the document is marked online, since an
+        /// online file is no file on this computer.
         /// </summary>
-        public static CompanyFileDocument ReadFile(string path) => Read(path);
+        public static CompanyFileDocument ReadFile(string path)
+        {
+            var document = Read(path);
+            return document != null && document.IsOnline ? throw new IOException(path + " is an online company file, not a file on this computer.") : document;
+        }
 
         /// <summary>
         /// Writes an offline company file, replacing what the path held.

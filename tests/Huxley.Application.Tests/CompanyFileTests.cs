@@ -44,9 +44,14 @@ namespace VALNEVIK.Huxley.Application.Tests
             Assert.Equal("The user ID or password is incorrect.", WaitFor(() => probe.TextOf("UserLoginForm", "error"), "No error shown."));
             Assert.False(probe.HasOpenCompanyFile());
 
-            // Cancelled, the login leaves no file open, so the loop shows the Welcome window.
+            // Cancelled, the login leaves no file open, so the loop shows the Welcome window. So
+            // it does after a cancelled wizard, without a second loop that would outlive Exit.
             probe.Click("UserLoginForm", "cancelButton");
             WaitFor(() => probe.IsOpen("WelcomeForm"), "The Welcome window did not open.");
+            probe.Click("WelcomeForm", "createButton");
+            WaitFor(() => probe.IsOpen("NewCompanyFileWizardForm"), "The wizard did not open.");
+            probe.Click("NewCompanyFileWizardForm", "cancelButton");
+            WaitFor(() => !probe.IsOpen("NewCompanyFileWizardForm") && probe.IsOpen("WelcomeForm"), "The Welcome window did not return.");
             probe.Click("WelcomeForm", "exitButton");
             AssertEnds();
         }
@@ -72,9 +77,9 @@ namespace VALNEVIK.Huxley.Application.Tests
             Assert.Equal("VALNEVIK AccountRight - Kea Traders Limited", mainWindow[0]);
             Assert.Equal(new[] { "&Accounts", "&Banking (disabled)", "&Sales", "Card &File" }, mainWindow.Skip(1).ToArray());
 
+            // Exit with the views open asks once, and Yes closes them and ends the program.
             probe.Click(nameof(CSMDIParent), null);
-            probe.ClickMessageButton("Yes");
-            WaitFor(() => probe.MessageText()?.Contains("All open windows will be closed") == true, "Closing the file did not ask to close its windows.");
+            Assert.StartsWith("Some windows are still open.", WaitFor(probe.MessageText, "Exit did not ask."));
             probe.ClickMessageButton("Yes");
             AssertEnds();
         }
@@ -218,7 +223,10 @@ namespace VALNEVIK.Huxley.Application.Tests
             return message == null ? null : (string)message.Invoke(new Func<string>(() => string.Join(" ", Descendants(message).OfType<Label>().Select(l => l.Text))));
         }
 
-        /// <summary>Clicks the message box's button with the text, once a message box shows it.</summary>
+        /// <summary>
+        /// Clicks the message box's button with the text, once a message box shows it; fails when
+        /// none does.
+        /// </summary>
         public void ClickMessageButton(string text)
         {
             for (var wait = 0; wait < 300; wait++)
@@ -232,6 +240,8 @@ namespace VALNEVIK.Huxley.Application.Tests
 
                 Thread.Sleep(200);
             }
+
+            throw new InvalidOperationException("No message box showed the button " + text + ".");
         }
 
         protected static IEnumerable<Control> Descendants(Control control)

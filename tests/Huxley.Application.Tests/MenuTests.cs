@@ -11,6 +11,7 @@ using VALNEVIK.Huxley.API.Enums;
 using VALNEVIK.Huxley.Application;
 using VALNEVIK.Huxley.UI.API.Base;
 using VALNEVIK.Huxley.UI.Components;
+using VALNEVIK.Huxley.UI.Model.Facades.Library;
 using Xunit;
 
 namespace VALNEVIK.Huxley.Application.Tests
@@ -18,15 +19,18 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// <summary>
     /// The menus of the main window, clicked in the running program with an online company file
     /// of Australia open, as a user opens one of an earlier version: Welcome, the library browser,
-    /// the upgrade (which passes over the entitlement check), the login.
+    /// the upgrade (which passes over the entitlement check), the login. One test opens an
+    /// offline copy of the same company in its place.
     /// </summary>
     public class MenuTests : IClassFixture<MenuTests.ProgramWithCompanyFile>
     {
         private readonly MenuProbe _probe;
+        private readonly string _offlineCopy;
 
         public MenuTests(ProgramWithCompanyFile program)
         {
             _probe = program.Probe;
+            _offlineCopy = program.OfflineCopy;
         }
 
         [Fact]
@@ -41,8 +45,13 @@ namespace VALNEVIK.Huxley.Application.Tests
         {
             _probe.CloseCompanyFile();
 
-            var shown = _probe.Click("accountsDropItem", answer: DialogResult.OK);
+            // The file is picked and checked as any open is: the online file, of this version by
+            // now, is refused its entitlement; its offline copy, picked with Browse, opens.
+            var refused = _probe.Click("accountsDropItem", answer: DialogResult.OK);
+            var shown = _probe.Click("accountsDropItem", answer: DialogResult.OK, browse: _offlineCopy);
 
+            Assert.StartsWith("message Company file", refused[0]);
+            Assert.StartsWith("message Can't open the company file The licence server could not confirm", refused.Last());
             Assert.StartsWith("message Company file", shown[0]);
             Assert.StartsWith("dialog LibraryBrowser", shown[1]);
             Assert.StartsWith("dialog UserLoginForm", shown[2]);
@@ -92,7 +101,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                 File.WriteAllText(Path.Combine(_folder, "bin", "xdg-open"), "#!/bin/sh\n");
                 Process.Start("chmod", "+x " + Path.Combine(_folder, "bin", "xdg-open")).WaitForExit();
                 Environment.SetEnvironmentVariable("PATH", Path.Combine(_folder, "bin") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
-                new Cloud.CompanyFileStore(Path.Combine(_folder, "CompanyFiles")).Create(new Cloud.CompanyFileDocument
+                var document = new Cloud.CompanyFileDocument
                 {
                     DataFileGuid = new Guid(DataFileGuid),
                     DisplayName = "Clearwater",
@@ -102,7 +111,12 @@ namespace VALNEVIK.Huxley.Application.Tests
                     ComplianceRegion = "AU",
                     SerialNumber = "612345678901",
                     Users = { new Cloud.CompanyFileUser { UserName = "Administrator", Password = string.Empty, Entitlements = Enum.GetNames(typeof(SystemEntitlementId)).ToList() } }
-                });
+                };
+                new Cloud.CompanyFileStore(Path.Combine(_folder, "CompanyFiles")).Create(document);
+                document.Version = typeof(CSMDIParent).Assembly.GetName().Version.ToString(2);
+                document.IsOnline = false;
+                OfflineCopy = Path.Combine(_folder, "Clearwater.myox");
+                Cloud.CompanyFileStore.WriteFile(OfflineCopy, document);
 
                 Exception failure = null;
                 var domain = StartupTests.StartProgram(StartupTests.WriteCloudConfiguration(_folder, "tester"), ex => failure = ex, out _program);
@@ -120,6 +134,9 @@ namespace VALNEVIK.Huxley.Application.Tests
             }
 
             public MenuProbe Probe { get; }
+
+            /// <summary>The same company in an offline file of this version.</summary>
+            public string OfflineCopy { get; }
 
             public void Dispose()
             {
@@ -144,9 +161,10 @@ namespace VALNEVIK.Huxley.Application.Tests
         /// <summary>
         /// Clicks the main window's item of that field name (or the Welcome window's button) with
         /// Ctrl held or not; message boxes are answered with answer, the library browser opens its
-        /// first file, the login logs in and other dialogs are closed.
+        /// first file (or, as its Browse does, the file at browse), the login logs in and other
+        /// dialogs are closed.
         /// </summary>
-        public string[] Click(string name, bool withControl = false, DialogResult answer = DialogResult.Cancel)
+        public string[] Click(string name, bool withControl = false, DialogResult answer = DialogResult.Cancel, string browse = null)
         {
             var shown = new List<string>();
             if (NLog.LogManager.Configuration.FindTargetByName("browser") == null)
@@ -161,7 +179,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             {
                 var before = System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList();
                 var answering = new System.Windows.Forms.Timer { Interval = 100, Tag = before };
-                answering.Tick += (sender, e) => Answer(shown, before, answer);
+                answering.Tick += (sender, e) => Answer(shown, before, answer, browse);
                 answering.Start();
                 return answering;
             }));
@@ -225,7 +243,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             Main.BeginInvoke(new Action(System.Windows.Forms.Application.Exit));
         }
 
-        private static void Answer(List<string> shown, List<Form> before, DialogResult answer)
+        private static void Answer(List<string> shown, List<Form> before, DialogResult answer, string browse)
         {
             var dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !before.Contains(f) && !shown.Contains(Key(f)));
             if (dialog == null)
@@ -236,6 +254,9 @@ namespace VALNEVIK.Huxley.Application.Tests
             shown.Add(Key(dialog));
             switch (dialog.Name)
             {
+                case "LibraryBrowser" when browse != null:
+                    dialog.GetType().GetMethod("Choose", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { new UILibraryBrowserResult { FileName = browse, IsLocalAccessMode = true } });
+                    break;
                 case "LibraryBrowser":
                     var files = (ListView)dialog.Controls.Find("files", false).Single();
                     files.Items[0].Selected = true;
