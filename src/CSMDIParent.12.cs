@@ -8,8 +8,7 @@ namespace VALNEVIK.Huxley.Application
 {
     /// <summary>
     /// The members that the other pieces call and that none of them defines: the login to a
-    /// company file, closing the views of the open file, and the opening of the Edit menu; and
-    /// F1, which asks this window for help.
+    /// company file, closing the views of the open file, and the opening of the Edit menu.
     /// </summary>
     public partial class CSMDIParent : Form, IParentForm
     {

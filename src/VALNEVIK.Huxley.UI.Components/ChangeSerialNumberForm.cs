@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using VALNEVIK.Huxley.UI.API.Base;
 
@@ -15,7 +16,7 @@ namespace VALNEVIK.Huxley.UI.Components
             : base(UIViewType.ChangeSerialNumber, entityInfo, "Change Serial Number")
         {
             AddNote("A company file needs the serial number of your licence before it can go online.");
-            _serialNumber = AddTextBox("serialNumber", "Serial number", entityInfo.Parameters != null && entityInfo.Parameters.Length > 0 ? entityInfo.Parameters[0] as string ?? string.Empty : string.Empty);
+            _serialNumber = AddTextBox("serialNumber", "Serial number", (entityInfo.Parameters ?? new object[0]).OfType<string>().FirstOrDefault() ?? string.Empty);
             AddButtons("OK", () => _serialNumber.Text.Trim().Length > 0 ? _serialNumber.Text.Trim() : Refuse("Enter the serial number."));
         }
     }

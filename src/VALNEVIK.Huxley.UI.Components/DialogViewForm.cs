@@ -21,10 +21,6 @@ namespace VALNEVIK.Huxley.UI.Components
             : base(viewType, entityInfo)
         {
             Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
         }
 
         protected Label AddNote(string text)
@@ -96,7 +92,7 @@ namespace VALNEVIK.Huxley.UI.Components
             Controls.Add(cancelButton);
             AcceptButton = actionButton;
             CancelButton = cancelButton;
-            ClientSize = new Size(12 + LabelWidth + InputWidth + 96, actionButton.Bottom + 12);
+            SetFixedDialogSize(12 + LabelWidth + InputWidth + 96, actionButton.Bottom + 12);
         }
 
         /// <summary>Tells the user why the action could not be done; the view stays open.</summary>

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Cloud;
 using VALNEVIK.Huxley.API.Core;
@@ -24,7 +25,7 @@ namespace VALNEVIK.Huxley.UI.Components
         public RestoreForm(UIViewType viewType, EntityInfo entityInfo)
             : base(viewType, entityInfo, "Restore a Backup")
         {
-            var backupFile = entityInfo.Parameters != null && entityInfo.Parameters.Length > 0 ? entityInfo.Parameters[0] as string : null;
+            var backupFile = (entityInfo.Parameters ?? new object[0]).OfType<string>().FirstOrDefault();
             _backupFile = AddPathBox("backupFile", "Backup file", backupFile ?? string.Empty, () => new OpenFileDialog { Filter = CompanyFiles.BackupFilter });
             _backupFile.ReadOnly = entityInfo.EditMode == EditMode.View;
             Controls[_backupFile.Name + "Browse"].Enabled = !_backupFile.ReadOnly;

@@ -28,7 +28,7 @@ namespace VALNEVIK.Huxley.UI.Controllers.Helpers
             {
                 if (IsIconic(windowHandle))
                 {
-                    Win32APIs.ShowWindow(windowHandle, 9);
+                    Win32APIs.ShowWindow(windowHandle, 9); // SW_RESTORE
                 }
 
                 return SetForegroundWindow(windowHandle);

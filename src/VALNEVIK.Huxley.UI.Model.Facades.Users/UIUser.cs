@@ -13,7 +13,7 @@ namespace VALNEVIK.Huxley.UI.Model.Facades.Users
         private readonly HashSet<SystemEntitlementId> _entitlements = new HashSet<SystemEntitlementId>();
 
         /// <param name="entitlements">SystemEntitlementId names; a name the client does not know gives no right.</param>
-        public UIUser(string userName, IEnumerable<string> entitlements, string role = null)
+        public UIUser(string userName, IEnumerable<string> entitlements, string role)
         {
             UserName = userName;
             HasRestrictedRole = string.Equals(role, "Restricted", StringComparison.OrdinalIgnoreCase);

@@ -17,7 +17,6 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// </summary>
     public class CloudSignInTests : ProgramTests, IDisposable
     {
-        private static readonly string Executable = StartupTests.Executable;
         private const string FileId = "6a1f3c2e-0000-4000-8000-00000000c10d";
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "HuxleyCloud" + Guid.NewGuid().ToString("N"));
@@ -49,7 +48,7 @@ namespace VALNEVIK.Huxley.Application.Tests
                 Uri.UnescapeDataString(Regex.Match(authoriseUrl, "[?&]redirect_uri=([^&]*)").Groups[1].Value),
                 Uri.UnescapeDataString(Regex.Match(authoriseUrl, "[?&]state=([^&]*)").Groups[1].Value),
                 "pat@example.com");
-            var relay = new ProcessStartInfo("mono", "\"" + Executable + "\" \"" + redirect + "\"") { UseShellExecute = false };
+            var relay = new ProcessStartInfo("mono", "\"" + StartupTests.Executable + "\" \"" + redirect + "\"") { UseShellExecute = false };
             using (var process = Process.Start(relay))
             {
                 Assert.True(process.WaitForExit(60000));
@@ -99,13 +98,7 @@ namespace VALNEVIK.Huxley.Application.Tests
 
         public void Dispose()
         {
-            // The user leaves as they would: back to the Welcome window, then Exit.
-            var stopwatch = Stopwatch.StartNew();
-            while (ProgramThread != null && !ProgramThread.Join(1000))
-            {
-                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The program did not end.");
-                _probe.CloseTopDialog();
-            }
+            CloseUntilEnded(_probe);
 
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
             try
@@ -126,7 +119,11 @@ namespace VALNEVIK.Huxley.Application.Tests
         private CloudProbe OpenOnlineFile(int lockAfterSeconds)
         {
             var offlineFile = Path.Combine(_folder, "Harbour.myox");
-            File.WriteAllText(offlineFile, "{\"Id\":\"" + Guid.NewGuid() + "\",\"DisplayName\":\"Harbour\",\"Version\":\"1.0\",\"ProductCode\":\"HuxleyAccrual\",\"ComplianceRegion\":\"AU\",\"SerialNumber\":\"612345678901\",\"IsOnline\":false,\"Users\":[{\"UserName\":\"Administrator\",\"Password\":\"\"}]}");
+            Cloud.CompanyFileStore.WriteFile(offlineFile, new Cloud.CompanyFileDocument
+            {
+                Id = Guid.NewGuid(), DisplayName = "Harbour", Version = "1.0", ProductCode = "HuxleyAccrual", ComplianceRegion = "AU", SerialNumber = "612345678901", IsOnline = false,
+                Users = { new Cloud.CompanyFileUser { UserName = "Administrator", Password = string.Empty } }
+            });
             var probe = Start(sso: false, lockAfterSeconds: lockAfterSeconds);
             probe.Click("WelcomeForm", "uploadButton");
             WaitFor(() => probe.IsOpen("OpenNetworkCompanyFileForm"), "Move an offline file online did not ask for the file.");

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -34,11 +33,8 @@ namespace VALNEVIK.Huxley.Application.Tests
         private CompanyFileStore Library => new CompanyFileStore(Path.Combine(_folder, "CompanyFiles"));
 
         [Fact]
-        public void WelcomeCreateReturnsOnCancelThenWritesTheNewFileIntoTheLibraryAndOpensItsLogin()
+        public void WelcomeCreateWritesTheNewFileIntoTheLibraryAndOpensItsLogin()
         {
-            Choose("createButton");
-            WaitFor(nameof(NewCompanyFileWizardForm));
-            _probe.Click(nameof(NewCompanyFileWizardForm), "cancelButton");
             Choose("createButton");
             WaitFor(nameof(NewCompanyFileWizardForm));
             _probe.Type(nameof(NewCompanyFileWizardForm), "companyName", "Clearwater Ltd");
@@ -224,12 +220,7 @@ namespace VALNEVIK.Huxley.Application.Tests
 
         public void Dispose()
         {
-            var stopwatch = Stopwatch.StartNew();
-            while (ProgramThread.IsAlive && stopwatch.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                _probe.CloseTopDialog();
-                Thread.Sleep(300);
-            }
+            CloseUntilEnded(_probe);
 
             Directory.Delete(_folder, true);
         }

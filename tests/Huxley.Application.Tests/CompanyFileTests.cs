@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -242,11 +241,6 @@ namespace VALNEVIK.Huxley.Application.Tests
             }
 
             throw new InvalidOperationException("No message box showed the button " + text + ".");
-        }
-
-        protected static IEnumerable<Control> Descendants(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
     }
 }

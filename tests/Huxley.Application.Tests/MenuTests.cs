@@ -89,11 +89,10 @@ namespace VALNEVIK.Huxley.Application.Tests
         /// The program in a domain of its own, its cloud stand-in in a folder of the test's, with
         /// the company file open. Links open through a web browser stand-in on the PATH, if at all.
         /// </summary>
-        public class ProgramWithCompanyFile : IDisposable
+        public class ProgramWithCompanyFile : ProgramTests, IDisposable
         {
             public const string DataFileGuid = "5e1f0c2a-7b1d-4e55-9a43-0d2f6c8b9e10";
             private readonly string _folder = Path.Combine(Path.GetTempPath(), "HuxleyMenus" + Guid.NewGuid().ToString("N"));
-            private readonly Thread _program;
 
             public ProgramWithCompanyFile()
             {
@@ -118,16 +117,8 @@ namespace VALNEVIK.Huxley.Application.Tests
                 OfflineCopy = Path.Combine(_folder, "Clearwater.myox");
                 Cloud.CompanyFileStore.WriteFile(OfflineCopy, document);
 
-                Exception failure = null;
-                var domain = StartupTests.StartProgram(StartupTests.WriteCloudConfiguration(_folder, "tester"), ex => failure = ex, out _program);
-                Probe = (MenuProbe)domain.CreateInstanceAndUnwrap(typeof(MenuProbe).Assembly.FullName, typeof(MenuProbe).FullName);
-                var stopwatch = Stopwatch.StartNew();
-                while (Probe.MainWindowUnderWelcome() == null)
-                {
-                    Assert.Null(failure);
-                    Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The Welcome window did not open.");
-                    Thread.Sleep(200);
-                }
+                Probe = Start<MenuProbe>(StartupTests.WriteCloudConfiguration(_folder, "tester"));
+                WaitFor(Probe.MainWindowUnderWelcome, "The Welcome window did not open.");
 
                 Probe.Click("openButton", answer: DialogResult.Yes);
                 Assert.True(Probe.HasOpenCompanyFile(), "The company file did not open.");
@@ -141,7 +132,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             public void Dispose()
             {
                 Probe.Exit();
-                _program.Join(TimeSpan.FromSeconds(30));
+                ProgramThread.Join(TimeSpan.FromSeconds(30));
                 Directory.Delete(_folder, true);
             }
         }
@@ -274,12 +265,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         private static string Key(Form dialog)
         {
             return dialog is ViewForm view ? "dialog " + Describe(view)
-                : "message " + string.Join(" ", new[] { dialog.Text }.Concat(Labels(dialog)).Where(text => !string.IsNullOrEmpty(text)));
-        }
-
-        private static IEnumerable<string> Labels(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(child => child is Label ? new[] { child.Text } : Labels(child));
+                : "message " + string.Join(" ", new[] { dialog.Text }.Concat(Descendants(dialog).OfType<Label>().Select(label => label.Text)).Where(text => !string.IsNullOrEmpty(text)));
         }
 
         /// <summary>The screen's name and what the generic view shows of its entity information.</summary>

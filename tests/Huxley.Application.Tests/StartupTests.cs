@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -76,34 +77,6 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         /// <summary>
-        /// Runs the program in a domain of its own, as its entry assembly, so its exception
-        /// handlers and settings stay out of the other tests. The domain is not unloaded: on Mono,
-        /// unloading it unsettles the domains that the logging tests make after it.
-        /// </summary>
-        internal static AppDomain StartProgram(string configurationFile, Action<Exception> failed, out Thread program, params string[] args)
-        {
-            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
-            {
-                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                ConfigurationFile = configurationFile
-            });
-            program = new Thread(() =>
-            {
-                try
-                {
-                    domain.ExecuteAssembly(Executable, args);
-                }
-                catch (Exception ex)
-                {
-                    failed(ex);
-                }
-            });
-            program.SetApartmentState(ApartmentState.STA);
-            program.Start();
-            return domain;
-        }
-
-        /// <summary>
         /// Writes a copy of the program's configuration into the cloud folder that points the
         /// program at that folder, offers the user named at the cloud sign-in, turns SSO on or off
         /// and locks the program after the seconds given without input; returns its path.
@@ -128,8 +101,7 @@ namespace VALNEVIK.Huxley.Application.Tests
     }
 
     /// <summary>
-    /// Base of the tests that start the program as StartupTests.StartProgram does and drive it
-    /// through a probe in its domain: they wait on the program, failing as soon as it fails, and
+    /// Base of the tests that start the program and drive it through a probe in its domain: they wait on the program, failing as soon as it fails, and
     /// see it end.
     /// </summary>
     public abstract class ProgramTests
@@ -138,11 +110,32 @@ namespace VALNEVIK.Huxley.Application.Tests
 
         protected Thread ProgramThread { get; private set; }
 
-        /// <summary>Starts the program with the configuration and arguments; returns a probe of the type in its domain.</summary>
+        /// <summary>
+        /// Starts the program with the configuration and arguments; returns a probe of the type in
+        /// its domain. The program runs in a domain of its own, as its entry assembly, so its
+        /// exception handlers and settings stay out of the other tests. The domain is not unloaded:
+        /// on Mono, unloading it unsettles the domains that the logging tests make after it.
+        /// </summary>
         protected TProbe Start<TProbe>(string configurationFile, params string[] args) where TProbe : WindowProbe
         {
-            var domain = StartupTests.StartProgram(configurationFile, ex => _failure = ex, out var program, args);
-            ProgramThread = program;
+            var domain = AppDomain.CreateDomain("Huxley", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = configurationFile
+            });
+            ProgramThread = new Thread(() =>
+            {
+                try
+                {
+                    domain.ExecuteAssembly(StartupTests.Executable, args);
+                }
+                catch (Exception ex)
+                {
+                    _failure = ex;
+                }
+            });
+            ProgramThread.SetApartmentState(ApartmentState.STA);
+            ProgramThread.Start();
             return (TProbe)domain.CreateInstanceAndUnwrap(typeof(TProbe).Assembly.FullName, typeof(TProbe).FullName);
         }
 
@@ -183,6 +176,17 @@ namespace VALNEVIK.Huxley.Application.Tests
             WaitFor(() => !probe.IsOpen("WorkingScreenForm"), "The working screen stays over the sign-in.");
             probe.Click("CloudSignInDialog", "signInButton");
         }
+
+        /// <summary>The user leaves as they would: closing the dialog on top, or Exit on the Welcome window, until the program ends.</summary>
+        protected void CloseUntilEnded(LifecycleProbe probe)
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (ProgramThread != null && !ProgramThread.Join(1000))
+            {
+                Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(60), "The program did not end.");
+                probe.CloseTopDialog();
+            }
+        }
     }
 
     /// <summary>
@@ -216,6 +220,11 @@ namespace VALNEVIK.Huxley.Application.Tests
         {
             var main = (CSMDIParent)Find(nameof(CSMDIParent));
             return (bool)main.Invoke(new Func<bool>(() => main.UIViewPresenter.ActiveCompanyFile != null));
+        }
+
+        protected static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
 
         protected static Form Find(string typeName)
