@@ -14,8 +14,8 @@ namespace VALNEVIK.Huxley.Application
     {
         /// <summary>
         /// Shows the login of the company file and, once the user is in, sets the main window up
-        /// for the file and its user. With no file named, the file is picked and checked as any
-        /// other open is. When the login is cancelled with no company file to go back to, the
+        /// for the file and its user. With no file named, the file is picked and opened as File ›
+        /// Open does. When the login is cancelled with no company file to go back to, the
         /// Welcome window follows.
         /// </summary>
         private void OpenLogin(string companyFileUri, string companyFileDisplayName = null, bool noCompanyFileAvailable = false, bool showLogoutMessageIfFileOpenIsForbidden = false)
@@ -23,7 +23,7 @@ namespace VALNEVIK.Huxley.Application
             _logger.Information("Company File: login started.");
             if (string.IsNullOrWhiteSpace(companyFileUri))
             {
-                OpenCompanyFileWithVersionCheck(string.Empty, null, false);
+                PromptAndOpenCompanyFile(VALNEVIK.Huxley.UI.Model.Facades.Library.SelectedLibrary.MyCompanyFiles);
                 return;
             }
 

@@ -45,17 +45,29 @@ namespace VALNEVIK.Huxley.Application.Tests
         {
             _probe.CloseCompanyFile();
 
-            // The file is picked and checked as any open is: the online file, of this version by
-            // now, is refused its entitlement; its offline copy, picked with Browse, opens.
-            var refused = _probe.Click("accountsDropItem", answer: DialogResult.OK);
+            // The file is picked and opened as File › Open does: its offline copy, picked with
+            // Browse, opens; the online file, of this version by now, is refused its entitlement,
+            // and on the Welcome window that follows the user opens the copy from the recent files;
+            // so too after a damaged file is picked.
+            var damagedFile = Path.Combine(Path.GetDirectoryName(_offlineCopy), "Damaged.myox");
+            File.WriteAllText(damagedFile, "{");
             var shown = _probe.Click("accountsDropItem", answer: DialogResult.OK, browse: _offlineCopy);
+            _probe.CloseCompanyFile();
+            var refused = _probe.Click("accountsDropItem", answer: DialogResult.OK);
+            _probe.CloseCompanyFile();
+            var damaged = _probe.Click("accountsDropItem", answer: DialogResult.OK, browse: damagedFile);
 
-            Assert.StartsWith("message Company file", refused[0]);
-            Assert.StartsWith("message Can't open the company file The licence server could not confirm", refused.Last());
             Assert.StartsWith("message Company file", shown[0]);
             Assert.StartsWith("dialog LibraryBrowser", shown[1]);
             Assert.StartsWith("dialog UserLoginForm", shown[2]);
             Assert.Contains("view GeneralLedgerControlCard: Edit mode: Unspecified; Parameters: (none)", shown);
+            Assert.StartsWith("message Company file", refused[0]);
+            Assert.StartsWith("message Can't open the company file The licence server could not confirm", refused[3]);
+            Assert.StartsWith("dialog Welcome", refused[4]);
+            Assert.Contains("view GeneralLedgerControlCard: Edit mode: Unspecified; Parameters: (none)", refused);
+            Assert.StartsWith("message Unable to perform this action The company file is damaged", damaged[2]);
+            Assert.StartsWith("dialog Welcome", damaged[3]);
+            Assert.Contains("view GeneralLedgerControlCard: Edit mode: Unspecified; Parameters: (none)", damaged);
         }
 
         [Theory]
@@ -152,8 +164,8 @@ namespace VALNEVIK.Huxley.Application.Tests
         /// <summary>
         /// Clicks the main window's item of that field name (or the Welcome window's button) with
         /// Ctrl held or not; message boxes are answered with answer, the library browser opens its
-        /// first file (or, as its Browse does, the file at browse), the login logs in and other
-        /// dialogs are closed.
+        /// first file (or, as its Browse does, the file at browse), the Welcome window its first
+        /// recent file, the login logs in and other dialogs are closed.
         /// </summary>
         public string[] Click(string name, bool withControl = false, DialogResult answer = DialogResult.Cancel, string browse = null)
         {
@@ -252,6 +264,10 @@ namespace VALNEVIK.Huxley.Application.Tests
                     var files = (ListView)dialog.Controls.Find("files", false).Single();
                     files.Items[0].Selected = true;
                     dialog.Controls.Find("openButton", false).OfType<Button>().Single().PerformClick();
+                    break;
+                case "Welcome":
+                    ((ListBox)dialog.Controls["recentFiles"]).SelectedIndex = 0;
+                    dialog.Controls.Find("openRecentButton", false).OfType<Button>().Single().PerformClick();
                     break;
                 case "UserLoginForm":
                     dialog.Controls.Find("okButton", false).OfType<Button>().Single().PerformClick();
