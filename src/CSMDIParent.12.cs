@@ -14,18 +14,19 @@ namespace VALNEVIK.Huxley.Application
     {
         /// <summary>
         /// Shows the login of the company file and, once the user is in, sets the main window up
-        /// for the file and its user. With no file named, the file is picked and opened as File ›
-        /// Open does. When the login is cancelled with no company file to go back to, the
-        /// Welcome window follows.
+        /// for the file and its user. With no file named, the file is picked and opened through
+        /// PromptAndOpenCompanyFile, as File › Open is. When the login is cancelled with no
+        /// company file to go back to, the Welcome window follows.
         /// </summary>
         private void OpenLogin(string companyFileUri, string companyFileDisplayName = null, bool noCompanyFileAvailable = false, bool showLogoutMessageIfFileOpenIsForbidden = false)
         {
-            _logger.Information("Company File: login started.");
             if (string.IsNullOrWhiteSpace(companyFileUri))
             {
                 PromptAndOpenCompanyFile(VALNEVIK.Huxley.UI.Model.Facades.Library.SelectedLibrary.MyCompanyFiles);
                 return;
             }
+
+            _logger.Information("Company File: login started.");
 
             if (string.IsNullOrWhiteSpace(companyFileDisplayName))
             {

@@ -164,6 +164,7 @@ namespace VALNEVIK.Huxley.Application
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+
             _logger.Information("Lifecycle: Showing Main window...");
             if (_viewModel.AllowOpenImportAssistApplication)
             {

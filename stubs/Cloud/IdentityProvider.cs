@@ -1,6 +1,6 @@
 // Stand-in for the sign-in service (identity provider). It signs in the user that it is given, or
-// the one that the app setting CloudSignInUser names, and hands out the authorisation codes and
-// tokens that the client's own OAuth flow exchanges. Codes are kept in <CloudFolder>/SignIn so
+// the one that the app setting CloudSignInUser names, and hands out the authorisation codes that
+// the client's own OAuth flow exchanges for a session. Codes are kept in <CloudFolder>/SignIn so
 // that another process can hand one on.
 using System;
 using System.Configuration;

@@ -13,7 +13,7 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// <summary>
     /// The program runs in a domain of its own with a configuration of the test's, its data folder
     /// (XDG_DATA_HOME) and cloud folder in a temporary folder that holds one online company file
-    /// in its recent files.
+    /// in its recent files, and an offline one that the tests needing it move online.
     /// </summary>
     public class CloudSignInTests : ProgramTests, IDisposable
     {
@@ -129,8 +129,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             WaitFor(() => probe.IsOpen("OpenNetworkCompanyFileForm"), "Move an offline file online did not ask for the file.");
             probe.Type("OpenNetworkCompanyFileForm", "companyFile", offlineFile);
             probe.Click("OpenNetworkCompanyFileForm", "actionButton");
-            WaitFor(() => probe.IsOpen("CloudSignInDialog"), "Going online did not ask for the account.");
-            probe.SignIn("pat@example.com");
+            SignIn(probe, "pat@example.com");
             WaitFor(() => probe.IsOpen("MessageBoxAlert"), "Going online did not end.");
             probe.ClickMessageButton("Open my company file");
             WaitFor(() => probe.IsOpen("UserLoginForm"), "The file's login did not open.");
@@ -142,7 +141,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         /// <summary>Starts the program at its Welcome window with SSO on or off and the lock threshold given.</summary>
         private CloudProbe Start(bool sso, int lockAfterSeconds = 1800)
         {
-            _probe = Start<CloudProbe>(StartupTests.WriteCloudConfiguration(Path.Combine(_folder, "cloud"), sso: sso, lockAfterSeconds: lockAfterSeconds));
+            _probe = Start<CloudProbe>(WriteCloudConfiguration(Path.Combine(_folder, "cloud"), sso: sso, lockAfterSeconds: lockAfterSeconds));
             _probe.CaptureLog();
             WaitFor(_probe.MainWindowUnderWelcome, "The Welcome window did not open.");
             return _probe;
@@ -177,12 +176,6 @@ namespace VALNEVIK.Huxley.Application.Tests
             var welcome = Find("WelcomeForm");
             welcome.Invoke(new Action(() => ((ListBox)welcome.Controls["recentFiles"]).SelectedIndex = 0));
             Click("WelcomeForm", "openRecentButton");
-        }
-
-        public void SignIn(string userName)
-        {
-            Type("CloudSignInDialog", "userName", userName);
-            Click("CloudSignInDialog", "signInButton");
         }
 
         public void LogInToFile(string userName)

@@ -20,14 +20,12 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// </summary>
     public class CompanyFileLifecycleTests : ProgramTests, IDisposable
     {
-        private static readonly string ClientVersion = typeof(VALNEVIK.Huxley.Context.Application).Assembly.GetName().Version.ToString(2);
-
         private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyFiles" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly LifecycleProbe _probe;
 
         public CompanyFileLifecycleTests()
         {
-            _probe = Start<LifecycleProbe>(StartupTests.WriteCloudConfiguration(_folder));
+            _probe = Start<LifecycleProbe>(WriteCloudConfiguration(_folder));
         }
 
         private CompanyFileStore Library => new CompanyFileStore(Path.Combine(_folder, "CompanyFiles"));
@@ -47,14 +45,14 @@ namespace VALNEVIK.Huxley.Application.Tests
             Assert.Equal(new[] { "CLOUD:" + document.Id, "Clearwater Ltd" }, login.Take(2));
             Assert.Equal(ComplianceRegion.NZ, (ComplianceRegion)Enum.Parse(typeof(ComplianceRegion), document.ComplianceRegion));
             Assert.Equal(("Administrator", "tide"), (document.Users.Single().UserName, document.Users.Single().Password));
-            Assert.Equal(ClientVersion, document.Version);
+            Assert.Equal(ProgramVersion.ToString(2), document.Version);
         }
 
         [Fact]
         public void WelcomeMigrateUpgradesALegacyFileBesideItAndOpensItsLogin()
         {
             var legacyFile = Path.Combine(_folder, "Old Mill.myo");
-            CompanyFileStore.WriteFile(legacyFile, new CompanyFileDocument { DisplayName = "Old Mill", Version = "0.9", IsOnline = false });
+            CompanyFileStore.WriteFile(legacyFile, new CompanyFileDocument { DisplayName = "Old Mill", Version = Older, IsOnline = false });
             Choose("migrateButton");
             WaitFor(nameof(MigrateLegacyFileForm));
             _probe.Type(nameof(MigrateLegacyFileForm), "legacyFile", legacyFile);
@@ -62,15 +60,15 @@ namespace VALNEVIK.Huxley.Application.Tests
 
             var migratedFile = Path.ChangeExtension(legacyFile, ".myox");
             Assert.Equal(new[] { migratedFile, "Old Mill" }, Login().Take(2));
-            Assert.Equal(ClientVersion, CompanyFileStore.ReadFile(migratedFile).Version);
-            Assert.Equal("0.9", CompanyFileStore.ReadFile(legacyFile).Version);
+            Assert.Equal(ProgramVersion.ToString(2), CompanyFileStore.ReadFile(migratedFile).Version);
+            Assert.Equal(Older, CompanyFileStore.ReadFile(legacyFile).Version);
         }
 
         [Fact]
         public void WelcomeRestoreRestoresABackupIntoAnOfflineFileAndOpensItsLogin()
         {
             var backupFile = Path.Combine(_folder, "Clearwater.zip");
-            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ClientVersion }, backupFile);
+            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ProgramVersion.ToString(2) }, backupFile);
             Choose("restoreButton");
             WaitFor(nameof(RestoreForm));
             _probe.Type(nameof(RestoreForm), "backupFile", backupFile);
@@ -88,7 +86,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         public void WelcomeUploadAsksForTheSerialNumberMovesTheOfflineFileOnlineAndOpensItsLogin()
         {
             var offlineFile = Path.Combine(_folder, "Harbour.myox");
-            CompanyFileStore.WriteFile(offlineFile, new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Harbour", Version = ClientVersion, IsOnline = false });
+            CompanyFileStore.WriteFile(offlineFile, new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Harbour", Version = ProgramVersion.ToString(2), IsOnline = false });
             Choose("uploadButton");
             WaitFor(nameof(OpenNetworkCompanyFileForm));
             _probe.Type(nameof(OpenNetworkCompanyFileForm), "companyFile", offlineFile);
@@ -109,7 +107,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         public void WelcomeOpenOffersGoingOnlineAndRestoresABrowsedBackupIntoAFolderNamedDefaultThenOpensItsLogin()
         {
             var backupFile = Path.Combine(_folder, "Clearwater.zip");
-            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ClientVersion }, backupFile);
+            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Clearwater", Version = ProgramVersion.ToString(2) }, backupFile);
             Choose("openButton");
             WaitFor(nameof(LibraryBrowserForm));
             _probe.Click(nameof(LibraryBrowserForm), "uploadButton");
@@ -136,7 +134,7 @@ namespace VALNEVIK.Huxley.Application.Tests
         {
             CreateAndLogIn("Riverside", offline: false);
             var backupFile = Path.Combine(_folder, "Old Mill.zip");
-            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Old Mill", Version = "0.9" }, backupFile);
+            CompanyFileStore.WriteBackup(new CompanyFileDocument { Id = Guid.NewGuid(), DisplayName = "Old Mill", Version = Older }, backupFile);
             _probe.ClickMenuItem("openDropItem");
             WaitForMessage("All open windows will be closed");
             _probe.ClickMessageButton("Yes");
@@ -176,7 +174,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             // entitlement check, which refuses a file of this version.
             var backupFile = Path.Combine(_folder, "Clearwater.zip");
             var backup = Library.Get(CompanyFileConstants.GetOnlineCompanyFileId(companyFile).Value);
-            backup.Version = "0.9";
+            backup.Version = Older;
             CompanyFileStore.WriteBackup(backup, backupFile);
             _probe.ClickMenuItem("closeAllToolStripMenuItem");
             _probe.ClickMenuItem("restoreDropItem");

@@ -14,14 +14,6 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// </summary>
     public class CompanyFileTests : ProgramTests, IDisposable
     {
-        private static readonly Version ProgramVersion = typeof(CSMDIParent).Assembly.GetName().Version;
-
-        /// <summary>
-        /// An online file of an earlier version: its upgrade opens its login without the entitlement
-        /// check, which refuses a file of this version.
-        /// </summary>
-        private static readonly string Older = new Version(ProgramVersion.Major - 1, 9).ToString(2);
-
         private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyCompanyFiles" + Guid.NewGuid().ToString("N"))).FullName;
 
         public void Dispose()
@@ -133,7 +125,7 @@ namespace VALNEVIK.Huxley.Application.Tests
             document.Users.Add(user);
             fileId = new CompanyFileStore(Path.Combine(_folder, "CompanyFiles")).Create(document).Id;
 
-            return StartupTests.WriteCloudConfiguration(_folder, "tester");
+            return WriteCloudConfiguration(_folder, "tester");
         }
     }
 

@@ -35,7 +35,6 @@ namespace VALNEVIK.Huxley.Application.Tests
     public class MainWindowUpdateTests : AutoUpdateTests, IDisposable
     {
         private const string UninstallKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\AccountRight";
-        private const string ClientKey = @"Software\VALNEVIK\AccountRight Client\";
         private readonly MainWindowRun _run;
         private readonly bool _hadUninstallKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(UninstallKey) != null;
 

@@ -117,19 +117,19 @@ namespace VALNEVIK.Huxley.Application.Tests
                     DataFileGuid = new Guid(DataFileGuid),
                     DisplayName = "Clearwater",
                     CompanyName = "Clearwater Ltd",
-                    Version = "0.9",
+                    Version = Older,
                     ProductCode = "MD",
                     ComplianceRegion = "AU",
                     SerialNumber = "612345678901",
                     Users = { new Cloud.CompanyFileUser { UserName = "Administrator", Password = string.Empty, Entitlements = Enum.GetNames(typeof(SystemEntitlementId)).ToList() } }
                 };
                 new Cloud.CompanyFileStore(Path.Combine(_folder, "CompanyFiles")).Create(document);
-                document.Version = typeof(CSMDIParent).Assembly.GetName().Version.ToString(2);
+                document.Version = ProgramVersion.ToString(2);
                 document.IsOnline = false;
                 OfflineCopy = Path.Combine(_folder, "Clearwater.myox");
                 Cloud.CompanyFileStore.WriteFile(OfflineCopy, document);
 
-                Probe = Start<MenuProbe>(StartupTests.WriteCloudConfiguration(_folder, "tester"));
+                Probe = Start<MenuProbe>(WriteCloudConfiguration(_folder, "tester"));
                 WaitFor(Probe.MainWindowUnderWelcome, "The Welcome window did not open.");
 
                 Probe.Click("openButton", answer: DialogResult.Yes);

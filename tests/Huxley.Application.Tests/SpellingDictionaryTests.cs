@@ -15,7 +15,7 @@ namespace VALNEVIK.Huxley.Application.Tests
     /// </summary>
     public class SpellingDictionaryTests : IDisposable
     {
-        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "huxley-dictionaries-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "HuxleyDictionaries" + Guid.NewGuid().ToString("N"))).FullName;
 
         [Fact]
         public void EachSupportedCultureShipsADictionaryAndAffixPairThatLoadsTheWordsItsDictionaryLists()
@@ -29,10 +29,12 @@ namespace VALNEVIK.Huxley.Application.Tests
                 var dictionaryPath = Write(cultureName + ".dic", cultureName + "_dic");
                 var affixPath = Write(cultureName + ".aff", cultureName + "_aff");
 
-                using var fileStream = new FileStream(dictionaryPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                using var streamAffix = new FileStream(affixPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 var dictionary = new LoadedDictionary { Culture = new CultureInfo(culture) };
-                dictionary.LoadFromStream(fileStream, streamAffix, null);
+                using (var dictionaryStream = new FileStream(dictionaryPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (var affixStream = new FileStream(affixPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    dictionary.LoadFromStream(dictionaryStream, affixStream, null);
+                }
 
                 // The first line counts the words; each line after it is a word and its flags.
                 var listed = File.ReadAllLines(dictionaryPath).Skip(1).Where(line => line.Length > 0).Select(line => line.Split('/')[0]).ToList();
@@ -41,15 +43,17 @@ namespace VALNEVIK.Huxley.Application.Tests
             }
         }
 
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
         private string Write(string fileName, string resourceName)
         {
             var path = Path.Combine(_folder, fileName);
-            using var streamWriter = new StreamWriter(path, false);
-            streamWriter.Write(Dictionary.ResourceManager.GetString(resourceName));
+            File.WriteAllText(path, Dictionary.ResourceManager.GetString(resourceName));
             return path;
         }
-
-        public void Dispose() => Directory.Delete(_folder, true);
 
         private class LoadedDictionary : SpellCheckerOpenOfficeDictionary
         {

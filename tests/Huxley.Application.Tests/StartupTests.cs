@@ -76,14 +76,38 @@ namespace VALNEVIK.Huxley.Application.Tests
             }
         }
 
+        private static int CountOf(string text, string part)
+        {
+            return (text.Length - text.Replace(part, string.Empty).Length) / part.Length;
+        }
+    }
+
+    /// <summary>
+    /// Base of the tests that start the program and drive it through a probe in its domain: they
+    /// wait on the program, failing as soon as it fails, and see it end.
+    /// </summary>
+    public abstract class ProgramTests
+    {
+        protected static readonly Version ProgramVersion = typeof(CSMDIParent).Assembly.GetName().Version;
+
+        /// <summary>
+        /// A file of an earlier version: its upgrade opens its login without the entitlement check,
+        /// which refuses an online file of this version.
+        /// </summary>
+        protected static readonly string Older = new Version(ProgramVersion.Major - 1, 9).ToString(2);
+
+        private Exception _failure;
+
+        protected Thread ProgramThread { get; private set; }
+
         /// <summary>
         /// Writes a copy of the program's configuration into the cloud folder that points the
         /// program at that folder, offers the user named at the cloud sign-in, turns SSO on or off
         /// and locks the program after the seconds given without input; returns its path.
         /// </summary>
-        internal static string WriteCloudConfiguration(string cloudFolder, string cloudSignInUser = "", bool sso = false, int lockAfterSeconds = 1800)
+        protected static string WriteCloudConfiguration(string cloudFolder, string cloudSignInUser = "", bool sso = false, int lockAfterSeconds = 1800)
         {
-            var configuration = XDocument.Load(Executable + ".config");
+            var configuration = XDocument.Load(StartupTests.Executable + ".config");
             void Set(string key, string value) => configuration.Descendants("add").Single(a => (string)a.Attribute("key") == key).SetAttributeValue("value", value);
             Set("CloudFolder", cloudFolder);
             Set("CloudSignInUser", cloudSignInUser);
@@ -93,22 +117,6 @@ namespace VALNEVIK.Huxley.Application.Tests
             configuration.Save(configurationFile);
             return configurationFile;
         }
-
-        private static int CountOf(string text, string part)
-        {
-            return (text.Length - text.Replace(part, string.Empty).Length) / part.Length;
-        }
-    }
-
-    /// <summary>
-    /// Base of the tests that start the program and drive it through a probe in its domain: they wait on the program, failing as soon as it fails, and
-    /// see it end.
-    /// </summary>
-    public abstract class ProgramTests
-    {
-        private Exception _failure;
-
-        protected Thread ProgramThread { get; private set; }
 
         /// <summary>
         /// Starts the program with the configuration and arguments; returns a probe of the type in
@@ -167,17 +175,25 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         /// <summary>
-        /// An online file is opened signed in to the cloud, as the account offered; no working
-        /// screen stays over the sign-in.
+        /// An online file is opened signed in to the cloud, as the account offered or the one
+        /// named; no working screen stays over the sign-in.
         /// </summary>
-        protected void SignIn(CompanyFileProbe probe)
+        protected void SignIn(CompanyFileProbe probe, string userName = null)
         {
             WaitFor(() => probe.IsOpen("CloudSignInDialog"), "The cloud sign-in did not open.");
             WaitFor(() => !probe.IsOpen("WorkingScreenForm"), "The working screen stays over the sign-in.");
+            if (userName != null)
+            {
+                probe.Type("CloudSignInDialog", "userName", userName);
+            }
+
             probe.Click("CloudSignInDialog", "signInButton");
         }
 
-        /// <summary>The user leaves as they would: closing the dialog on top, or Exit on the Welcome window, until the program ends.</summary>
+        /// <summary>
+        /// The user leaves as they would: closing the dialog on top, or Exit on the Welcome window,
+        /// until the program ends.
+        /// </summary>
         protected void CloseUntilEnded(LifecycleProbe probe)
         {
             var stopwatch = Stopwatch.StartNew();

@@ -17,6 +17,8 @@ namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
     /// </summary>
     public abstract class AutoUpdateTests : IDisposable
     {
+        /// <summary>The key under HKCU that holds each installed version's folder.</summary>
+        protected const string ClientKey = @"Software\VALNEVIK\AccountRight Client\";
         private static readonly string[] RedirectedFolders = { "XDG_CONFIG_HOME", "XDG_DATA_HOME" };
         private readonly Dictionary<string, string> _savedFolders = new Dictionary<string, string>();
         private const string RegistryParent = @"Software\HuxleyTests";

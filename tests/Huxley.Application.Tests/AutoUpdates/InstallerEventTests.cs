@@ -95,7 +95,7 @@ namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
         [Fact]
         public void AdminInstallTurnsAutomaticUpdatesOffAndLeavesTheRestOfTheConfigurationAsItWas()
         {
-            var programConfig = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huxley.Application.exe.config"));
+            var programConfig = File.ReadAllText(StartupTests.Executable + ".config");
             var updatesOn = programConfig.Replace("<add key=\"AutoUpdateEnabled\" value=\"false\" />", "<add key=\"AutoUpdateEnabled\" value=\"true\" />");
             Assert.NotEqual(programConfig, updatesOn);
             var exe = Path.Combine(Configuration.ApplicationPath, "Huxley.Application.exe");

@@ -11,7 +11,6 @@ namespace VALNEVIK.Huxley.Application.Tests.AutoUpdates
 {
     public class RetainVersionTests : AutoUpdateTests
     {
-        private const string ClientKey = @"Software\VALNEVIK\AccountRight Client\";
         private readonly RetainOldVersionProcessStatusStore _store = new RetainOldVersionProcessStatusStore();
         private readonly RecordingNotifications _notifications = new RecordingNotifications();
         private readonly RetainVersionService _retainVersionService;
