@@ -46,6 +46,8 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
                 case LogLevel.Warn: _independentLogger.Warning(message); break;
                 case LogLevel.Info: _independentLogger.Information(message); break;
                 case LogLevel.Debug: _independentLogger.Debug(message); break;
+                case LogLevel.Error: _independentLogger.Error(message); break;
+                case LogLevel.Fatal: _independentLogger.Fatal(message); break;
                 default: break;
             }
         }
