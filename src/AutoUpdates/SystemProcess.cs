@@ -17,12 +17,18 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
         {
             List<string> processLocations = new List<string>();
             ExecuteAndLogTimeTaken(() => {
-                // MainModule can throw for processes this user cannot inspect, which aborts the
-                // whole lookup.
+                // MainModule can throw for processes this user cannot inspect; those are
+                // skipped so the rest of the lookup still completes.
                 Process [] processes = Process.GetProcessesByName(processName);
                 foreach (Process process in processes)
                 {
-                    processLocations.Add(process.MainModule.FileName);
+                    try
+                    {
+                        processLocations.Add(process.MainModule.FileName);
+                    }
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                    }
                 }
             }, $"{nameof(SystemProcess)}::{nameof(GetProcessesLocationByName)}");
             return processLocations;
