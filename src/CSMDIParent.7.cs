@@ -53,7 +53,10 @@ namespace VALNEVIK.Huxley.Application
 
                 // The online file is closed before signing out, because it cannot stay open
                 // without the cloud session.
-                _controller.CloseCompanyFile();
+                if (!_controller.CloseCompanyFile())
+                {
+                    return;
+                }
             }
             _controller.LogOutFromCloud();
             // An offline file, or no file at all, stays as it is after sign-out, and no welcome

@@ -65,6 +65,15 @@ namespace VALNEVIK.Huxley.Application.Tests
             probe.ClickMenuItem("tsiSignOutFromCloud");
             WaitFor(() => probe.IsOpen("MessageBoxAlert"), "Signing out did not warn about the open online file.");
             probe.ClickMessageButton("Log out");
+            // Keeping the open windows keeps the file open and the user signed in.
+            probe.ClickMessageButton("No");
+            WaitFor(() => !probe.IsOpen("MessageBoxAlert"), "The open windows' question did not close.");
+            Assert.Equal("Signed in as pat@example.com", probe.StatusText());
+            Assert.True(probe.HasOpenCompanyFile());
+            Assert.False(probe.IsOpen("WelcomeForm"));
+
+            probe.ClickMenuItem("tsiSignOutFromCloud");
+            probe.ClickMessageButton("Log out");
             probe.ClickMessageButton("Yes");
 
             WaitFor(() => probe.IsOpen("WelcomeForm"), "Signing out did not return to Welcome.");
