@@ -19,6 +19,8 @@ namespace VALNEVIK.Huxley.Application
                 return false;
             }
 
+            // The shell may pass the URL wrapped in quotes or with spaces around it.
+            url = url.Trim().Trim('\"');
             if (!url.StartsWith(ProtocolScheme, StringComparison.OrdinalIgnoreCase))
             {
                 return false;

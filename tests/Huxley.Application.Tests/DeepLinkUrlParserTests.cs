@@ -20,6 +20,17 @@ namespace VALNEVIK.Huxley.Application.Tests
         }
 
         [Fact]
+        public void CallbackInQuotesAndSpacesIsReadAsThePlainOne()
+        {
+            var url = " \"valnevik-arl://?code=abc&state=" + State("{\"pid\":1234,\"original\":\"orig-state\"}") + "\"";
+
+            Assert.True(DeepLinkUrlParser.IsOAuthCallbackUrl(url));
+            Assert.True(DeepLinkUrlParser.TryParseOAuthCallback(url, out var pid, out var callbackUrl));
+            Assert.Equal(1234, pid);
+            Assert.Equal("http://localhost/callback?code=abc&state=orig-state", callbackUrl);
+        }
+
+        [Fact]
         public void CloudLinkIsNotACallback()
         {
             const string url = "VALNEVIK-ARL://cloud.example/5c1c7a3e-0000-4000-8000-000000000001";
