@@ -1,632 +1,622 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
-using VALNEVIK.Huxley.UI.API.Base;
-using VALNEVIK.Huxley.UI.Controllers.Payroll;
-using VALNEVIK.Huxley.UI.Controllers.Timesheet;
+using VALNEVIK.Huxley.UI.Controls;
+using System.ComponentModel;
+
+
+using VALNEVIK.Huxley.UI.Controls.Standard;
+using VALNEVIK.Huxley.UI.Forms.BaseForms.Components;
+
+using VALNEVIK.Huxley.UI.Controls.External;
+using VALNEVIK.Huxley.UI.Forms.Controls;
+using VALNEVIK.Huxley.UI.Controls.CSMDIParent;
 
 namespace VALNEVIK.Huxley.Application
 {
-	#pragma warning disable 1591
-    public partial class CSMDIParent : global::System.Windows.Forms.Form, VALNEVIK.Huxley.UI.API.Base.IParentForm
+	/// <summary>
+	/// CSMDIParent class.
+	/// </summary>
+    public partial class CSMDIParent : System.Windows.Forms.Form, VALNEVIK.Huxley.UI.API.Base.IParentForm
     {
-		#region Event Handlers
 
-        private void openDropItem_Click(object sender, System.EventArgs e)
+	    // ReSharper disable once TooLongMethod
+		// ReSharper disable once FunctionComplexityOverflow
+		private void InitializeComponent()
         {
-            _telemetryTracker.TrackOpenCompanyFileEntryPoint("File");
-            this.PromptAndOpenCompanyFile(VALNEVIK.Huxley.UI.Model.Facades.Library.SelectedLibrary.MyFile);
+            this.components = new System.ComponentModel.Container();
+
+            this.menuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaMenuStrip();
+            this.fileMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.newDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.openDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.closeDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator4 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.printDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator5 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.migrateCustomFormsToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.backupDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this._viewModelBindingSource = new System.Windows.Forms.BindingSource(this.components);
+            this.restoreDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.verifyCompanyDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.optimiseCompanyDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.uploadCompanyFileDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.activeWorkstationsDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator6 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.closeFinancialYearMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.toolStripSeparator8 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.impExpDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.accountantDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.receiveFromAccountantDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.listsOfAccountsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.sendToAccountantDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.sendToCeeDataDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.staToolStripSeparator2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.switchCompanyFileUserDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator7 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.exitDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.editMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.undoDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator9 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.cutDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.copyDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.pasteDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.clearDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.EraseDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.saveAsRecurDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator10 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.deleteLineDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.insertLineDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.insertHeaderDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.insertSubtotalDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator11 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.selectDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.selectFrmListDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator12 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.recapTransDropItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.listsMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.accountsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.cardsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.activitiesDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.itemsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.jobsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.categoriesDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.locationsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssLists1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.taxCodesDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.recurTransDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssLists2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.payrollCategoriesDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.superannuationFundsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.empClassificationsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssLists3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.customLstsFldNamesDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.priceLevelsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.itemsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.customerToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.suppliersToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.employeeToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.personalToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.customLstsDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.itemsToolStripMenuItem1 = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.customersToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.suppliersToolStripMenuItem1 = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.employeesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.personalToolStripMenuItem1 = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.salesPurchDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.commentsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.shippingMethodsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.referralSourcesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.paymentMethodsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.identifiersDropItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssLists4 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mniCurrencies = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.commandMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.accountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.commandCentreAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.accountsListToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.recordJournalEntryToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.companyDataAuditorToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssAccounts1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.transferMoneyToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssAccounts2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.transactionJournalAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssAccounts3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.bASlinkToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssAccounts4 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.sendToAccountantToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.sendToVALNEVIKAccountantsOfficeToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssAccounts5 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mPoweredServicesCentreAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.prepareGSTReturnToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssAccounts6 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toDoListAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.analyseSummaryToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.analyseProfitabilityDetailsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.analyseAccountDetailToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.findTransactionsAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.bankingToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.commandCentreBankingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.spendMoneyToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.receiveMoneyToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.InTraySpendMoneyToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.bankfeedsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.reconciliationAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.prepareBankDeposittoolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssBanking1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.printChequesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printReceiptsBankingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.prepareElectronicPaymentsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printOrEmailRemittanceAdvicestoolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssBanking2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.transactionJournalBankingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.bankingRegisterToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssBanking3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mPoweredServicesCentreBankingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssBanking4 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.loansAndFinanceToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssBanking5 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toDoListBankingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.analyseCashToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.findTransactionsBankingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.salesToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.commandCentreSalesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.enterInvoicesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.receivePaymentsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.settleReturnsCreditsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.salesInformationToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.salesPurchasesInformationToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSales1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.printOrEmailInvoicesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printOrEmailStatementsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printReceiptsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSales2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.transactionJournalSalesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.salesRegisterToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSales3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mPoweredServicesCentreSalesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSales4 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toDoListSalesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.analyseSalesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.analyseCustomerToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.findTransactionsSalesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.timeBillingToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.commandCentreTimeBillingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.activitiesListToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.enterActivitySlipToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.enterTimesheetToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.activityLogToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.prepareTimeBillingInvoiceToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssTimeBilling1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.transactionJournalTimeBillingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssTimeBilling2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mPoweredServicesCentreTimeBillingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssTimeBilling3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toDoListTimeBillingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.findTransactionsTimeBillingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.purchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.commandCentrePurchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.enterBillsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.payBillsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.InTrayPurchaseToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.settleReturnsDebitsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.salesPurchasesInformationPurchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssPurchases1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.printOrEmailPurchaseOrdersToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printChequesPurchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.prepareElectronicPaymentsPurchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printOrEmailRemittanceAdvicesPurchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printTaxablePaymentMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssPurchases2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.transactionJournalPurchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.purchasesRegisterToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssPurchases3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mPoweredServicesCentrePurchasesToolStripMenuIte = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssPurchases4 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toDoListPurchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.analyseSupplierToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.findTransactionsPurchasesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.payrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.commandCentrePayrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.payrollCategoriesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.enterTimesheetPayrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.processPayrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.payLiabilitiesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.paySuperannuationToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.managePaymentsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssPayroll1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.printPaychequesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printPaymentSummariesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.payrollReportingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.printPaySlipToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.prepareElectronicPaymentsPayrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssPayroll2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.transactionJournalPayrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssPayroll3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mPoweredServicesCentrePayrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssPayroll4 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toDoListPayrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.findTransactionsPayrollToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.inventoryToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.commandCentreInventoryToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.itemsListToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.receiveItemsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.customListsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.adjustInventoryToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.buildItemsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.autoBuildItemsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.setItemPricesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.countInventoryToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.locationsListToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.moveItemsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssInventory1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.transactionJournalToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.itemsRegisterToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssInventory2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mPoweredServicesCentreInventoryToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssInventory3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toDoListInventoryToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.findTransactionsInventoryToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.cardFileToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.commandCentreCardFileToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.cardsListToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.customListsCardFileToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.contactLogToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.identifiersToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssCardFile1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.printMailingLabelsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.createPersonalisedLettersToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssCardFile2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.mPoweredServicesCentreCardFileToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssCardFile3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toDoListCardFileToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.findTransactionsCardFileToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.setupMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.easySetupAssistantToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.balancesToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.accountOpeningBalancesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.jobOpeningBalancesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.customerBalancesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.supplierBalancesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.linkedAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.accountsBankingAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.salesAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.purchasesAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.payrollAccountsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.profitSplitToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.UsersToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.preferencesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSetup1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.manageBankFeedsMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.importBankTrxMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSetup2 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.customiseFormsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.exportCustomFormsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.importCustomFormsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSetup3 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.companyInformationToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.businessCalendarToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSetup5 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.salesNumberingToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tssSetup4 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.generalPayrollInfoToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.reportsMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.indexToReportsToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.reportBatchesToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.windowMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tileToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.cascadeToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.arrangeIconsToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.closeAllToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.refreshAllToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator19 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.servicesMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.signForCloud = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiSignOutFromCloud = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiLiveSupportServices = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesVALNEVIKInvoiceAppPage = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesRetailPointOfSaleProducts = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesClientRelationshipManagementProducts = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesAddOnSolutions = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesVALNEVIKBiggerBusinessSolutions = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesVisitTheVALNEVIKHomePage = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesMyValnevikYourSelfServicePortal = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesVisitTheVALNEVIKLoansPage = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsiServicesVisitTheVALNEVIKSecurityCentrePage = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolsMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.importAssistToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.receivePaymentToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.helpMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.valneVikPremierHelpToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsLearningCentre = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.videosToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.trainingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsShowHideFieldHelp = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsConfirmCompanyFile = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsActivateCompanyFile = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsChangeSerialNumber = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.changeProductToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.tsHelpUpdates = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.checkForUpdatesToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.registerForUpdatesToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.turnOffOnUpdateMessagesToolStripMenuItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.currencyCalculatorItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsDiagnostics = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.tsNetworkStatus = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.aboutVALNEVIKPremierToolStripMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.rollBackAFinancialYearMenuItem = new VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem();
+            this.statusStrip = new VALNEVIK.Huxley.UI.Controls.CSMDIParent.CusStatusStrip();
+            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.staToolStripSeparator1 = new VALNEVIK.Huxley.UI.Controls.Standard.staToolStripSeparator();
+            this.toolStripStatusLabel3 = new VALNEVIK.Huxley.UI.Controls.External.ExtToolStripStatusLabel();
+            this.toolStripStatusLabel2 = new VALNEVIK.Huxley.UI.Controls.External.ExtToolStripStatusLabel();
+			this.statusCompanyFileDropDownButton = new VALNEVIK.Huxley.UI.Controls.CSMDIParent.CusCompanyFileStatusStripDropDownButton();
+            this.statusContextMenuStrip = new VALNEVIK.Huxley.UI.Controls.Standard.StaContextMenuStrip(this.components);
+            this.statusUsersStripItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.statusGoOnlineStripItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.statusLearnAboutARStripItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.statusLearnHowToGoOnlineStripItem = new VALNEVIK.Huxley.UI.Controls.Standard.StaToolStripItem();
+            this.ToolTip = new System.Windows.Forms.ToolTip(this.components);
+            this.fileDlgValnevikDatabase = new System.Windows.Forms.OpenFileDialog();
+            this.skinSwitcher = new VALNEVIK.Huxley.UI.Forms.BaseForms.Components.SkinSwitcher(this.components);
+            this.sharedDictonaryStorage = new VALNEVIK.Huxley.UI.Controls.External.ExtSharedDictonaryStorage(this.components);
+			this.tsiServicesConnectedApps = new System.Windows.Forms.ToolStripMenuItem();
+
+            ((System.ComponentModel.ISupportInitialize)(this.menuStrip)).BeginInit();
+            this.menuStrip.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.fileMenuStrip)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.newDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.openDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.closeDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.migrateCustomFormsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.backupDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this._viewModelBindingSource)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.restoreDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.verifyCompanyDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.optimiseCompanyDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.uploadCompanyFileDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.activeWorkstationsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.closeFinancialYearMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.impExpDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.accountantDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.receiveFromAccountantDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.listsOfAccountsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.sendToAccountantDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.sendToCeeDataDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.switchCompanyFileUserDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.exitDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.editMenuStrip)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.undoDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.cutDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.copyDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pasteDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.clearDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.EraseDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.saveAsRecurDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.deleteLineDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.insertLineDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.insertHeaderDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.insertSubtotalDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.selectDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.selectFrmListDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.recapTransDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.listsMenuStrip)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.accountsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.cardsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.activitiesDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.itemsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.jobsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.categoriesDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.locationsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.taxCodesDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.recurTransDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.payrollCategoriesDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.superannuationFundsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.empClassificationsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customLstsFldNamesDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.priceLevelsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.itemsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customerToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.suppliersToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.employeeToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.personalToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customLstsDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.itemsToolStripMenuItem1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customersToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.suppliersToolStripMenuItem1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.employeesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.personalToolStripMenuItem1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.salesPurchDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commentsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.shippingMethodsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.referralSourcesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.paymentMethodsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.identifiersDropItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mniCurrencies)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandMenuStrip)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.accountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandCentreAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.accountsListToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.recordJournalEntryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.companyDataAuditorToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.transferMoneyToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.transactionJournalAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bASlinkToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.sendToAccountantToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.sendToVALNEVIKAccountantsOfficeToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mPoweredServicesCentreAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.prepareGSTReturnToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toDoListAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.analyseSummaryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.analyseProfitabilityDetailsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.analyseAccountDetailToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.findTransactionsAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bankingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandCentreBankingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.spendMoneyToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.receiveMoneyToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.InTraySpendMoneyToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bankfeedsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.reconciliationAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.prepareBankDeposittoolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printChequesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printReceiptsBankingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.prepareElectronicPaymentsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printOrEmailRemittanceAdvicestoolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.transactionJournalBankingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bankingRegisterToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mPoweredServicesCentreBankingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.loansAndFinanceToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toDoListBankingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.analyseCashToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.findTransactionsBankingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.salesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandCentreSalesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.enterInvoicesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.receivePaymentsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.settleReturnsCreditsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.salesInformationToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.salesPurchasesInformationToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printOrEmailInvoicesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printOrEmailStatementsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printReceiptsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.transactionJournalSalesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.salesRegisterToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mPoweredServicesCentreSalesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toDoListSalesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.analyseSalesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.analyseCustomerToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.findTransactionsSalesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.timeBillingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandCentreTimeBillingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.activitiesListToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.enterActivitySlipToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.enterTimesheetToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.activityLogToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.prepareTimeBillingInvoiceToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.transactionJournalTimeBillingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mPoweredServicesCentreTimeBillingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toDoListTimeBillingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.findTransactionsTimeBillingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.purchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandCentrePurchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.enterBillsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.payBillsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.InTrayPurchaseToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.settleReturnsDebitsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.salesPurchasesInformationPurchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printOrEmailPurchaseOrdersToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printChequesPurchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.prepareElectronicPaymentsPurchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printOrEmailRemittanceAdvicesPurchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printTaxablePaymentMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.transactionJournalPurchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.purchasesRegisterToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mPoweredServicesCentrePurchasesToolStripMenuIte)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toDoListPurchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.analyseSupplierToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.findTransactionsPurchasesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.payrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandCentrePayrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.payrollCategoriesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.enterTimesheetPayrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.processPayrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.payLiabilitiesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.paySuperannuationToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.managePaymentsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printPaychequesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printPaymentSummariesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.payrollReportingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printPaySlipToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.prepareElectronicPaymentsPayrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.transactionJournalPayrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mPoweredServicesCentrePayrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toDoListPayrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.findTransactionsPayrollToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.inventoryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandCentreInventoryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.itemsListToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.receiveItemsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customListsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.adjustInventoryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.buildItemsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.autoBuildItemsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.setItemPricesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.countInventoryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.locationsListToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.moveItemsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.transactionJournalToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.itemsRegisterToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mPoweredServicesCentreInventoryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toDoListInventoryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.findTransactionsInventoryToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.cardFileToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.commandCentreCardFileToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.cardsListToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customListsCardFileToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.contactLogToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.identifiersToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printMailingLabelsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.createPersonalisedLettersToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mPoweredServicesCentreCardFileToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toDoListCardFileToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.findTransactionsCardFileToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.setupMenuStrip)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.easySetupAssistantToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.balancesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.accountOpeningBalancesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.jobOpeningBalancesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customerBalancesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.supplierBalancesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.linkedAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.accountsBankingAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.salesAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.purchasesAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.payrollAccountsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.profitSplitToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UsersToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.preferencesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.manageBankFeedsMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.importBankTrxMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customiseFormsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.exportCustomFormsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.importCustomFormsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.companyInformationToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.businessCalendarToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.salesNumberingToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.generalPayrollInfoToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.reportsMenuStrip)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.indexToReportsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.reportBatchesToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.windowMenuStrip)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tileToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.cascadeToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.arrangeIconsToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.closeAllToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.refreshAllToolStripMenuItem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.servicesMenuStrip)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.signForCloud)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiSignOutFromCloud)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiLiveSupportServices)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesVALNEVIKInvoiceAppPage)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesRetailPointOfSaleProducts)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesClientRelationshipManagementProducts)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesAddOnSolutions)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesVALNEVIKBiggerBusinessSolutions)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesVisitTheVALNEVIKHomePage)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesMyValnevikYourSelfServicePortal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesVisitTheVALNEVIKLoansPage)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tsiServicesVisitTheVALNEVIKSecurityCentrePage)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.toolsMenuStrip)).BeginInit();
+            this.InitializeComponentPart2();
+            this.InitializeComponentPart3();
+            this.InitializeComponentPart4();
+            this.InitializeComponentPart5();
+            this.InitializeComponentPart6();
+            this.InitializeComponentPart7();
+            this.InitializeComponentPart8();
         }
-
-        /// <summary>
-        /// Method to Prompt the user to open a company file (if available) else shows welcome screen.
-        /// Note:: Update the method if more processing to be done.
-        /// </summary>
-        /// <param name="selectedLibrary">Library Location </param>
-        private void PromptAndOpenCompanyFile(
-            VALNEVIK.Huxley.UI.Model.Facades.Library.SelectedLibrary selectedLibrary, string upgradingCompanyFileUri = null)
-        {
-            try
-            {
-                this.OpenCompanyFileWithVersionCheck(string.Empty, null, false, selectedLibrary, upgradingCompanyFileUri);
-            }
-            catch (VALNEVIK.Huxley.API.HuxleyApplicationException ex)
-            {
-                if ((int)ex.ExceptionCode == (int)VALNEVIK.Huxley.UI.Resources.Enums.ComponentErrorCode.FileCorrupted)
-                {
-	                // Inform user that file if corrupted.
-                    VALNEVIK.Huxley.UI.Utilities.MessageBoxAlert.Show(VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertType.Error, VALNEVIK.Huxley.UI.Resources.Languages.FileCorruptedMessage, VALNEVIK.Huxley.UI.Resources.Languages.Generic_UnableToPerformThisAction);
-                }
-                else if((int)ex.ExceptionCode == (int) VALNEVIK.Huxley.UI.Resources.Enums.ComponentErrorCode.FileLocked)
-                {
-                    var dialogResult = VALNEVIK.Huxley.UI.Utilities.MessageBoxAlert.Show(VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertType.Error, VALNEVIK.Huxley.UI.Resources.Languages.FileLockedMessage, VALNEVIK.Huxley.UI.Resources.Languages.Generic_UnableToPerformThisAction, VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertButtons.RetryCancel);
-
-                    if (dialogResult == System.Windows.Forms.DialogResult.Retry)
-                    {
-                        PromptAndOpenCompanyFile(selectedLibrary);
-                        return;
-                    }
-                }
-                else
-                {
-                    throw;
-                }
-            }
-            
-            if (!_viewModel.HasOpenCompanyFile)
-            {//do not show welcome window if we have open company file. This might happen when we load a template file.
-                this.ShowWelcomeWindow(false, true);
-            }
-        }
-        private void CloseAllToolStripMenuItem_Click(object sender, System.EventArgs e)
-        {
-           foreach (Form child in this.MdiChildren)
-            {
-                child.Close();
-            }
-        }
-
-        private void exitDropItem_Click(object sender, System.EventArgs e)
-        {
-            this.ExitApplication();
-        }
-
-        private void ExitApplication()
-        {
-            this.Close();
-        }
-
-		protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
-		{
-			using (var ctx = _controller.GetNewMdiParentContext())
-			{
-                if (ctx.CloudContext != null)
-				{
-					ctx.CloudContext.CloudSignOut();
-					VALNEVIK.Huxley.UI.Model.Facades.Common.UIContext.EventPublisher.Publish(new UI.Framework.Utilities.EventPublisher.LogOutEvent(false, $"{nameof(CSMDIParent)}.{nameof(OnFormClosed)}"));
-				}
-            }
-
-			base.OnFormClosed(e);
-		}
-
-		/// <summary>
-		/// Stops AutoUpdates and checks for pending update, if found then create updating progressbox and apply
-		/// updates.
-		/// </summary>
-		private bool CheckPendingUpdates()
-		{
-			try
-			{
-				//Stops AutoUpdate and Update Application if there is update is already downloaded
-				if (_autoUpdatesService == null)
-				{
-                    return false;
-				}
-
-				_autoUpdatesService.EndCheckForUpdates(); //stop checking for updates
-				Thread.MemoryBarrier(); //to ensure that wait wont return before its marked as IsCurrentlyApplyingUpdate = true   
-
-				if (!_autoUpdatesService.IsCurrentlyApplyingUpdate)
-				{
-                    return false;
-				}
-
-				//if update application is still going on
-				this.Hide();
-
-                if (!InitiateProgressBoxUpdateApplication(
-                        "Installing updates, we'll be done soon.",
-						"AccountRight will close when finished. Please don't turn off your computer.",
-                        false))
-                {
-                    Logger?.Information($"Update is being applied, cancel the form closing event");
-                    return true;
-                }
-
-				Logger?.Information($"All available auto updates are applied");
-			}
-			catch (Exception ex)
-			{
-				//Log exception and close form
-				Logger?.ErrorException(ex);
-			}
-
-            return false;
-		}
-
-        private void generalPayrollInfoMenuItem_Click(object sender, System.EventArgs e)
-        {
-            this.CheckForOpenCompanyDB();
-            if (UIViewPresenter.ActiveCompanyFile != null)
-            {
-                using (_controller.GetNewMdiParentContext())
-                {
-                    if (PayrollLaunchUtility.IsPayrollSetupComplete(false))
-                    {
-                        VALNEVIK.Huxley.UI.API.Base.EntityInfo entityInfo = new VALNEVIK.Huxley.UI.API.Base.EntityInfo(VALNEVIK.Huxley.UI.API.Base.EditMode.View);
-                        this.UIViewPresenter.ShowUIView(VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollInfo, entityInfo);
-                    }
-                }
-            }
-        }
-
-        private void valneVikPremierHelpToolStripMenuItem_Click(object sender, System.EventArgs e)
-        {
-            try
-            {
-	                 // Basically send an F1 keystroke to get the activewindow to launch help. 
-                     // This way the logic of determining context Sensitive help is not duplicated.
-                System.Windows.Forms.SendKeys.Send("{F1}");
-            }
-            catch (Exception exception)
-            {
-                _logger.Error("Failed to launch Help for this Window.", exception);
-            }
-        }
-
-        private void screenLaunchMenuItem_Click(object sender, System.EventArgs e)
-        {
-            // The purpose of this event handler is to act as a basic form launcher and to do so without having to 
-            // explicitly couple each 'form launch' specific menu item to a unique physical event handler. This can not 
-            // be done because menu items defined in designers are essentially readonly and unique ids can not be supplied to these items
-            // in the constructor as the component instance may be manufactured by the infrastructure.
-
-            // So the strategy here is;
-            //  - Map each menu item that will be used (within this event handler) to a custom menu item type
-            //			- This type exposes properties that are essential for communcating intentions and instructions.
-            //  - The containing form (Eg. CSMDIParent in this case) can set properties of these menu items during designer initilisation
-            //			- This allows me to set properties that I can't do via the sim file (Eg. enum property values, workflow properties etc)
-            //  - This event handler can then query these properties to determine how to proceed
-            //		- Launch as modal or mdi window
-            //		- Launch standard form
-            //		- launch via workflow
-
-			#region Guard Clauses
-            if (!(sender is VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem))
-            {
-                throw new System.InvalidOperationException("This event handler should only be wired to a 'ScreenLaunchMenuItem' menu item type. Please convert the menu item to this type before continuing");
-            }
-
-            VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem itemToLaunch = (VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem)sender;
-            
-            // Check whether or not the parent MDI form has an open CompanyFile
-            if (itemToLaunch.RequireOpenCompanyFile)
-            {
-                // CheckFor opencompany dB 
-                this.CheckForOpenCompanyDB();
-                // If it does not we will have to bail
-                if (UIViewPresenter.ActiveCompanyFile == null)
-                {
-                    return;
-                }
-            }
-            
-            // Check if RequireUserLogOff property is set in menuitem.
-            if (itemToLaunch.RequireUserLogOff)
-            {
-                if (!_controller.CloseCompanyFile(true))
-                {
-                    return;
-                }
-            }
-			#endregion 
-
-            if (itemToLaunch.ForceHidden)
-            {
-                return;
-            }
-
-            if (itemToLaunch.FormTypeId == VALNEVIK.Huxley.UI.API.Base.UIViewType.CardRelationships || itemToLaunch.FormTypeId == VALNEVIK.Huxley.UI.API.Base.UIViewType.Inventory)
-            {
-                var entityInfo = new VALNEVIK.Huxley.UI.API.Base.EntityInfo(null, 0, null);
-                this.UIViewPresenter.ShowUIView(itemToLaunch.FormTypeId, entityInfo);
-                return;
-            }
-
-            if ((itemToLaunch.FormTypeId == VALNEVIK.Huxley.UI.API.Base.UIViewType.FindAndOpenTransactionWindow) && (System.Windows.Forms.Control.ModifierKeys == System.Windows.Forms.Keys.Control))
-            {
-                if (itemToLaunch.EntityInfo.Parameters != null && itemToLaunch.EntityInfo.Parameters.Length == 2)
-                {
-                    var selectedModule = (VALNEVIK.Huxley.UI.Forms.CommandCentre.CommandCentre.Module)this.UIViewPresenter.SelectedCommandCentreModule;
-
-                    itemToLaunch.EntityInfo.Parameters[1] = _findTransactionMappingsDictionary[selectedModule];
-                    this.UIViewPresenter.ShowUIView(itemToLaunch.FormTypeId, itemToLaunch.EntityInfo);
-                    return;
-                }
-            }
-
-            switch (itemToLaunch.FormTypeId)
-            {
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollUpdatePay:
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollLodgeReport:
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollVALNEVIKBankFileExport:
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollManageEmployees:
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollDuplicateTimesheet:
-                    if (PayrollLaunchUtility.IsPayrollSetupComplete())
-                    {
-                         this.UIViewPresenter.ShowUIView(itemToLaunch.FormTypeId, itemToLaunch.EntityInfo);
-                    }
-                    break;
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollSetupReview:
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollSetupWizard:
-                         this.UIViewPresenter.ShowUIView(itemToLaunch.FormTypeId, itemToLaunch.EntityInfo);
-                    break;
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.ProcessPayroll:
-                    PayrollLaunchUtility.LaunchProcessPayroll();
-                    break;
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.Timesheets:
-                    if (TimesheetLoadUtility.IsTimesheetSetupComplete())
-                    {
-                         this.UIViewPresenter.ShowUIView(VALNEVIK.Huxley.UI.API.Base.UIViewType.Timesheets, VALNEVIK.Huxley.UI.API.Base.EntityInfo.Empty);
-                    }
-                    break;
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PayrollLoadTaxTable:
-                    using (var messageBox = new VALNEVIK.Huxley.UI.Utilities.MessageBoxAlert())
-                    {
-                        PayrollLaunchUtility.LaunchLoadTaxTable(messageBox);
-                    }
-                    break;
-                case UI.API.Base.UIViewType.ChangeProductLevel:
-                    var upgradePlanResult = this.UIViewPresenter.ShowUIViewDialog(itemToLaunch.FormTypeId, itemToLaunch.EntityInfo);
-
-                    if (upgradePlanResult != null)
-                    {
-                        System.Enum.TryParse(upgradePlanResult.ToString(), true, out VALNEVIK.Huxley.UI.Forms.ActivationAndConfirmation.ChangeProductLevelResponse response);
-
-                        if (response == UI.Forms.ActivationAndConfirmation.ChangeProductLevelResponse.UpgradeComplete)
-                        {
-                            VALNEVIK.Huxley.UI.Utilities.MessageBoxAlert.Show(VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertType.Info,
-                                "Thanks for upgrading! " + $"{Environment.NewLine}{Environment.NewLine}" +
-                                                           "To complete the upgrade process, this file must now close." + $"{Environment.NewLine}" +
-                                                           "The new features will be available when you reopen the company file.");
-
-                            ShowWelcomeWindow(false, false);
-                        }
-                    }
-                    break;
-                case UI.API.Base.UIViewType.DeliverTaxAccountedIncomePaymentSummaries:
-                    UIViewPresenter.ShowUIView(UI.API.Base.UIViewType.DeliverTaxAccountedIncomePaymentSummaries, UI.API.Base.EntityInfo.Empty);
-                    break;
-
-                case UI.API.Base.UIViewType.ManageBankFeeds:
-                    var windowToOpen = _controller.BankFeedsWindowToLaunch();
-                    UIViewPresenter.ShowUIView(windowToOpen, UI.API.Base.EntityInfo.Empty);
-                    break;
-                case UI.API.Base.UIViewType.InTray:
-                    if (_controller.CanLoadInTray())
-                    {
-                        var menuItem = (System.Windows.Forms.ToolStripItem)sender;
-                        switch (menuItem.Name)
-                        {
-                            case nameof(InTrayPurchaseToolStripMenuItem):
-                                {
-                                    var entityInfo = new VALNEVIK.Huxley.UI.API.Base.EntityInfo(default(VALNEVIK.Huxley.UI.API.Base.EditMode));
-
-                                    this.UIViewPresenter.ShowUIView(itemToLaunch.FormTypeId, entityInfo);
-                                }
-                                break;
-                            case nameof(InTraySpendMoneyToolStripMenuItem):
-                                this.UIViewPresenter.ShowUIView(UIViewType.InTray, new VALNEVIK.Huxley.UI.API.Base.EntityInfo(null, null, new object[] { VALNEVIK.Huxley.API.Enums.InTrayDocumentType.SpendMoney }));
-                                break;
-                            default:
-                                return;
-                        }
-                    }
-                    else
-                    {
-                        this.UIViewPresenter.ShowUIView(UIViewType.InTrayEnabledWarning, default(VALNEVIK.Huxley.UI.API.Base.EntityInfo));
-                    }
-
-                    break;
-
-                case UI.API.Base.UIViewType.RollBackFinancialYear:
-                    HandleRollBackFinancialYearSelection(itemToLaunch);
-                    break;
-
-                case UI.API.Base.UIViewType.ManageSuperannuationFunds:
-                    UIViewPresenter.ShowUIView(UI.API.Base.UIViewType.ManageSuperannuationFunds, new VALNEVIK.Huxley.UI.API.Base.EntityInfo(UI.API.Base.EditMode.Add));
-                    break;
-                case UIViewType.ValnevikTaxTableOnlineAccess:
-                    _telemetryTracker.TrackLendingHubFeatures(UI.Framework.Utilities.Telemetry.TrackableMetrics.TrackableMetricValue.LendingHubAction.TaxTableOnlineAccessLaunchedWithoutPayroll);
-                    UIViewPresenter.ShowUIView(UIViewType.ValnevikTaxTableOnlineAccess, new VALNEVIK.Huxley.UI.API.Base.EntityInfo());
-                    break;
-
-                case VALNEVIK.Huxley.UI.API.Base.UIViewType.PrintSalesAndBankingReceipts:
-                    HandlePrintReceiptSelection(itemToLaunch);
-                    break;
-                default:
-
-                    if (itemToLaunch.LoadAsModal)
-                    {
-                        this.UIViewPresenter.ShowUIViewDialog(itemToLaunch.FormTypeId, itemToLaunch.EntityInfo);
-                        if (itemToLaunch.RequireUserLogOff)
-                        {
-                            this.ShowWelcomeWindow(false, true);
-                        }
-                    }
-                    else
-                    {
-                        #region Reports
-
-                        // BUSINESS RULE:: This is the only way to have multiple instances of report launch windows (the 
-                        // other way of calling Launchform below limits to only one instance per particular form type).
-
-                        // BUSINESS RULE::  We populate the report filters using what was last used
-                        // this is a userpreference (selected via the menu) and we store it in the session store
-
-                        // The modal and mdi windows/ dialogs need to launch
-                        // the report selection window 
-                        if ((itemToLaunch.FormTypeId == VALNEVIK.Huxley.UI.API.Base.UIViewType.ReportWindowList) && (UIViewPresenter.ActiveCompanyFile != null))
-                        {
-                            // get the last used group from the session store
-                            int lastUsedGroup = UIViewPresenter.ActiveCompanyFile.SessionStore.GetInt(VALNEVIK.Huxley.UI.Framework.Constants.StoreKeys.LastUsedReportGroup, -1);
-
-                            if (System.Enum.IsDefined(typeof(VALNEVIK.Huxley.API.Enums.ReportGroups), lastUsedGroup))
-                            {
-                                VALNEVIK.Huxley.API.Enums.ReportGroups selectedGroup = (VALNEVIK.Huxley.API.Enums.ReportGroups)lastUsedGroup;
-                                var reportFactory = _reportFactoryWrapper.GetReportsFactory();
-                                if (reportFactory != null)
-                                {
-                                    reportFactory.ShowReportSelctionWindow(selectedGroup, isSignedIn: false, hWndParent: this.Handle.ToInt32());
-                                }
-
-                                return;
-                            }
-                        }
-
-						// BUSINESS RULE:: the start centre 'Accounting' window is a normal window (not MDI).
-						// This must be launched via the form template factory because it resolves an alternate location for the form.
-						if (itemToLaunch.FormTypeId == VALNEVIK.Huxley.UI.API.Base.UIViewType.AccountingFilesList)
-						{
-							var formsFactory = _reportFactoryWrapper.GetFormsFactory();
-							if (formsFactory != null)
-							{
-								formsFactory.ShowFormSelectionWindow(isSignedIn: false, hWndParent: this.Handle.ToInt32());
-							}
-							return;
-						}
-                        
-                        #endregion End Reports
-                        
-                        #region Put Away For Sale
-                        
-                        // The use case for each transitition needs to be specified since the transition types for Bills and Purchase orders were decopuled.
-                        if (itemToLaunch.FormTypeId == VALNEVIK.Huxley.UI.API.Base.UIViewType.PurchaseOrders)
-                        {
-                            this.UIViewPresenter.ShowUIView(
-                                VALNEVIK.Huxley.UI.API.Base.UIViewType.PurchaseOrders,
-							    new UI.API.Base.EntityInfo(
-									typeof(VALNEVIK.Huxley.UI.Model.Facades.Events.UIPurchaseOrderReceiveItemEvent),
-                                    null,
-                                    VALNEVIK.Huxley.UI.API.Base.EditMode.Add,
-                                    new object[] { VALNEVIK.Huxley.UI.API.Enums.EnterPurchasesFormType.PurchaseOrderTransaction }));
-
-                            return;
-                        }
-
-                        #endregion
-                        
-                        #region Standard Forms
-                        
-                        this.UIViewPresenter.ShowUIView(itemToLaunch.FormTypeId, itemToLaunch.EntityInfo);
-                        
-                        #endregion
-
-                    }
-                    break;
-            }
-        }
-        private void HandlePrintReceiptSelection(VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem menuItem)
-        {
-            var salesReceiptType = menuItem.OwnerItem.Text.Contains("Banking") ? "ClickPrintBankingReceipts" : "ClickPrintSalesReceipts";
-
-            var metricsCollection = new UI.Framework.Utilities.Telemetry.TrackableMetrics.TrackableMetricsCollection();
-            metricsCollection.Include("ClickedReceiptType", salesReceiptType);
-            var trackableData = metricsCollection.Build("ClickedReceiptType", salesReceiptType);
-
-			this._telemetryTracker.Send(trackableData);
-
-            this.UIViewPresenter.ShowUIView(menuItem.FormTypeId, menuItem.EntityInfo);
-        }
-
-        private void HandleRollBackFinancialYearSelection(VALNEVIK.Huxley.UI.Forms.Controls.ScreenLaunchMenuItem menuItem)
-        {
-            if (_controller.HasCompanyBeenRolledBack)
-            {
-                VALNEVIK.Huxley.UI.Utilities.MessageBoxAlert.Show(VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertType.Error, UI.Resources.Languages.Rollback_AlreadyRolledBack_Msg, UI.Resources.Languages.Rollback_AlreadyRolledBack_Title);
-                return;
-            }
-
-            this.UIViewPresenter.ShowUIViewDialog(menuItem.FormTypeId, menuItem.EntityInfo);
-        }
-
-        private void printDropItem_Click(object sender, System.EventArgs e)
-        {
-            if (this.ActiveMdiChild is VALNEVIK.Huxley.UI.API.Base.IViewForm)
-            {
-                VALNEVIK.Huxley.UI.API.Base.IViewForm mdiChildAsViewForm = (VALNEVIK.Huxley.UI.API.Base.IViewForm)this.ActiveMdiChild;
-
-                if (mdiChildAsViewForm.ShowPrintButton)
-                {
-                    mdiChildAsViewForm.ClickPrintButton();
-                }
-            }
-        }
-
-        private void tsLearningCentre_Click(object sender, System.EventArgs e)
-        {
-            try
-            {
-                VALNEVIK.Huxley.UI.Utilities.HelpUtility.LaunchDefaultHelp(this);
-            }
-            catch (Exception exception)
-            {
-                _logger.Error("Failed to launch Help Centre.", exception);
-            }
-
-        }
-
-        private void prepareBankDeposittoolStripMenuItem_Click(object sender, System.EventArgs e)
-        {
-            this.CheckForOpenCompanyDB();
-
-            if (UIViewPresenter.ActiveCompanyFile != null)
-            {
-                VALNEVIK.Huxley.UI.API.Base.EntityInfo entityInfo = new VALNEVIK.Huxley.UI.API.Base.EntityInfo(typeof(VALNEVIK.Huxley.UI.Model.Facades.CashTransactions.UIJournalTransaction), null, VALNEVIK.Huxley.UI.API.Base.EditMode.Add, null);
-
-                this.UIViewPresenter.ShowUIView(VALNEVIK.Huxley.UI.API.Base.UIViewType.BankDeposits, entityInfo);
-            }
-        }
-
-        private void helpMenuStrip_DropDownOpening(object sender, System.EventArgs e)
-        {
-            string menuText = VALNEVIK.Huxley.UI.Resources.Languages.HoverHelp_MenuItemHide;
-            if (!VALNEVIK.Huxley.UI.API.Utilities.HoverHelpManager.ShowHoverHelp)
-            {
-                menuText = VALNEVIK.Huxley.UI.Resources.Languages.HoverHelp_MenuItemShow;
-            }
-			this.tsShowHideFieldHelp.Text = menuText;
-
-            this.changeProductToolStripMenuItem.Enabled = _controller.IsChangeProductLevelAllowed();
-		}
-
-        private void tsShowHideFieldHelp_Click(object sender, EventArgs e)
-        {
-            VALNEVIK.Huxley.UI.API.Utilities.HoverHelpManager.ShowHoverHelp = !VALNEVIK.Huxley.UI.API.Utilities.HoverHelpManager.ShowHoverHelp;
-
-            _controller.SetShowFieldHelpUserPreference(VALNEVIK.Huxley.UI.API.Utilities.HoverHelpManager.ShowHoverHelp);
-        }
-
-        private void tsNetworkStatus_Click(object sender, EventArgs e)
-        {
-            // ensure the user is logged into their cloud account
-            if (!_controller.LogIntoCloud(null))
-            {
-                VALNEVIK.Huxley.UI.Utilities.MessageBoxAlert.Show(VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertType.Error, "You must be logged in to diagnose network status.");
-                return;
-            }
-
-            try
-            {
-                UIViewPresenter.StartWorkingScreen();
-
-                var logPath = this.Application.GetDiagnosticsLogPath();
-
-                var headMeter = new UI.Framework.Utilities.CloudDiagnosticsMeter(this.Application);
-                var head = new List<UI.Framework.Utilities.SpeedTestResult>
-                    { headMeter.MeasureDownloadSpeed(2048,50), headMeter.MeasureDownloadSpeed(51200,10), headMeter.MeasureDownloadSpeed(1024000,1) };
-                var withData = new List<UI.Framework.Utilities.SpeedTestResult>
-                    { headMeter.MeasureUploadSpeed(2048,50), headMeter.MeasureUploadSpeed(51200,10), headMeter.MeasureUploadSpeed(1024000,1) };
-                
-                // Union will pair up like elements that have the same Key/Value set. If it doesn't find a pair, it inserts the unpaired value only.
-                var results= head.Union(withData);
-
-                UI.Framework.Utilities.CloudDiagnosticsLogger.LogSpeedTestResults(logPath, results);
-
-                string endUrl = AR.Common.Configuration.CloudClientConfigurationSection.Configuration.CollaborationServicesUrl;
-                var measureTrace = headMeter.MeasureTraceRoute(endUrl);
-                UI.Framework.Utilities.CloudDiagnosticsLogger.LogTraceRouteResult(logPath, measureTrace);
-            }
-            finally
-            {
-                UIViewPresenter.EndWorkingScreen();
-                UI.Utilities.MessageBoxAlert.Show(
-                    VALNEVIK.Huxley.UI.Utilities.MessageBoxAlertType.Info,
-                    "Network status diagnostics finished.");
-            }
-        }
-
-        private void CutToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            SendKeys.Send("^X");
-        }
-
-        private void CopyToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            SendKeys.Send("^C");
-        }
-
-        private void PasteToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            SendKeys.Send("^V");
-        }
-
-        private void undoDropItem_Click(object sender, EventArgs e)
-        {
-            SendKeys.Send("^Z");
-        }
-
-        /// <summary>
-        /// If any access to this menu item was given we should clear the text of
-        /// the currently active control
-        /// Eg. only if the control we are inside is editable do we allow them to clear
-        /// </summary>
-        private void clearDropItem_Click(object sender, EventArgs e)
-        {
-            var control = FindActiveControl(this.ActiveControl);
-            if (control != null)
-            {
-                VALNEVIK.Huxley.UI.Controls.HuxleyMenuManager.ClearControl(control);
-            }
-        }
-
-        private void selectDropItem_Click(object sender, EventArgs e)
-        {
-            var control = FindActiveControl(this.ActiveControl);
-            if (control != null)
-            {
-                control.Select();
-            }
-        }
-
-        private void selectFrmListDropItem_Click(object sender, EventArgs e)
-        {
-            var control = FindActiveControl(this.ActiveControl);
-            if (control == null)
-            {
-                return;
-            }
-
-            if (control.Parent is DevExpress.XtraEditors.GridLookUpEdit)
-            {
-                // dynamically downcast
-                var parent = control.Parent;
-                var grandparent = parent.Parent as VALNEVIK.Huxley.UI.Controls.External.ExtGridControl;
-
-                if (grandparent == null)
-                {
-                    return;    // should never happen
-                }
-                    
-                var currentView = grandparent.FocusedView as VALNEVIK.Huxley.UI.Controls.External.ExtGridView;
-
-                if (currentView == null)
-                {
-                    return;    // should never happen
-                }
-
-                ((DevExpress.XtraEditors.GridLookUpEdit)currentView.ActiveEditor).ShowPopup();
-            }
-            else
-            {
-                var dropToolbarItem = control as VALNEVIK.Huxley.UI.Controls.External.ExtPopupContainerEdit ??
-                                      control.Parent as VALNEVIK.Huxley.UI.Controls.External.ExtPopupContainerEdit;
-                dropToolbarItem?.ShowPopup();
-            }
-        }
-
-        private static System.Windows.Forms.Control FindActiveControl(System.Windows.Forms.Control ctrl)
-        {
-            if (ctrl != null && ctrl is System.Windows.Forms.ContainerControl)
-            {
-                return FindActiveControl(((System.Windows.Forms.ContainerControl)ctrl).ActiveControl);
-            }
-            return ctrl;
-        }
-
-		#endregion
     }
 }
