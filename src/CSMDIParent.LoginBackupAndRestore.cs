@@ -402,8 +402,7 @@ namespace VALNEVIK.Huxley.Application
 
         private static LibraryBrowserAllowOnlineState GetLibraryBrowserAllowOnlineState()
         {
-            var libraryBrowserAllowOnlineState = LibraryBrowserAllowOnlineState.Available;
-            return libraryBrowserAllowOnlineState;
+            return LibraryBrowserAllowOnlineState.Available;
         }
 
         public void AddToMostRecentlyUsedFilesList(string filename, string displayName)

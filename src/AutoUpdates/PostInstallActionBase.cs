@@ -34,8 +34,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
                 var registryKey = _registry.GetRegistrySubKey(appRegistry);
                 // The cast throws if the stored value is not an integer; the catch turns that,
                 // like a missing key, into null.
-                var value = (int?)registryKey?.GetValue(keyName);
-                return value;
+                return (int?)registryKey?.GetValue(keyName);
             }
             catch (Exception e)
             {

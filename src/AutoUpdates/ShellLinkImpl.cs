@@ -42,9 +42,8 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
 
         private List<string> GetShortcutsWithTarget(string dir, string target)
         {
-            var result = _fileSystem.GetFileInfos(dir, "*.lnk").Select(file => new ShellLink(file.FullName))
-                .Where(x => x.Target.Equals(target)).Select(x => x.ShortCutFile);
-            return result.ToList();
+            return _fileSystem.GetFileInfos(dir, "*.lnk").Select(file => new ShellLink(file.FullName))
+                .Where(x => x.Target.Equals(target)).Select(x => x.ShortCutFile).ToList();
         }
 
         private string GetShortcutDirectory(ShortcutLocation location, ShellLinkInfo link, string folderPath = "")
