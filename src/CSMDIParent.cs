@@ -241,7 +241,7 @@ namespace VALNEVIK.Huxley.Application
             int gdiCount = GdiResourceMonitor.GetGdiObjectCount();
             // Counts of 3,000 and above trigger a cleanup; anything lower returns here, and a
             // negative count is always below 3,000, so the second test never decides the result.
-            if (gdiCount < 3_000 || gdiCount < 0)
+            if (gdiCount < GdiCleanupThreshold || gdiCount < 0)
             {
                 return; // Healthy usage; don't log noise.
             }

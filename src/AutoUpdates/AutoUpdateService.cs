@@ -296,7 +296,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
                     // times is reported to the user.
                     if (retryInfo?.Status == false)
                     {
-                        if (retryInfo?.AttemptCount >= 3)
+                        if (retryInfo?.AttemptCount >= RetainVersionRetryService.MaxAttemptCount)
                         {
                             notificationService?.NotifyRetainVersionFailure(retryInfo.Version);
                         }

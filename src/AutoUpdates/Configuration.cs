@@ -68,7 +68,7 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
         /// <summary>
         /// Defaults to 60 minutes when the setting is absent.
         /// </summary>
-        public double PollingIntervalInMinutes => ConfigurationHelper.GetAppSettingStatic("AutoUpdateCheckIntervalInMinutes", 60);
+        public double PollingIntervalInMinutes => ConfigurationHelper.GetAppSettingStatic("AutoUpdateCheckIntervalInMinutes", AutoUpdateService.DefaultPollingIntervalInMinutes);
 
         public bool DeltaUpdatesEnabled => ConfigurationHelper.GetAppSettingStatic("AutoUpdateWithDeltaPackage", false);
 
