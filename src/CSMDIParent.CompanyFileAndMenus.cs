@@ -358,7 +358,7 @@ namespace VALNEVIK.Huxley.Application
                     // than from the time left over here.
                     this._loginStopWatch.Reset();
 
-                    Action a = () =>
+                    Action showTodaysReminders = () =>
                     {
                         UIViewPresenter.OpenUIViewHidden(VALNEVIK.Huxley.UI.API.Base.UIViewType.TodaysReminders,
                             EntityInfo.Empty);
@@ -368,7 +368,7 @@ namespace VALNEVIK.Huxley.Application
 
                     // The reminders view has to be created on the UI thread, so the action is
                     // marshalled through Invoke instead of running on this worker thread.
-                    this.Invoke(a);
+                    this.Invoke(showTodaysReminders);
                 },
                 UIViewPresenter.ActiveCompanyFile.CancellationTokenSource.Token,
                 TaskCreationOptions.None,

@@ -21,10 +21,10 @@ namespace VALNEVIK.Huxley.Application
 		/// </summary>
 		internal static void DisplayServiceCallFailureMessageBox(Exception e, Action<string> showErrorMessage = null)
 		{
-			string text;
+			string message;
 			if (e is TimeoutException)
 			{
-				text = Languages.CSMDIParent_Timeout;
+				message = Languages.CSMDIParent_Timeout;
 			}
 			else
 			{
@@ -32,16 +32,16 @@ namespace VALNEVIK.Huxley.Application
 				{
 					throw new ArgumentException(string.Format("Unexpected exception type '{0}'", e.GetType().FullName), "e", e);
 				}
-				text = Languages.CSMDIParent_CommunicationFailure;
+				message = Languages.CSMDIParent_CommunicationFailure;
 			}
 			// When a callback is supplied, the message goes only to it and no message box is
 			// shown.
 			if (showErrorMessage != null)
 			{
-				showErrorMessage.Invoke(text);
+				showErrorMessage.Invoke(message);
 				return;
 			}
-			MessageBoxAlert.Show(MessageBoxAlertType.Error, text, MessageBoxAlertButtons.OK);
+			MessageBoxAlert.Show(MessageBoxAlertType.Error, message, MessageBoxAlertButtons.OK);
 		}
 
 		private Task StartHelpLoaderTask()
