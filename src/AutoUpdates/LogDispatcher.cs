@@ -34,10 +34,10 @@ namespace VALNEVIK.Huxley.Application.AutoUpdates
             _independentLogger = independentLogger;
         }
 
-        // From squirrel Symlpat.ILogger 
+        // From Squirrel SimpleSplat.ILogger 
         public LogLevel Level { get; set; }
 
-        // From squirrel Symlpat.ILogger 
+        // From Squirrel SimpleSplat.ILogger 
         public void Write(string message, LogLevel logLevel)
         {
             WriteToMemoryLogger(message, logLevel);
