@@ -7,8 +7,8 @@ using VALNEVIK.Huxley.UI.Utilities;
 namespace VALNEVIK.Huxley.Application
 {
     /// <summary>
-    /// The members that the other pieces call and that none of them defines: the login to a
-    /// company file, closing the views of the open file, and the opening of the Edit menu.
+    /// The login to a company file, closing the views of the open file, and the opening of the
+    /// Edit menu.
     /// </summary>
     public partial class CSMDIParent : Form, IParentForm
     {
